@@ -81,7 +81,7 @@ namespace WebShopSync
         /// returned command (through cmd.Connection) can reach it. Null from GetConnection makes
         /// the State check throw.
         /// </summary>
-        internal static SqlCommand ConfigureCommand(SqlConnection sqlcon, SqlTransaction sqlTran, string DatabaseName = "")
+        internal static SqlCommand ConfigureCommand(SqlConnection sqlcon = null, SqlTransaction sqlTran = null, string DatabaseName = "")
         {
             if (sqlcon == null)
                 sqlcon = GetConnection(sqlcon, DatabaseName);
@@ -100,7 +100,7 @@ namespace WebShopSync
         /// Leaves the connection open whenever a transaction is passed, so the owner of the
         /// transaction must close it after commit or rollback.
         /// </summary>
-        public static void CloseConnection(SqlConnection sqlcon, SqlTransaction sqlTran)
+        public static void CloseConnection(SqlConnection sqlcon, SqlTransaction sqlTran = null)
         {
             if (sqlTran == null)
                 if (sqlcon != null)

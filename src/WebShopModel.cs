@@ -115,4 +115,14 @@ namespace WebShopSync
     }
 
 
+    /// <summary>
+    /// One dbo.WebShopSetting row: a Key and Value of the web shop whose APIType is Type.
+    /// </summary>
+    public class WebShopSettingModel
+    {
+        public int Id { get; set; }
+        public int Type { get; set; }
+        public string Key { get; set; }
+        public string Value { get; set; }
+    }
 }

@@ -19,7 +19,7 @@ namespace WebShopSync
                 "VALUES (@type, @key, @value) " +
                 "SELECT SCOPE_IDENTITY() as Id";
 
-            SqlCommand cmd = DorsanexConnectionManager.ConfigureCommand(null,null,"");
+            SqlCommand cmd = DpaConnectionManager.ConfigureCommand(null,null,"");
             cmd.CommandText = cmdText;
 
             cmd.Parameters.AddWithValue("@type", type);
@@ -40,7 +40,7 @@ namespace WebShopSync
 
             }
 
-            DorsanexConnectionManager.CloseConnection(cmd.Connection,null);
+            DpaConnectionManager.CloseConnection(cmd.Connection,null);
 
             return newId;
         }
@@ -51,7 +51,7 @@ namespace WebShopSync
                 "WHERE  [id] = @id" +
                 " ";
 
-            SqlCommand cmd = DorsanexConnectionManager.ConfigureCommand(null,null,"");
+            SqlCommand cmd = DpaConnectionManager.ConfigureCommand(null,null,"");
             cmd.CommandText = cmdText;
 
             cmd.Parameters.AddWithValue("@id", id);
@@ -71,7 +71,7 @@ namespace WebShopSync
 
             }
 
-            DorsanexConnectionManager.CloseConnection(cmd.Connection,null);
+            DpaConnectionManager.CloseConnection(cmd.Connection,null);
 
             return result;
         }
@@ -82,7 +82,7 @@ namespace WebShopSync
                 "WHERE  [id] = @id" +
                 " ";
 
-            SqlCommand cmd = DorsanexConnectionManager.ConfigureCommand(null,null,"");
+            SqlCommand cmd = DpaConnectionManager.ConfigureCommand(null,null,"");
             cmd.CommandText = cmdText;
 
             cmd.Parameters.AddWithValue("@id", id);
@@ -98,7 +98,7 @@ namespace WebShopSync
 
             }
 
-            DorsanexConnectionManager.CloseConnection(cmd.Connection,null);
+            DpaConnectionManager.CloseConnection(cmd.Connection,null);
 
             return result;
         }
@@ -109,7 +109,7 @@ namespace WebShopSync
                 "WHERE  [id] = @id" +
                 " ";
 
-            SqlCommand cmd = DorsanexConnectionManager.ConfigureCommand(null,null,"");
+            SqlCommand cmd = DpaConnectionManager.ConfigureCommand(null,null,"");
             cmd.CommandText = cmdText;
 
             cmd.Parameters.AddWithValue("@id", id);
@@ -129,7 +129,7 @@ namespace WebShopSync
 
             }
 
-            DorsanexConnectionManager.CloseConnection(cmd.Connection,null);
+            DpaConnectionManager.CloseConnection(cmd.Connection,null);
 
             return result;
         }
@@ -140,7 +140,7 @@ namespace WebShopSync
                 "WHERE  [type] = @type" +
                 " ";
 
-            SqlCommand cmd = DorsanexConnectionManager.ConfigureCommand(null,null,"");
+            SqlCommand cmd = DpaConnectionManager.ConfigureCommand(null,null,"");
             cmd.CommandText = cmdText;
 
             cmd.Parameters.AddWithValue("@type", type);
@@ -158,7 +158,7 @@ namespace WebShopSync
 
             }
 
-            DorsanexConnectionManager.CloseConnection(cmd.Connection,null);
+            DpaConnectionManager.CloseConnection(cmd.Connection,null);
 
             return result;
         }
@@ -167,7 +167,7 @@ namespace WebShopSync
         {
             string cmdText = "SELECT * FROM dbo.WebShopSetting";
 
-            SqlCommand cmd = DorsanexConnectionManager.ConfigureCommand(null,null,"");
+            SqlCommand cmd = DpaConnectionManager.ConfigureCommand(null,null,"");
             cmd.CommandText = cmdText;
 
            
@@ -183,7 +183,7 @@ namespace WebShopSync
 
             }
 
-            DorsanexConnectionManager.CloseConnection(cmd.Connection,null);
+            DpaConnectionManager.CloseConnection(cmd.Connection,null);
 
             return result;
         }

@@ -22,8 +22,7 @@ namespace WebShopSync.DataAccess
         }
 
         /// <summary>
-        /// Order is independent because every step fails on its own; CreateSettingTable is not part
-        /// of this run.
+        /// Order is independent because every step fails on its own.
         /// </summary>
         public void RunScript()
         {
@@ -31,6 +30,7 @@ namespace WebShopSync.DataAccess
             AddtblCustomerWebShopId();
             AddtblTblKalaWebShopId();
             CreateSaleRequestMasterToWebShop();
+            CreateSettingTable();
         }
 
 

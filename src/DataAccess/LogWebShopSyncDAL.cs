@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using WebShopSync.Model;
-using WebShopSync.BeltevanDL;
 
 namespace WebShopSync.DataAccess
 {

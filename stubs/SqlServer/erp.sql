@@ -1,0 +1,81 @@
+-- The ERP database that the SQL Server stand-in serves, in PostgreSQL's dialect: the maker's tables,
+-- views and procedures that this project's SQL and the ERP stand-ins (stubs/Erp) use.
+-- The tables and columns that the project's own code creates (FixTables, bistbaftClass, the ALTERs
+-- in WebShopDAL) are left out: that code creates them.
+
+CREATE TABLE VersionConfig (
+  VersionId int,
+  BatchID int
+);
+INSERT INTO VersionConfig (VersionId, BatchID) VALUES (1, 40107);
+
+CREATE TABLE tblKala (
+  GKalaID uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+  KalaNo varchar(50),
+  KalaName varchar(250),
+  KalaDesc2 varchar(1000),
+  FaniNo varchar(50),
+  MojodiCtrl int DEFAULT 0,
+  SCALE int DEFAULT 0,
+  InvKalaTypeID int DEFAULT 0,
+  KalaGroup int DEFAULT 0,
+  HaveWarranty boolean DEFAULT false,
+  HaveDaghi boolean DEFAULT false,
+  WarrantyMonth int DEFAULT 0,
+  SerialForce boolean DEFAULT false,
+  SerialPazir boolean DEFAULT false,
+  SaleInternet boolean DEFAULT false,
+  SaleInTablet boolean DEFAULT false,
+  TabletOrder int DEFAULT 0,
+  Active boolean DEFAULT true,
+  Effective boolean DEFAULT false,
+  Maliat boolean DEFAULT false
+);
+
+CREATE TABLE tblCustomer (
+  GCustomerID uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+  CustNo varchar(50),
+  CustName varchar(250),
+  Phone varchar(50),
+  Mobile varchar(50),
+  CustTypeCode int DEFAULT 2,
+  GSubDetailID uuid
+);
+
+-- Stock documents' lines: what came into (Varede) and went out of (Sadere) a warehouse.
+CREATE TABLE SanadKala (
+  GSanadKalaID uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+  GKalaID uuid NOT NULL,
+  GInvID uuid NOT NULL,
+  FinancialYear int NOT NULL,
+  SanadDate varchar(10),
+  Varede numeric(18,3) NOT NULL DEFAULT 0,
+  Sadere numeric(18,3) NOT NULL DEFAULT 0
+);
+CREATE VIEW View_SanadKala AS SELECT * FROM SanadKala;
+
+-- Price statements of a branch; a discount statement holds percentages in Price.
+CREATE TABLE StatementPrice (
+  GStatementPriceID uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+  StatementPriceNo varchar(20) NOT NULL,
+  GBranchID uuid NOT NULL,
+  StartDate varchar(10) NOT NULL,
+  IsDiscount boolean NOT NULL DEFAULT false
+);
+CREATE TABLE StatementPriceDetail (
+  GStatementPriceDetailID uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+  GStatementPriceID uuid NOT NULL REFERENCES StatementPrice,
+  GKalaID uuid NOT NULL REFERENCES tblKala,
+  Price numeric(18,2) NOT NULL
+);
+CREATE VIEW View_StatementPrice AS
+  SELECT d.GKalaID, s.GBranchID, s.StatementPriceNo, s.StartDate, d.Price
+  FROM StatementPrice s JOIN StatementPriceDetail d ON d.GStatementPriceID = s.GStatementPriceID
+  WHERE NOT s.IsDiscount;
+CREATE VIEW View_StatementDiscount AS
+  SELECT d.GKalaID, s.GBranchID, s.StatementPriceNo, s.StartDate, d.Price
+  FROM StatementPrice s JOIN StatementPriceDetail d ON d.GStatementPriceID = s.GStatementPriceID
+  WHERE s.IsDiscount;
+
+-- Items and services in one list.
+CREATE VIEW View_KalaService AS SELECT GKalaID, KalaNo, KalaName FROM tblKala;

@@ -1,0 +1,36 @@
+using System.Configuration;
+using System.Data.SqlClient;
+using WebShopSync;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace WebShopSync.Tests
+{
+    /// <summary>
+    /// Puts test data into the ERP database through the SQL Server stand-in, on the program's own
+    /// connection string.
+    /// </summary>
+    static class Db
+    {
+        public static readonly string ConnectionString = DpaConnectionManager.Decript(ConfigurationManager.ConnectionStrings["SQLCON"].ConnectionString);
+
+        public static object Scalar(string sql, params object[] nameValues)
+        {
+            using (var con = new SqlConnection(ConnectionString))
+            using (var cmd = new SqlCommand(sql, con))
+            {
+                for (int i = 0; i < nameValues.Length; i += 2)
+                    cmd.Parameters.AddWithValue((string)nameValues[i], nameValues[i + 1]);
+                con.Open();
+                return cmd.ExecuteScalar();
+            }
+        }
+
+        /// <summary>Runs a statement whose failure is expected on a database that already has what it adds.</summary>
+        public static void TryExec(string sql)
+        {
+            try { Scalar(sql); } catch (SqlException) { }
+        }
+    }
+}
