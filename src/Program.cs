@@ -1,9 +1,6 @@
 using BuyAndSale;
 using BuyAndSale.Data;
 using DPA.CommonLibrary;
-using DPA.CRMModel;
-using DPA.CRMModel.BuyAndSale;
-using DPA.CRMModel.CRM;
 using System;
 using System.Configuration;
 using System.Data.SqlClient;

@@ -1,4 +1,3 @@
-using BICSLIB;
 using Bukimedia.PrestaSharp.Entities;
 using Bukimedia.PrestaSharp.Factories;
 using _20Baft.Models;
@@ -31,7 +30,7 @@ namespace WebShopSync
         /// which AddRegDateFieldToSanadKala adds. On error the exception is rethrown and the
         /// connection is still closed.
         /// </summary>
-        public static List<Model.MojodiKalaModel> GetChangeMojodiKalas(int year, DateTime fromDate ,DateTime toDate)
+        public static List<MojodiKalaModel> GetChangeMojodiKalas(int year, DateTime fromDate ,DateTime toDate)
         {
             string sqlCommand;
             // first get all id
@@ -53,13 +52,13 @@ Drop Table #tmp";
             myCommand.Parameters.AddWithValue("@FinancialYear", year);
             myCommand.Parameters.AddWithValue("@FromDate", fromDate);
             myCommand.Parameters.AddWithValue("@ToDate", toDate);
-            List<Model.MojodiKalaModel> list = new List<Model.MojodiKalaModel>();
+            List<MojodiKalaModel> list = new List<MojodiKalaModel>();
             try
             {
                 using (IDataReader rdr = myCommand.ExecuteReader())
                     while (rdr.Read())
                     {
-                        Model.MojodiKalaModel model = new Model.MojodiKalaModel();
+                        MojodiKalaModel model = new MojodiKalaModel();
                         model.GKalaId = rdr["GKalaID"].ToString().ToGuid();
                         model.Mojodi = rdr["Mojodi"].ToString().ToDecimal();
                         model.shkalaId = rdr["WebShopID"].ToString().ToLong();
@@ -72,7 +71,7 @@ Drop Table #tmp";
             }
             catch
             {
-                list = new List<Model.MojodiKalaModel>();
+                list = new List<MojodiKalaModel>();
                 throw;
             }
             finally
@@ -909,7 +908,7 @@ Drop Table #tmp";
             else if (GDetailID != Guid.Empty)
             {
                 var factory = new Parsictel.Factories.CustomerFactory(CGlobalValue.BaseUrl, CGlobalValue.Account, CGlobalValue.Password);
-                CustomerModel customer = factory.GetCustomer(webShopID);
+                Parsictel.Model.CustomerModel customer = factory.GetCustomer(webShopID);
                 Dictionary<string, string> filter = new Dictionary<string, string>
                 {
                     { "id_customer", customer.UserId.ToString() }

@@ -1,6 +1,8 @@
 // Stand-in for the maker's DPA.CommonLibrary: the helpers this project calls.
 using System;
+using System.Drawing;
 using System.Globalization;
+using System.Windows.Forms;
 
 namespace DPA.CommonLibrary
 {
@@ -8,10 +10,79 @@ namespace DPA.CommonLibrary
     {
         static readonly PersianCalendar persian = new PersianCalendar();
 
+        public static Guid GuCode;
+        public static int FinancialYear;
+        public static Aplus SystemType;
+
         /// <summary>The Shamsi (Persian calendar) date as "yyyy/MM/dd".</summary>
         public static string ToShamsi(DateTime date)
         {
             return string.Format("{0:0000}/{1:00}/{2:00}", persian.GetYear(date), persian.GetMonth(date), persian.GetDayOfMonth(date));
+        }
+
+        /// <summary>The Gregorian date of a Shamsi "yyyy/MM/dd".</summary>
+        public static DateTime ToMiladi(string shamsi)
+        {
+            string[] part = shamsi.Split('/');
+            return persian.ToDateTime(int.Parse(part[0]), int.Parse(part[1]), int.Parse(part[2]), 0, 0, 0, 0);
+        }
+    }
+
+    /// <summary>The ERP's kinds of system.</summary>
+    public enum Aplus
+    {
+        DatabaseButon
+    }
+
+    /// <summary>A right-to-left message box; returns the button the user chose.</summary>
+    public static class FMessageBox
+    {
+        public static DialogResult Show(string text)
+        {
+            return Show(text, "", MessageBoxButtons.OK, MessageBoxIcon.None);
+        }
+
+        public static DialogResult Show(string text, string caption)
+        {
+            return Show(text, caption, MessageBoxButtons.OK, MessageBoxIcon.None);
+        }
+
+        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
+        {
+            var form = new Form { Text = caption, Name = "FMessageBox", RightToLeft = RightToLeft.Yes, RightToLeftLayout = true,
+                FormBorderStyle = FormBorderStyle.FixedDialog, StartPosition = FormStartPosition.CenterScreen,
+                MinimizeBox = false, MaximizeBox = false, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, Font = new Font("Tahoma", 9) };
+            var panel = new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, AutoSize = true, Padding = new Padding(12) };
+            panel.Controls.Add(new Label { Text = text, AutoSize = true, MaximumSize = new Size(500, 0), Margin = new Padding(0, 0, 0, 12) });
+            var row = new FlowLayoutPanel { AutoSize = true };
+            DialogResult[] results;
+            switch (buttons)
+            {
+                case MessageBoxButtons.OKCancel: results = new[] { DialogResult.OK, DialogResult.Cancel }; break;
+                case MessageBoxButtons.YesNo: results = new[] { DialogResult.Yes, DialogResult.No }; break;
+                case MessageBoxButtons.YesNoCancel: results = new[] { DialogResult.Yes, DialogResult.No, DialogResult.Cancel }; break;
+                case MessageBoxButtons.RetryCancel: results = new[] { DialogResult.Retry, DialogResult.Cancel }; break;
+                case MessageBoxButtons.AbortRetryIgnore: results = new[] { DialogResult.Abort, DialogResult.Retry, DialogResult.Ignore }; break;
+                default: results = new[] { DialogResult.OK }; break;
+            }
+            foreach (DialogResult result in results)
+                row.Controls.Add(new Button { Text = result.ToString(), DialogResult = result });
+            panel.Controls.Add(row);
+            form.Controls.Add(panel);
+            form.AcceptButton = (Button)row.Controls[0];
+            using (form)
+                return form.ShowDialog();
+        }
+    }
+
+    /// <summary>The ERP's base window: right to left, in the ERP's font.</summary>
+    public class frmBase : Form
+    {
+        public frmBase()
+        {
+            RightToLeft = RightToLeft.Yes;
+            RightToLeftLayout = true;
+            Font = new Font("Tahoma", 8.25f);
         }
     }
 

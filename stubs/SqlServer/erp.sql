@@ -32,14 +32,74 @@ CREATE TABLE tblKala (
   Maliat boolean DEFAULT false
 );
 
+-- The ERP's users, and the global accounts of each fiscal year.
+CREATE TABLE tblUser (
+  GUserID uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+  UserCode varchar(50) NOT NULL UNIQUE,
+  UserName varchar(100)
+);
+INSERT INTO tblUser (GUserID, UserCode, UserName) VALUES ('2f1c8a52-7d0e-4a39-9a57-1b1f0c6e0001', 'admin', 'مدیر سیستم');
+
+CREATE TABLE tblGlobalValue (
+  FinancialYear int PRIMARY KEY,
+  GMDaryaftAccCodeID uuid,
+  GMPorsantAccCodeID uuid,
+  GMSaleAccCodeID uuid
+);
+
+-- Accounting: the digits of each level of the account codes, vouchers, detail groups and their
+-- sub-detail accounts.
+CREATE TABLE tblCoding (
+  LenKol int NOT NULL,
+  LenMoein int NOT NULL,
+  LenTafsili int NOT NULL
+);
+INSERT INTO tblCoding VALUES (2, 2, 4);
+
+CREATE TABLE tblSanad (
+  GSanadID uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+  SanadNo int NOT NULL,
+  SanadDate varchar(10),
+  FinancialYear int NOT NULL,
+  Description varchar(500)
+);
+
+CREATE TABLE tblDetailGroup (
+  GDetailID uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+  DetailNo varchar(20) NOT NULL,
+  DetailName varchar(250)
+);
+
+CREATE TABLE tblSubDetail (
+  GSubDetailID uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+  GDetailID uuid NOT NULL REFERENCES tblDetailGroup,
+  SubDetailNo varchar(50) NOT NULL,
+  SubDetailName varchar(250),
+  CreatedBy uuid
+);
+
 CREATE TABLE tblCustomer (
   GCustomerID uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+  GSubDetailID uuid,
+  GDetailID uuid,
   CustNo varchar(50),
   CustName varchar(250),
+  CompanyName varchar(250),
+  CustTypeCode int DEFAULT 2,
+  NationalID varchar(50),
   Phone varchar(50),
   Mobile varchar(50),
-  CustTypeCode int DEFAULT 2,
-  GSubDetailID uuid
+  Email varchar(250),
+  Address varchar(1000),
+  PostCode varchar(50),
+  CustDesc varchar(500),
+  RegisterDate timestamp(3),
+  CreatedBy uuid
+);
+
+CREATE TABLE tblCustomerGroupMember (
+  GCustomerID uuid NOT NULL REFERENCES tblCustomer,
+  GCustGroupID uuid NOT NULL
 );
 
 -- Stock documents' lines: what came into (Varede) and went out of (Sadere) a warehouse.

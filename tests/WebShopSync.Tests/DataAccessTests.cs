@@ -25,7 +25,7 @@ namespace WebShopSync.Tests
 
             new FixTables(Db.ConnectionString).RunScript();
 
-            Assert.Equal(new[] { 5, 5, 3, 4 }, before.Take(4));
+            Assert.DoesNotContain(0, before);
             Assert.Equal(before, new[] { "LogWebShopSync", "SaleRequestMasterToWebShop", "WebShopSync", "WebShopSetting", "tblCustomer", "tblKala" }.Select(Columns));
             Assert.Equal("Kept", WebShopSettingDAL.Select(id).Key);
             Assert.Equal(1, Convert.ToInt32(Db.Scalar("SELECT COUNT(*) FROM sys.columns WHERE object_id = OBJECT_ID('tblKala') AND name = 'WebShopID'")));

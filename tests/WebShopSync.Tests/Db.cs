@@ -27,6 +27,12 @@ namespace WebShopSync.Tests
             }
         }
 
+        public static void ClearSettings()
+        {
+            foreach (WebShopSettingModel row in WebShopSettingDAL.SelectAll())
+                WebShopSettingDAL.Delete(row.Id);
+        }
+
         /// <summary>Runs a statement whose failure is expected on a database that already has what it adds.</summary>
         public static void TryExec(string sql)
         {
