@@ -17,6 +17,10 @@ namespace WebShopSync
         /// <summary>The screens of each kind of shop, by title.</summary>
         static readonly Dictionary<APIType, (string Title, Func<Form> Create)[]> Screens = new Dictionary<APIType, (string, Func<Form>)[]>
         {
+            { APIType.WooCommerce, new (string, Func<Form>)[]
+                {
+                    ("هماهنگ سازی کالاها", () => new WooFormKalaSync()),
+                } },
         };
 
         public FormMain()
@@ -27,18 +31,24 @@ namespace WebShopSync
 
         private void FormMain_Load(object sender, EventArgs e)
         {
-            new FixTables(BuyAndSale.CGolobalValue.sqlconectionString).RunScript();
-            WebShopDAL.AddFieldToWebShop();
-            WebShopDAL.AlterWebShopDate();
-            WebShopDAL.AltertblCustomerWebShopID();
-            WebShopDAL.AddParentIDFieldToKala();
-            WebShopDAL.AddRegDateFieldToSanadKala();
+            PrepareTables();
 
             // The shop of the first saved row is chosen again at the next start.
             WebShopSettingModel first = WebShopSettingDAL.SelectAll().OrderBy(r => r.Id).FirstOrDefault();
             if (first != null && Enum.IsDefined(typeof(APIType), first.Type))
                 cmbShop.SelectedItem = (APIType)first.Type;
             ChooseShop();
+        }
+
+        /// <summary>Creates the tables and columns that the jobs write to, where they are missing.</summary>
+        internal static void PrepareTables()
+        {
+            new FixTables(BuyAndSale.CGolobalValue.sqlconectionString).RunScript();
+            WebShopDAL.AddFieldToWebShop();
+            WebShopDAL.AlterWebShopDate();
+            WebShopDAL.AltertblCustomerWebShopID();
+            WebShopDAL.AddParentIDFieldToKala();
+            WebShopDAL.AddRegDateFieldToSanadKala();
         }
 
         private void cmbShop_SelectionChangeCommitted(object sender, EventArgs e)

@@ -67,3 +67,40 @@ namespace BuyAndSale.Entity
         public Guid GCustomerID { get; set; }
     }
 }
+
+namespace BuyAndSale.Entity
+{
+    /// <summary>An addition or deduction (discount, tax, shipping...) that a sale document can carry.</summary>
+    public class SaleElementModel
+    {
+        public Guid GSaleElementID { get; set; }
+        public string ElementName { get; set; }
+        public int CalcKindCode { get; set; }
+        public int ElementKindCode { get; set; }
+        public int Active { get; set; }
+    }
+}
+
+namespace BuyAndSale.Business
+{
+    using System.Collections.Generic;
+    using BuyAndSale.Entity;
+
+    public class SaleElementBLL
+    {
+        /// <summary>The sale elements whose name contains the filter ("" for all).</summary>
+        public List<SaleElementModel> SelectAll(string filter = "")
+        {
+            var list = new List<SaleElementModel>();
+            foreach (DataRow row in ErpDb.Table(BuyAndSale.Data.Config.sqlconstr,
+                "SELECT GSaleElementID, ElementName, CalcKindCode, ElementKindCode, Active FROM tblSaleElement WHERE ElementName LIKE @f ORDER BY ElementName",
+                "@f", "%" + filter + "%").Rows)
+                list.Add(new SaleElementModel
+                {
+                    GSaleElementID = (Guid)row["GSaleElementID"], ElementName = row["ElementName"].ToString(),
+                    CalcKindCode = Convert.ToInt32(row["CalcKindCode"]), ElementKindCode = Convert.ToInt32(row["ElementKindCode"]), Active = Convert.ToInt32(row["Active"])
+                });
+            return list;
+        }
+    }
+}

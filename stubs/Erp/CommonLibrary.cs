@@ -20,6 +20,12 @@ namespace DPA.CommonLibrary
             return string.Format("{0:0000}/{1:00}/{2:00}", persian.GetYear(date), persian.GetMonth(date), persian.GetDayOfMonth(date));
         }
 
+        /// <summary>Lays a grid out right to left, as the ERP's Persian screens are.</summary>
+        public static void FarsiBuilts(Janus.Windows.GridEX.GridEX grid)
+        {
+            grid.RightToLeft = RightToLeft.Yes;
+        }
+
         /// <summary>The Gregorian date of a Shamsi "yyyy/MM/dd".</summary>
         public static DateTime ToMiladi(string shamsi)
         {
@@ -89,35 +95,37 @@ namespace DPA.CommonLibrary
     /// <summary>Parsing helpers on strings: each returns the fallback when the text does not parse.</summary>
     public static class StringExtensions
     {
-        public static Guid ToGuid(this string value)
+        public static Guid ToGuid(this string value, Guid fallback = default(Guid))
         {
             Guid result;
-            return Guid.TryParse(value, out result) ? result : Guid.Empty;
+            return Guid.TryParse(value, out result) ? result : fallback;
         }
 
-        public static decimal ToDecimal(this string value)
+        public static decimal ToDecimal(this string value, decimal fallback = 0)
         {
             decimal result;
-            return decimal.TryParse(value, NumberStyles.Any, CultureInfo.InvariantCulture, out result) ? result : 0;
+            return decimal.TryParse(value, NumberStyles.Any, CultureInfo.InvariantCulture, out result) ? result : fallback;
         }
 
-        public static long ToLong(this string value)
+        public static long ToLong(this string value, long fallback = 0)
         {
             long result;
-            return long.TryParse(value, NumberStyles.Any, CultureInfo.InvariantCulture, out result) ? result : 0;
+            return long.TryParse(value, NumberStyles.Any, CultureInfo.InvariantCulture, out result) ? result : fallback;
         }
 
-        public static int ToInt(this string value)
+        public static int ToInt(this string value, int fallback = 0)
         {
             int result;
-            return int.TryParse(value, NumberStyles.Any, CultureInfo.InvariantCulture, out result) ? result : 0;
+            return int.TryParse(value, NumberStyles.Any, CultureInfo.InvariantCulture, out result) ? result : fallback;
         }
 
-        public static bool ToBool(this string value)
+        public static bool ToBool(this string value, bool fallback = false)
         {
             bool result;
             if (bool.TryParse(value, out result)) return result;
-            return value == "1";
+            if (value == "1") return true;
+            if (value == "0") return false;
+            return fallback;
         }
     }
 }

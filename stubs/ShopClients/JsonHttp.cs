@@ -56,6 +56,19 @@ namespace ShopClients
 
         internal static async Task<JToken> SendAsync(HttpMethod method, string url, AuthenticationHeaderValue auth, object body = null)
         {
+            var text = await SendTextAsync(method, url, auth, body).ConfigureAwait(false);
+            if (string.IsNullOrWhiteSpace(text)) return JValue.CreateNull();
+            return JToken.Parse(text);
+        }
+
+        /// <summary>
+        /// Sends the request and gives the answer's body as text. body is sent as JSON (a string is sent
+        /// as it is); requestFilter and responseFilter, when given, see the request before it goes and the
+        /// response before its status is checked.
+        /// </summary>
+        internal static async Task<string> SendTextAsync(HttpMethod method, string url, AuthenticationHeaderValue auth, object body = null,
+            Action<HttpRequestMessage> requestFilter = null, Action<HttpResponseMessage> responseFilter = null)
+        {
             using (var request = new HttpRequestMessage(method, url))
             {
                 request.Headers.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
@@ -65,14 +78,15 @@ namespace ShopClients
                     var json = body as string ?? JsonConvert.SerializeObject(body, Settings);
                     request.Content = new StringContent(json, Encoding.UTF8, "application/json");
                 }
+                requestFilter?.Invoke(request);
                 using (var response = await Client.SendAsync(request).ConfigureAwait(false))
                 {
+                    responseFilter?.Invoke(response);
                     var text = response.Content == null ? "" : await response.Content.ReadAsStringAsync().ConfigureAwait(false);
                     if (!response.IsSuccessStatusCode)
                         throw new HttpRequestException(string.Format("{0} {1} answered {2} {3}: {4}",
                             method, url, (int)response.StatusCode, response.ReasonPhrase, text));
-                    if (string.IsNullOrWhiteSpace(text)) return JValue.CreateNull();
-                    return JToken.Parse(text);
+                    return text;
                 }
             }
         }

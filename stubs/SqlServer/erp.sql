@@ -114,6 +114,23 @@ CREATE TABLE SanadKala (
 );
 CREATE VIEW View_SanadKala AS SELECT * FROM SanadKala;
 
+-- Sale branches.
+CREATE TABLE tblBranches (
+  GBranchId uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+  BranchCode varchar(20) NOT NULL,
+  BranchName varchar(250)
+);
+
+-- Additions and deductions of sale documents: CalcKindCode 1 a percentage, 2 an amount;
+-- ElementKindCode 1 a deduction (discount), 2 an addition.
+CREATE TABLE tblSaleElement (
+  GSaleElementID uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+  ElementName varchar(100) NOT NULL,
+  CalcKindCode int NOT NULL,
+  ElementKindCode int NOT NULL,
+  Active int NOT NULL DEFAULT 1
+);
+
 -- Price statements of a branch; a discount statement holds percentages in Price.
 CREATE TABLE StatementPrice (
   GStatementPriceID uuid PRIMARY KEY DEFAULT gen_random_uuid(),

@@ -68,8 +68,8 @@ namespace WebShopSync.Tests
         [Fact]
         public void SelectAllWithPriceTakesEachItemsLatestPriceAndZeroWithoutOne()
         {
-            // The product column that WebShopDAL adds, with its statement, before the product queries read it.
-            Db.TryExec("Alter Table tblKala Add PWebShopID bigint null ");
+            BuyAndSale.CGolobalValue.sqlconectionString = Db.ConnectionString;
+            FormMain.PrepareTables();
             Guid branch = Guid.NewGuid(), otherBranch = Guid.NewGuid();
             Guid priced = NewKala(), unpriced = NewKala();
             Price(priced, branch, "1403/01/01", "9", 100);

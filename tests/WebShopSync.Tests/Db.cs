@@ -32,11 +32,5 @@ namespace WebShopSync.Tests
             foreach (WebShopSettingModel row in WebShopSettingDAL.SelectAll())
                 WebShopSettingDAL.Delete(row.Id);
         }
-
-        /// <summary>Runs a statement whose failure is expected on a database that already has what it adds.</summary>
-        public static void TryExec(string sql)
-        {
-            try { Scalar(sql); } catch (SqlException) { }
-        }
     }
 }

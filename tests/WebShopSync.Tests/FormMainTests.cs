@@ -69,6 +69,27 @@ namespace WebShopSync.Tests
         }
 
         [Fact]
+        public void TheChosenShopsScreensOpenInTabs()
+        {
+            using (var form = new FormMain())
+            {
+                form.Show();
+                Choose(form, APIType.WooCommerce);
+                Enter(form, "BaseUrl", Shop.Woo);
+                var screens = Ui.Get<ToolStripMenuItem>(form, "mnuScreens").DropDownItems;
+                Assert.Equal(1, screens.Count);
+                screens[0].PerformClick();
+                var tabs = Ui.Get<ClosableTabControl>(form, "tabScreens");
+                Assert.IsType<WooFormKalaSync>(Assert.Single(tabs.TabPages.Cast<TabPage>()).Controls[0]);
+
+                ((Form)tabs.TabPages[0].Controls[0]).Close();
+                Assert.Empty(tabs.TabPages);
+                Choose(form, APIType.WebZi);
+                Assert.Equal(0, screens.Count);
+            }
+        }
+
+        [Fact]
         public void AnEmptyKeyOrAMalformedValueGetsTheFormsMessage()
         {
             using (var form = new FormMain())

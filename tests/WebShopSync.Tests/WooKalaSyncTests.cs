@@ -1,0 +1,110 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Janus.Windows.GridEX;
+using Xunit;
+
+namespace WebShopSync.Tests
+{
+    public class WooKalaSyncTests
+    {
+        readonly string tag = Guid.NewGuid().ToString("N").Substring(0, 6);
+        readonly Guid branch = Guid.NewGuid();
+
+        public WooKalaSyncTests()
+        {
+            BuyAndSale.Data.Config.sqlconstr = BuyAndSale.CGolobalValue.sqlconectionString = Db.ConnectionString;
+            CGlobalValue.BaseUrl = Shop.Woo;
+            CGlobalValue.Account = "ck_test";
+            CGlobalValue.Password = "cs_test";
+            FormMain.PrepareTables();
+        }
+
+        Guid Kala(string no, string name, decimal price, long webShopId = 0)
+        {
+            Guid kala = (Guid)Db.Scalar("INSERT INTO tblKala (KalaNo, KalaName, KalaDesc2, SaleInternet, WebShopID, PWebShopID) VALUES (@no, @name, '', 1, @shop, 0) SELECT GKalaID FROM tblKala WHERE KalaNo = @no",
+                "@no", no, "@name", name, "@shop", webShopId);
+            Guid statement = Guid.NewGuid();
+            Db.Scalar("INSERT INTO StatementPrice (GStatementPriceID, StatementPriceNo, GBranchID, StartDate) VALUES (@s, '1', @b, '1405/01/01') " +
+                "INSERT INTO StatementPriceDetail (GStatementPriceID, GKalaID, Price) VALUES (@s, @k, @p)", "@s", statement, "@b", branch, "@k", kala, "@p", price);
+            return kala;
+        }
+
+        WooFormKalaSync Open()
+        {
+            var form = new WooFormKalaSync();
+            form.Show();
+            Ui.Get<TextBox>(form, "txtBranchCode").Text = "1";
+            Ui.Get<TextBox>(form, "txtBranchCode").Tag = branch;
+            Ui.Get<ComboBox>(form, "cmbPerPage").SelectedItem = "100";
+            Ui.Get<CheckBox>(form, "chkLoadAgain").Checked = true;
+            Ui.Run(form, "btnLoadData_Click");
+            return form;
+        }
+
+        static KalaModel Row(WooFormKalaSync form, string grid, Func<KalaModel, bool> which)
+        {
+            return Ui.Get<GridEX>(form, grid).GetRows().Select(r => (KalaModel)r.DataRow).Single(which);
+        }
+
+        static void Check(WooFormKalaSync form, string grid, params Func<KalaModel, bool>[] which)
+        {
+            foreach (GridEXRow row in Ui.Get<GridEX>(form, grid).GetRows())
+                row.IsChecked = which.Any(w => w((KalaModel)row.DataRow));
+        }
+
+        [Fact]
+        public void LoadShowsStatusesAndUpdateCreatesAndLinksProducts()
+        {
+            long linkedId = (long)Shop.Post(Shop.Woo + "products", new { name = "Linked " + tag, sku = tag + "-L", regular_price = "100" })["id"];
+            Shop.Post(Shop.Woo + "products", new { name = "Shop only " + tag, sku = tag + "-S", regular_price = "70" });
+            Shop.Post(Shop.Woo + "products", new { name = "No sku " + tag });
+            Guid linked = Kala(tag + "-L", "Linked " + tag, 100, linkedId);
+            Guid erpOnly = Kala(tag + "-E", "ERP only " + tag, 250);
+            Kala(tag + "-G", "Gone " + tag, 10, 999999);
+
+            using (var form = Open())
+            {
+                Assert.Equal(2, Row(form, "grdKalaSite", k => k.bKalaNo == tag + "-L").Status);
+                Assert.Equal(1, Row(form, "grdKalaSite", k => k.bKalaNo == tag + "-S").Status);
+                Assert.Equal(0, Row(form, "grdKalaSite", k => k.shkalaName == "No sku " + tag).Status);
+                Assert.Equal(1, Row(form, "grdKalaTorrevan", k => k.bGKalaID == linked).Status);
+                Assert.Equal(2, Row(form, "grdKalaTorrevan", k => k.bGKalaID == erpOnly).Status);
+                Assert.Equal(0, Row(form, "grdKalaTorrevan", k => k.bKalaNo == tag + "-G").Status);
+
+                Check(form, "grdKalaTorrevan", k => k.bGKalaID == erpOnly);
+                Check(form, "grdKalaSite", k => k.bKalaNo == tag + "-S");
+                Ui.Run(form, "btnAdd_Click");
+            }
+
+            long created = Convert.ToInt64(Db.Scalar("SELECT WebShopID FROM tblKala WHERE GKalaID = @k", "@k", erpOnly));
+            var product = Shop.Get(Shop.Woo + "products/" + created);
+            Assert.Equal(tag + "-E", (string)product["sku"]);
+            Assert.Equal("draft", (string)product["status"]);
+            Assert.Equal(250m, (decimal)product["regular_price"]);
+            Assert.Equal(1, Convert.ToInt32(Db.Scalar("SELECT COUNT(*) FROM tblKala WHERE KalaNo = @no AND WebShopID > 0", "@no", tag + "-S")));
+        }
+
+        [Fact]
+        public void SeveralErpRowsBecomeOneVariableProductWhenTheUserSaysSo()
+        {
+            Guid small = Kala(tag + "-1", "Shirt " + tag + " S", 100);
+            Guid large = Kala(tag + "-2", "Shirt " + tag + " L", 120);
+
+            using (var form = Open())
+            {
+                Check(form, "grdKalaTorrevan", k => k.bGKalaID == small, k => k.bGKalaID == large);
+                var seen = Ui.Run(form, "btnAdd_Click", DialogResult.Yes, DialogResult.OK);
+                Assert.Equal(3, seen.Count);
+                Assert.Equal(2, Row(form, "grdKalaTorrevan", k => k.bGKalaID == small).Status);
+            }
+
+            long variation = Convert.ToInt64(Db.Scalar("SELECT WebShopID FROM tblKala WHERE GKalaID = @k", "@k", small));
+            var parent = Shop.Get(Shop.Woo + "products?search=" + Uri.EscapeDataString("Shirt " + tag)).Single(p => (string)p["type"] == "variable");
+            Assert.Equal("Shirt " + tag, (string)parent["name"]);
+            var variations = Shop.Get(Shop.Woo + "products/" + parent["id"] + "/variations");
+            Assert.Equal(new[] { "L", "S" }, variations.Select(v => (string)v["attributes"][0]["option"]).OrderBy(o => o));
+            Assert.Contains(variations, v => (long)v["id"] == variation && (string)v["sku"] == tag + "-1");
+        }
+    }
+}
