@@ -57,3 +57,32 @@ namespace Inventory.Business
         }
     }
 }
+
+namespace Inventory.Entity
+{
+    public class InvModel
+    {
+        public Guid GInvID { get; set; }
+        public string InvNo { get; set; }
+        public string InvName { get; set; }
+    }
+}
+
+namespace Inventory.Data
+{
+    using System.Collections.Generic;
+    using System.Data;
+    using Inventory.Entity;
+
+    public static class InvDAL
+    {
+        /// <summary>The ERP's warehouses (the user's Guid is accepted as the ERP's callers pass it).</summary>
+        public static List<InvModel> SelectAll(Guid guCode = default(Guid))
+        {
+            var list = new List<InvModel>();
+            foreach (DataRow row in ErpDb.Table(BuyAndSale.Data.Config.sqlconstr, "SELECT GInvID, InvNo, InvName FROM tblInv ORDER BY InvNo").Rows)
+                list.Add(new InvModel { GInvID = (Guid)row["GInvID"], InvNo = row["InvNo"].ToString(), InvName = row["InvName"].ToString() });
+            return list;
+        }
+    }
+}

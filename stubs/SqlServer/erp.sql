@@ -156,3 +156,10 @@ CREATE VIEW View_StatementDiscount AS
 
 -- Items and services in one list.
 CREATE VIEW View_KalaService AS SELECT GKalaID, KalaNo, KalaName FROM tblKala;
+
+-- Warehouses.
+CREATE TABLE tblInv (
+  GInvID uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+  InvNo varchar(20) NOT NULL,
+  InvName varchar(250)
+);
