@@ -20,6 +20,8 @@ namespace WebShopSync
             { APIType.WooCommerce, new (string, Func<Form>)[]
                 {
                     ("هماهنگ سازی کالاها", () => new WooFormKalaSync()),
+                    ("قیمت کالاها در سایت", () => new WooFormKalaPriceSync()),
+                    ("موجودی کالاها در سایت", () => new WooFormKalaOrderPointSync()),
                 } },
         };
 

@@ -43,6 +43,11 @@ namespace WebShopSync
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.toolStripButton1 = new System.Windows.Forms.ToolStripButton();
             this.btnExit = new System.Windows.Forms.ToolStripButton();
+            this.btnBulkUpdate = new System.Windows.Forms.ToolStripButton();
+            this.btnGetStockFromSite = new System.Windows.Forms.ToolStripButton();
+            this.btnSelectAll = new System.Windows.Forms.ToolStripButton();
+            this.btnUnselectAll = new System.Windows.Forms.ToolStripButton();
+            this.btnShowErrors = new System.Windows.Forms.ToolStripButton();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.groupBox3 = new System.Windows.Forms.GroupBox();
             this.GrdInv = new Janus.Windows.GridEX.GridEX();
@@ -105,6 +110,11 @@ namespace WebShopSync
             this.toolStrip1.ImageScalingSize = new System.Drawing.Size(32, 32);
             this.toolStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.btnAdd,
+            this.btnBulkUpdate,
+            this.btnGetStockFromSite,
+            this.btnSelectAll,
+            this.btnUnselectAll,
+            this.btnShowErrors,
             this.toolStripButton1,
             this.toolStripSeparator1,
             this.btnLoadData,
@@ -147,6 +157,56 @@ namespace WebShopSync
             this.btnAdd.Size = new System.Drawing.Size(166, 36);
             this.btnAdd.Text = "ارسال مقدار جدید به سایت";
             this.btnAdd.Click += new System.EventHandler(this.btnAdd_Click);
+            // 
+            // btnBulkUpdate
+            // 
+            this.btnBulkUpdate.Image = global::WebShopSync.Properties.Resources.Macros;
+            this.btnBulkUpdate.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
+            this.btnBulkUpdate.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.btnBulkUpdate.Name = "btnBulkUpdate";
+            this.btnBulkUpdate.Size = new System.Drawing.Size(160, 36);
+            this.btnBulkUpdate.Text = "بروزرسانی گروهی موجودی";
+            this.btnBulkUpdate.Click += new System.EventHandler(this.btnBulkUpdate_Click);
+            // 
+            // btnGetStockFromSite
+            // 
+            this.btnGetStockFromSite.Image = global::WebShopSync.Properties.Resources.Left;
+            this.btnGetStockFromSite.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
+            this.btnGetStockFromSite.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.btnGetStockFromSite.Name = "btnGetStockFromSite";
+            this.btnGetStockFromSite.Size = new System.Drawing.Size(160, 36);
+            this.btnGetStockFromSite.Text = "دریافت موجودی از سایت";
+            this.btnGetStockFromSite.Click += new System.EventHandler(this.btnGetStockFromSite_Click);
+            // 
+            // btnSelectAll
+            // 
+            this.btnSelectAll.Image = global::WebShopSync.Properties.Resources.apply_f2;
+            this.btnSelectAll.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
+            this.btnSelectAll.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.btnSelectAll.Name = "btnSelectAll";
+            this.btnSelectAll.Size = new System.Drawing.Size(100, 36);
+            this.btnSelectAll.Text = "انتخاب همه";
+            this.btnSelectAll.Click += new System.EventHandler(this.btnSelectAll_Click);
+            // 
+            // btnUnselectAll
+            // 
+            this.btnUnselectAll.Image = global::WebShopSync.Properties.Resources.Cancel;
+            this.btnUnselectAll.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
+            this.btnUnselectAll.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.btnUnselectAll.Name = "btnUnselectAll";
+            this.btnUnselectAll.Size = new System.Drawing.Size(110, 36);
+            this.btnUnselectAll.Text = "لغو انتخاب همه";
+            this.btnUnselectAll.Click += new System.EventHandler(this.btnUnselectAll_Click);
+            // 
+            // btnShowErrors
+            // 
+            this.btnShowErrors.Image = global::WebShopSync.Properties.Resources.Asterisk;
+            this.btnShowErrors.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
+            this.btnShowErrors.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.btnShowErrors.Name = "btnShowErrors";
+            this.btnShowErrors.Size = new System.Drawing.Size(100, 36);
+            this.btnShowErrors.Text = "نمایش خطاها";
+            this.btnShowErrors.Click += new System.EventHandler(this.btnShowErrors_Click);
             // 
             // toolStripSeparator1
             // 
@@ -326,6 +386,11 @@ namespace WebShopSync
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator8;
         private System.Windows.Forms.BindingSource bsKalaTorrevan;
         private System.Windows.Forms.ToolStripButton btnAdd;
+        private System.Windows.Forms.ToolStripButton btnBulkUpdate;
+        private System.Windows.Forms.ToolStripButton btnGetStockFromSite;
+        private System.Windows.Forms.ToolStripButton btnSelectAll;
+        private System.Windows.Forms.ToolStripButton btnUnselectAll;
+        private System.Windows.Forms.ToolStripButton btnShowErrors;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
         private System.Windows.Forms.GroupBox groupBox1;
         private System.Windows.Forms.GroupBox groupBox3;

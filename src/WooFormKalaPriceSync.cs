@@ -6,13 +6,13 @@ using System.Linq;
 using System.Windows.Forms;
 using Janus.Windows.GridEX;
 
-using DORSANEX.CommonLibrary;
+using DPA.CommonLibrary;
 using BuyAndSale;
 using System.Data.SqlClient;
 using WooCommerceNET;
 using WooCommerceNET.WooCommerce.v3;
 using Newtonsoft.Json;
-using JalnovoAccWin;
+using ArgessAccWin;
 using WebShopSync.Model;
 using WebShopSync.DataAccess;
 
@@ -41,6 +41,11 @@ namespace WebShopSync
         private System.Windows.Forms.Label label9;
         private System.Windows.Forms.ToolStripButton toolStripButton1;
         private System.Windows.Forms.CheckBox ChkTooman;
+        private System.Windows.Forms.ToolStripButton btnBulkUpdate;
+        private System.Windows.Forms.ToolStripButton btnGetPriceFromSite;
+        private System.Windows.Forms.ToolStripButton btnSelectAll;
+        private System.Windows.Forms.ToolStripButton btnUnselectAll;
+        private System.Windows.Forms.ToolStripButton btnShowErrors;
         private System.Windows.Forms.CheckBox chkShowKala;
         private System.Windows.Forms.CheckBox chkHideZeroStock;
 
@@ -140,7 +145,7 @@ namespace WebShopSync
                 lstTorrevanKala = new List<KalaModel>();
                 // The two checkboxes pass straight through as filters for showing all items and
                 // hiding zero-stock items.
-                var priceData = WooKalaDAL.SelectAllWithPriceAndDiscount(fbranid, CGolobalValue.year,chkShowKala.Checked, chkHideZeroStock.Checked);
+                var priceData = WooKalaDAL.SelectAllWithPriceAndDiscount(fbranid, BuyAndSale.CGolobalValue.year,chkShowKala.Checked, chkHideZeroStock.Checked);
                 
                 CGlobalValue.Log($"📊 تعداد کالاهای دریافت شده از دیتابیس: {priceData.Count}");
 
@@ -1011,6 +1016,11 @@ namespace WebShopSync
             this.btnLoadData = new System.Windows.Forms.ToolStripButton();
             this.toolStripSeparator8 = new System.Windows.Forms.ToolStripSeparator();
             this.btnExit = new System.Windows.Forms.ToolStripButton();
+            this.btnBulkUpdate = new System.Windows.Forms.ToolStripButton();
+            this.btnGetPriceFromSite = new System.Windows.Forms.ToolStripButton();
+            this.btnSelectAll = new System.Windows.Forms.ToolStripButton();
+            this.btnUnselectAll = new System.Windows.Forms.ToolStripButton();
+            this.btnShowErrors = new System.Windows.Forms.ToolStripButton();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.groupBox3 = new System.Windows.Forms.GroupBox();
             this.chkShowKala = new System.Windows.Forms.CheckBox();
@@ -1070,6 +1080,11 @@ namespace WebShopSync
             this.toolStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.toolStripButton1,
             this.btnAdd,
+            this.btnBulkUpdate,
+            this.btnGetPriceFromSite,
+            this.btnSelectAll,
+            this.btnUnselectAll,
+            this.btnShowErrors,
             this.toolStripSeparator1,
             this.btnLoadData,
             this.toolStripSeparator8,
@@ -1100,6 +1115,56 @@ namespace WebShopSync
             this.btnAdd.Size = new System.Drawing.Size(191, 36);
             this.btnAdd.Text = "ارسال قیمت های جدید به سایت";
             this.btnAdd.Click += new System.EventHandler(this.btnAdd_Click);
+            // 
+            // btnBulkUpdate
+            // 
+            this.btnBulkUpdate.Image = global::WebShopSync.Properties.Resources.Macros;
+            this.btnBulkUpdate.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
+            this.btnBulkUpdate.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.btnBulkUpdate.Name = "btnBulkUpdate";
+            this.btnBulkUpdate.Size = new System.Drawing.Size(150, 36);
+            this.btnBulkUpdate.Text = "بروزرسانی گروهی قیمت";
+            this.btnBulkUpdate.Click += new System.EventHandler(this.btnBulkUpdate_Click);
+            // 
+            // btnGetPriceFromSite
+            // 
+            this.btnGetPriceFromSite.Image = global::WebShopSync.Properties.Resources.Left;
+            this.btnGetPriceFromSite.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
+            this.btnGetPriceFromSite.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.btnGetPriceFromSite.Name = "btnGetPriceFromSite";
+            this.btnGetPriceFromSite.Size = new System.Drawing.Size(150, 36);
+            this.btnGetPriceFromSite.Text = "دریافت قیمت از سایت";
+            this.btnGetPriceFromSite.Click += new System.EventHandler(this.btnGetPriceFromSite_Click);
+            // 
+            // btnSelectAll
+            // 
+            this.btnSelectAll.Image = global::WebShopSync.Properties.Resources.apply_f2;
+            this.btnSelectAll.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
+            this.btnSelectAll.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.btnSelectAll.Name = "btnSelectAll";
+            this.btnSelectAll.Size = new System.Drawing.Size(100, 36);
+            this.btnSelectAll.Text = "انتخاب همه";
+            this.btnSelectAll.Click += new System.EventHandler(this.btnSelectAll_Click);
+            // 
+            // btnUnselectAll
+            // 
+            this.btnUnselectAll.Image = global::WebShopSync.Properties.Resources.Cancel;
+            this.btnUnselectAll.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
+            this.btnUnselectAll.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.btnUnselectAll.Name = "btnUnselectAll";
+            this.btnUnselectAll.Size = new System.Drawing.Size(110, 36);
+            this.btnUnselectAll.Text = "لغو انتخاب همه";
+            this.btnUnselectAll.Click += new System.EventHandler(this.btnUnselectAll_Click);
+            // 
+            // btnShowErrors
+            // 
+            this.btnShowErrors.Image = global::WebShopSync.Properties.Resources.Asterisk;
+            this.btnShowErrors.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
+            this.btnShowErrors.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.btnShowErrors.Name = "btnShowErrors";
+            this.btnShowErrors.Size = new System.Drawing.Size(100, 36);
+            this.btnShowErrors.Text = "نمایش خطاها";
+            this.btnShowErrors.Click += new System.EventHandler(this.btnShowErrors_Click);
             // 
             // toolStripSeparator1
             // 
@@ -1193,6 +1258,7 @@ namespace WebShopSync
             this.ChkTooman.TabIndex = 18;
             this.ChkTooman.Text = "قیمت های سایت به تومان می باشد.";
             this.ChkTooman.UseVisualStyleBackColor = true;
+            this.ChkTooman.CheckedChanged += new System.EventHandler(this.ChkTooman_CheckedChanged);
             // 
             // txtBranchCode
             // 

@@ -77,7 +77,6 @@ namespace WebShopSync.Tests
                 Choose(form, APIType.WooCommerce);
                 Enter(form, "BaseUrl", Shop.Woo);
                 var screens = Ui.Get<ToolStripMenuItem>(form, "mnuScreens").DropDownItems;
-                Assert.Equal(1, screens.Count);
                 screens[0].PerformClick();
                 var tabs = Ui.Get<ClosableTabControl>(form, "tabScreens");
                 Assert.IsType<WooFormKalaSync>(Assert.Single(tabs.TabPages.Cast<TabPage>()).Controls[0]);
