@@ -4,7 +4,7 @@
 set -e
 cd "$(dirname "$0")/.."
 need=""
-for p in mono-complete xvfb xauth postgresql postgresql-contrib; do dpkg -s $p >/dev/null 2>&1 || need="$need $p"; done
+for p in mono-complete xvfb xauth postgresql postgresql-contrib mariadb-server; do dpkg -s $p >/dev/null 2>&1 || need="$need $p"; done
 if [ -n "$need" ]; then
   apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $need >/dev/null
 fi
