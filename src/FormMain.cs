@@ -23,6 +23,8 @@ namespace WebShopSync
                     ("قیمت کالاها در سایت", () => new WooFormKalaPriceSync()),
                     ("موجودی کالاها در سایت", () => new WooFormKalaOrderPointSync()),
                 } },
+            { APIType.PrestaShop, new (string, Func<Form>)[] { ("هماهنگ سازی سفارشات", () => new FormOrderSync()) } },
+            { APIType.NopCommerce, new (string, Func<Form>)[] { ("هماهنگ سازی مشتریان", () => new NopCustomersForm()) } },
         };
 
         public FormMain()

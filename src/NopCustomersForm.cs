@@ -1,4 +1,3 @@
-using DatabaseButon;
 using DPA.CommonLibrary;
 using NopSharp.Factories;
 using NopSharp.Models;
@@ -21,8 +20,8 @@ namespace WebShopSync
         CustomersFactory customersFactory;
         public DataSet dsCustomer { get; set; }
         public DataTable dtCustomer { get; set; }
-        string accessToken = "<ACCESS_TOKEN>";
-        string serverUrl = "http://shop.example";
+        string accessToken = CGlobalValue.Account;
+        string serverUrl = CGlobalValue.BaseUrl;
 
         public List<CustomerModel> lstTorrevanCustomer = new List<CustomerModel>();
 

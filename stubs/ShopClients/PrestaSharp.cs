@@ -2,7 +2,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net.Http;
 using System.Net.Http.Headers;
+using System.Threading.Tasks;
 using Bukimedia.PrestaSharp.Entities;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -14,7 +16,8 @@ namespace Bukimedia.PrestaSharp.Factories
     /// PrestaShop webservice access shared by the factories. The account is the webservice key,
     /// sent as the basic auth user with an empty password. GET {baseUrl}{resource}/{id}?output_format=JSON
     /// answers {"customer":{...}}; GET {baseUrl}{resource}?display=full&amp;filter[field]=[value]&amp;output_format=JSON
-    /// answers {"addresses":[...]} (or [] when nothing matches).
+    /// answers {"addresses":[...]} (or [] when nothing matches). PUT {baseUrl}{resource}/{id} takes
+    /// {"stock_available":{...}} and answers the stored record the same way.
     /// </summary>
     internal sealed class PrestaWebService
     {
@@ -55,6 +58,19 @@ namespace Bukimedia.PrestaSharp.Factories
             return JsonHttp.ToList<T>(answer, resource);
         }
 
+        internal async Task<List<T>> GetAllAsync<T>(string resource)
+        {
+            var url = JsonHttp.AddQuery(JsonHttp.Combine(baseUrl, resource), new[] { Pair("display", "full"), Pair("output_format", "JSON") });
+            return JsonHttp.ToList<T>(await JsonHttp.SendAsync(HttpMethod.Get, url, auth).ConfigureAwait(false), resource);
+        }
+
+        internal async Task<T> UpdateAsync<T>(string resource, string entity, long id, T item)
+        {
+            var url = JsonHttp.AddQuery(JsonHttp.Combine(baseUrl, resource + "/" + id), new[] { Pair("output_format", "JSON") });
+            var answer = await JsonHttp.SendAsync(HttpMethod.Put, url, auth, new Dictionary<string, object> { { entity, item } }).ConfigureAwait(false);
+            return JsonHttp.ToObject<T>((answer as JObject)?[entity]);
+        }
+
         private static KeyValuePair<string, string> Pair(string k, string v) => new KeyValuePair<string, string>(k, v);
     }
 
@@ -92,6 +108,32 @@ namespace Bukimedia.PrestaSharp.Factories
         }
 
         public product Get(long ProductId) => ws.Get<product>("products", "product", ProductId);
+    }
+
+    public class OrderFactory
+    {
+        private readonly PrestaWebService ws;
+
+        public OrderFactory(string BaseUrl, string Account, string SecretKey)
+        {
+            ws = new PrestaWebService(BaseUrl, Account, SecretKey);
+        }
+
+        public List<order> GetAll() => ws.GetByFilter<order>("orders", null);
+    }
+
+    public class StockAvailableFactory
+    {
+        private readonly PrestaWebService ws;
+
+        public StockAvailableFactory(string BaseUrl, string Account, string SecretKey)
+        {
+            ws = new PrestaWebService(BaseUrl, Account, SecretKey);
+        }
+
+        public Task<List<stock_available>> GetAllAsync() => ws.GetAllAsync<stock_available>("stock_availables");
+
+        public Task<stock_available> UpdateAsync(stock_available Entity) => ws.UpdateAsync("stock_availables", "stock_available", Entity.id.Value, Entity);
     }
 }
 
@@ -142,6 +184,18 @@ namespace Bukimedia.PrestaSharp.Entities
     public class order
     {
         public long? id { get; set; }
+        public string date_add { get; set; }
+        public string delivery_date { get; set; }
+        public string payment { get; set; }
+        public decimal total_paid { get; set; }
+    }
+
+    public class stock_available
+    {
+        public long? id { get; set; }
+        public long? id_product { get; set; }
+        public long? id_product_attribute { get; set; }
+        public int quantity { get; set; }
     }
 
     public class order_detail
