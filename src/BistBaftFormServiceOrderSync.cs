@@ -141,7 +141,7 @@ namespace WebShopSync
             txtFromDate.Text = AHelper.ToShamsi(DateTime.Now.AddDays(-1));
             txtToDate.Text = AHelper.ToShamsi(DateTime.Now.AddDays(1));
             bsCustomerGroup.DataSource = CustomerGroupDAL.SelectAll();
-            InvBS.DataSource = InvDAL.SelectAll(CGolobalValue.GuCode);
+            InvBS.DataSource = InvDAL.SelectAll(BuyAndSale.CGolobalValue.GuCode);
             ReadSetting();
             bistbaftClass.CreateTableBistBaft();
             bistbaftClass.AlterTableBistBaft();
@@ -357,7 +357,7 @@ namespace WebShopSync
 
                             // Orders dated outside the current financial year stay in the queue
                             // with this status and are never registered.
-                            if (!CGolobalValue.CheckYearDate(Date))
+                            if (!BuyAndSale.CGolobalValue.CheckYearDate(Date))
                             {
                                 b.SaleReqDesc = "تاریخ فاکتور برای این سال مالی نیست";
                                 bistbaftClass.UpdateBistBaftStatus(orderMaster.Id, b.SaleReqDesc);
@@ -486,7 +486,7 @@ namespace WebShopSync
 
             // The next number is taken before the insert, so two instances running at once could
             // pick the same number.
-            m_CurrentSaleRequestMaster.SaleRequestNo = SaleRequestNo = SaleRequestMasterDAL.SelectNextNo(CGolobalValue.year);
+            m_CurrentSaleRequestMaster.SaleRequestNo = SaleRequestNo = SaleRequestMasterDAL.SelectNextNo(BuyAndSale.CGolobalValue.year);
             m_CurrentSaleRequestMaster.SaleRequestDate = SaleRequestDate = order.pre_factor_date;
             try
             {
@@ -512,7 +512,7 @@ namespace WebShopSync
             m_CurrentSaleRequestMaster.GSubDetailID4 = default(Guid);
             m_CurrentSaleRequestMaster.AtfNo = order.id.ToString();
             m_CurrentSaleRequestMaster.IsPersonal = false;
-            m_CurrentSaleRequestMaster.AccYear = CGolobalValue.year;
+            m_CurrentSaleRequestMaster.AccYear = BuyAndSale.CGolobalValue.year;
             m_CurrentSaleRequestMaster.GCustVendorID = new Guid();
             m_CurrentSaleRequestMaster.RequestNumber = order.id.ToString();
 
@@ -525,7 +525,7 @@ namespace WebShopSync
             if (m_CurrentSaleRequestMaster.SaleRequestDescript5 == null) m_CurrentSaleRequestMaster.SaleRequestDescript5 = "";
 
             m_CurrentSaleRequestMaster.MasterTakmilDetail = new TakmilDetailModel();
-            m_CurrentSaleRequestMaster.GCreatedBy = CGolobalValue.GuCode;
+            m_CurrentSaleRequestMaster.GCreatedBy = BuyAndSale.CGolobalValue.GuCode;
             m_CurrentSaleRequestMaster.CreatedDate = CFormTools.GetCurrentDate();
             m_CurrentSaleRequestMaster.LastUpdatedDate = "";
             m_CurrentSaleRequestMaster.OkDate = "";
@@ -609,8 +609,8 @@ namespace WebShopSync
             SaleFactorMasterModel m_CurrentSaleFactorMaster = new SaleFactorMasterModel();
 
             #region"عمومی اطلاعات فاکتور فروش"
-            m_CurrentSaleFactorMaster.SaleFactorNo = SaleRequestNo = SaleFactorMasterDAL.SelectNextNo(CGolobalValue.year);
-            m_CurrentSaleFactorMaster.CreatedByName = CGolobalValue.User_Name;
+            m_CurrentSaleFactorMaster.SaleFactorNo = SaleRequestNo = SaleFactorMasterDAL.SelectNextNo(BuyAndSale.CGolobalValue.year);
+            m_CurrentSaleFactorMaster.CreatedByName = BuyAndSale.CGolobalValue.User_Name;
             m_CurrentSaleFactorMaster.SaleFactorDate = SaleRequestDate = order.pre_factor_date;
             m_CurrentSaleFactorMaster.GBranchID = new Guid(txtBranchCode.Tag.ToString());
             m_CurrentSaleFactorMaster.GCustomerID = GCustomerID;
@@ -626,8 +626,8 @@ namespace WebShopSync
             m_CurrentSaleFactorMaster.Kosor = 0;
             m_CurrentSaleFactorMaster.AtfNo = order.id.ToString() ?? "";
             m_CurrentSaleFactorMaster.IsPersonal = false;
-            m_CurrentSaleFactorMaster.GMDaryaftAccID = CGolobalValue.globalValue.GMDaryaftAccCodeID;
-            m_CurrentSaleFactorMaster.GMPorsantAccID = CGolobalValue.globalValue.GMPorsantAccCodeID;
+            m_CurrentSaleFactorMaster.GMDaryaftAccID = BuyAndSale.CGolobalValue.globalValue.GMDaryaftAccCodeID;
+            m_CurrentSaleFactorMaster.GMPorsantAccID = BuyAndSale.CGolobalValue.globalValue.GMPorsantAccCodeID;
             m_CurrentSaleFactorMaster.VisitorName = "";
             m_CurrentSaleFactorMaster.GInvID = new Guid(cmbInv.SelectedValue.ToString());
             m_CurrentSaleFactorMaster.InvName = cmbInv.Text;
@@ -635,7 +635,7 @@ namespace WebShopSync
             m_CurrentSaleFactorMaster.CustomerName = txtCustName.Text;
             m_CurrentSaleFactorMaster.GContactsID = default(Guid);
             m_CurrentSaleFactorMaster.RequestMan = "";
-            m_CurrentSaleFactorMaster.AccYear = CGolobalValue.year;
+            m_CurrentSaleFactorMaster.AccYear = BuyAndSale.CGolobalValue.year;
             m_CurrentSaleFactorMaster.BranchName = lblBranchName.Text;
             // The total is the sum of unit prices from the site, not price times quantity, and
             // covers lines that were filtered out.
@@ -651,7 +651,7 @@ namespace WebShopSync
             if (m_CurrentSaleFactorMaster.SaleFactorDescript4 == null) m_CurrentSaleFactorMaster.SaleFactorDescript4 = "";
             if (m_CurrentSaleFactorMaster.SaleFactorDescript5 == null) m_CurrentSaleFactorMaster.SaleFactorDescript5 = "";
             m_CurrentSaleFactorMaster.SaleFactorTime = CGlobalValue.GetCurrentTime();
-            m_CurrentSaleFactorMaster.GCreatedBy = CGolobalValue.GuCode;
+            m_CurrentSaleFactorMaster.GCreatedBy = BuyAndSale.CGolobalValue.GuCode;
             m_CurrentSaleFactorMaster.CreatedDate = CGlobalValue.GetCurrentDate();
             m_CurrentSaleFactorMaster.LastUpdatedDate = "";
             m_CurrentSaleFactorMaster.OkDate = "";
@@ -793,7 +793,7 @@ namespace WebShopSync
             int Coef = ChkTooman.Checked ? 10 : 1;
             PreFactorMasterModel m_CurrentSaleFactorMaster = new PreFactorMasterModel();
             SaleRequestNo = "";
-            m_CurrentSaleFactorMaster.CreatedByName = CGolobalValue.User_Name;
+            m_CurrentSaleFactorMaster.CreatedByName = BuyAndSale.CGolobalValue.User_Name;
             // Dates from the site use dashes; the pre-invoice stores them with slashes.
             m_CurrentSaleFactorMaster.PreFactorDate = SaleRequestDate = order.pre_factor_date.Replace("-", "/");
             m_CurrentSaleFactorMaster.GBranchID = new Guid(txtBranchCode.Tag.ToString());
@@ -814,7 +814,7 @@ namespace WebShopSync
             m_CurrentSaleFactorMaster.CustomerNo = txtCustNo.Text;
             m_CurrentSaleFactorMaster.CustomerName = txtCustName.Text;
             m_CurrentSaleFactorMaster.RequestMan = "";
-            m_CurrentSaleFactorMaster.AccYear = CGolobalValue.year;
+            m_CurrentSaleFactorMaster.AccYear = BuyAndSale.CGolobalValue.year;
             m_CurrentSaleFactorMaster.BranchName = lblBranchName.Text;
             m_CurrentSaleFactorMaster.PreFactorDescript1 = order.user.name + " " + order.user.family + Environment.NewLine + order.user.phone + Environment.NewLine + order.user.address;
             if (m_CurrentSaleFactorMaster.PreFactorDescript2 == null) m_CurrentSaleFactorMaster.PreFactorDescript2 = "";
@@ -822,7 +822,7 @@ namespace WebShopSync
             if (m_CurrentSaleFactorMaster.PreFactorDescript4 == null) m_CurrentSaleFactorMaster.PreFactorDescript4 = "";
             if (m_CurrentSaleFactorMaster.PreFactorDescript5 == null) m_CurrentSaleFactorMaster.PreFactorDescript5 = "";
             m_CurrentSaleFactorMaster.CreatedTime = CGlobalValue.GetCurrentTime();
-            m_CurrentSaleFactorMaster.GCreatedBy = CGolobalValue.GuCode;
+            m_CurrentSaleFactorMaster.GCreatedBy = BuyAndSale.CGolobalValue.GuCode;
             m_CurrentSaleFactorMaster.CreatedDate = CGlobalValue.GetCurrentDate();
             m_CurrentSaleFactorMaster.LastUpdatedDate = "";
             m_CurrentSaleFactorMaster.OkDate = "";
@@ -906,7 +906,7 @@ namespace WebShopSync
             try
             {
                 var object1 = new PreFactorMasterBLL();
-                MyExtention.ConvertNullToEmpty<PreFactorMasterModel>(m_CurrentSaleFactorMaster);
+                MyExtensions.ConvertNullToEmpty<PreFactorMasterModel>(m_CurrentSaleFactorMaster);
                 // The number is taken inside the try, just before the insert, and is left empty if
                 // saving fails.
                 m_CurrentSaleFactorMaster.PreFactorNo = SaleRequestNo = PreFactorMasterDAL.SelectNextNo(m_CurrentSaleFactorMaster.AccYear, false);
@@ -940,8 +940,8 @@ namespace WebShopSync
             m_CurrentDaryaft.GDaryaftID = GhestList[0].GDaryaftID;
             lblStatus.Text = "در حال بارگیری دریافت شماره : ";
             Application.DoEvents();
-            m_CurrentDaryaft.CreatedBy = CGolobalValue.GuCode;
-            m_CurrentDaryaft.CreatedByName = CGolobalValue.User_Name;
+            m_CurrentDaryaft.CreatedBy = BuyAndSale.CGolobalValue.GuCode;
+            m_CurrentDaryaft.CreatedByName = BuyAndSale.CGolobalValue.User_Name;
             m_CurrentDaryaft.CreatedDate = AHelper.ToShamsi(DateTime.Now);
             m_CurrentDaryaft.RegDate = CFormTools.GetCurrentDate();
             m_CurrentDaryaft.OkDate = string.Empty;
@@ -984,10 +984,10 @@ namespace WebShopSync
 
 
             DaryaftBLL objDaryaftBLL = new DaryaftBLL();
-            m_CurrentDaryaft.FinancialYear = CGolobalValue.year;
+            m_CurrentDaryaft.FinancialYear = BuyAndSale.CGolobalValue.year;
             m_CurrentDaryaft.FishNo = "";
             // The next receipt number for the year, also used as the receipt's AtfNo.
-            m_CurrentDaryaft.DaryaftNo = DaryaftDAL.SelectMaxNo("000001", CGolobalValue.year);
+            m_CurrentDaryaft.DaryaftNo = DaryaftDAL.SelectMaxNo("000001", BuyAndSale.CGolobalValue.year);
             m_CurrentDaryaft.DaryaftDate = m_CurrentSaleFactorMaster.SaleFactorDate;
             m_CurrentDaryaft.RegDate = AHelper.ToShamsi(DateTime.Now);
             m_CurrentDaryaft.accountNo = new AccountNoModel();
@@ -1370,7 +1370,7 @@ namespace WebShopSync
         private void btnHaml_Click(object sender, EventArgs e)
         {
             CGlobalValue.Log("کلیک بر روی دکمه انتخاب خدمات حمل  -  فرم بروزرسانی اتوماتیک");
-            FormKalaList objForm = new FormKalaList(Guid.Empty, Guid.Empty, false, "", 1, Guid.Empty, Guid.Empty, "", false);
+            BuyAndSale.FormKalaList objForm = new BuyAndSale.FormKalaList(Guid.Empty, Guid.Empty, false, "", 1, Guid.Empty, Guid.Empty, "", false);
             if (objForm.ShowDialog() == DialogResult.OK)
             {
                 txtGkalaServiceId.Tag = objForm.KalaSelect.GKalaID;
@@ -1426,7 +1426,7 @@ namespace WebShopSync
 
         private void btnSelectCust_Click(object sender, EventArgs e)
         {
-            FormCustomerList objForm = new FormCustomerList(CustomerKind.Person, false, "");
+            BuyAndSale.FormCustomerList objForm = new BuyAndSale.FormCustomerList(CustomerKind.Person, false, "");
             if (objForm.ShowDialog() == DialogResult.OK)
             {
                 txtCustNo.Tag = objForm.CustomerSelect.GCustomerID;

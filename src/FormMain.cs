@@ -22,9 +22,14 @@ namespace WebShopSync
                     ("هماهنگ سازی کالاها", () => new WooFormKalaSync()),
                     ("قیمت کالاها در سایت", () => new WooFormKalaPriceSync()),
                     ("موجودی کالاها در سایت", () => new WooFormKalaOrderPointSync()),
+                    ("بروزرسانی اتوماتیک سفارشات", () => new WooFormServiceOrderSync()),
                 } },
             { APIType.PrestaShop, new (string, Func<Form>)[] { ("هماهنگ سازی سفارشات", () => new FormOrderSync()) } },
             { APIType.NopCommerce, new (string, Func<Form>)[] { ("هماهنگ سازی مشتریان", () => new NopCustomersForm()) } },
+            { APIType.WebZi, new (string, Func<Form>)[] { ("بروزرسانی اتوماتیک سفارشات", () => new WEbZiFormServiceOrderSync()) } },
+            { APIType.Baft20, new (string, Func<Form>)[] { ("بروزرسانی اتوماتیک سفارشات", () => new BistBaftFormServiceOrderSync()) } },
+            { APIType.Parsictel, new (string, Func<Form>)[] { ("بروزرسانی اتوماتیک سفارشات", () => new ParsictelFormServiceOrderSync()) } },
+            { APIType.PhpMyAdmin, new (string, Func<Form>)[] { ("بروزرسانی اتوماتیک سفارشات", () => new FormSyncGeneral()) } },
         };
 
         public FormMain()

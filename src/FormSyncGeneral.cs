@@ -817,7 +817,7 @@ namespace WebShopSync
         /// </summary>
         private Guid GetSubDetail(Guid GCustomerID)
         {
-            var Cust = TblCustomerDAL.Select(GCustomerID);
+            var Cust = ArgessAccData.TblCustomerDAL.Select(GCustomerID);
             if (Cust == null) return Guid.Empty;
             return Cust.GSubDetailID;
         }
@@ -1553,7 +1553,7 @@ namespace WebShopSync
         /// Matches by technical number first and falls back to the service number. Null means
         /// neither matched, and every caller treats that as an unrecognised product.
         /// </summary>
-        private KalaModel GetGKalaID(string FaniNo)
+        private Inventory.Entity.KalaModel GetGKalaID(string FaniNo)
         {
             var Kala = KalaDAL.SelectByFaniNo(FaniNo);
             if (Kala == null)

@@ -139,7 +139,7 @@ namespace WebShopSync
             List<SaleElementModel> listSaleElement = saleElementBll.SelectAll("");
             // Only sale elements with CalcKindCode below 3 and ElementKindCode 1 are offered as
             // the overall discount.
-            bsSaleElement.DataSource = listSaleElement.Where(p => p.CalcKindCode < 3 && p.ElementKindCode == 1);
+            bsSaleElement.DataSource = listSaleElement.Where(p => p.CalcKindCode < 3 && p.ElementKindCode == 1).ToList();
         }
 
         private void SyncData()
@@ -710,7 +710,7 @@ namespace WebShopSync
         private void btnHaml_Click(object sender, EventArgs e)
         {
             CGlobalValue.Log("کلیک بر روی دکمه انتخاب خدمات حمل  -  فرم بروزرسانی اتوماتیک");
-            var _ClothBuyRRequest = new FormKalaList();
+            var _ClothBuyRRequest = new BuyAndSale.FormKalaList();
             if (_ClothBuyRRequest.ShowDialog() == DialogResult.OK)
             {
                 txtGkalaServiceId.Tag = _ClothBuyRRequest.KalaSelect.GKalaID;

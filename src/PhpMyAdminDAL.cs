@@ -899,7 +899,7 @@ WHERE GTransferID = @GTransferID";
         /// This is a check followed by a write, not an atomic operation, so two concurrent calls
         /// for a new Guid can both insert.
         /// </summary>
-        internal static void UpsertCustomer(TblCustomerModel customer, string gname)
+        internal static void UpsertCustomer(ArgessAccModel.TblCustomerModel customer, string gname)
         {
             var cmd = new MySql.Data.MySqlClient.MySqlCommand();
             var cmdChk = new MySql.Data.MySqlClient.MySqlCommand();
@@ -962,7 +962,7 @@ WHERE GTransferID = @GTransferID";
         /// Inserts or updates a shop product keyed by torrevan_id, which is the item's Guid. The flow
         /// is the same as UpsertCustomer, including closing the reader before the write.
         /// </summary>
-        internal static void UpsertKala(KalaModel kala)
+        internal static void UpsertKala(Inventory.Entity.KalaModel kala)
         {
             var cmd = new MySql.Data.MySqlClient.MySqlCommand();
             var cmdChk = new MySql.Data.MySqlClient.MySqlCommand();

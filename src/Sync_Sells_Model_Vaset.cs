@@ -97,4 +97,26 @@ namespace WebShopSync
         /// </summary>
         public string DaryaftStatusCode { get; set; }
     }
+
+    /// <summary>
+    /// An invoice the shop asks for: it turns the pre-invoice GPreFactorMasterId, paid by
+    /// GDaryaftId, into a sale invoice delivered on TahvilDate. PreFactorMasterID and DaryaftID are
+    /// the intermediate rows' numbers that Factor refers to.
+    /// </summary>
+    public class FactorModel
+    {
+        public int FactorID { get; set; }
+        public Guid GFactorID { get; set; }
+        public Guid GPreFactorMasterId { get; set; }
+        public Guid GDaryaftId { get; set; }
+        public int PreFactorMasterID { get; set; }
+        public int DaryaftID { get; set; }
+        public DateTime CreateAt { get; set; }
+        public string TahvilDate { get; set; }
+        public int OrderId { get; set; }
+        public string Status { get; set; }
+        public string Description { get; set; }
+        public string CustName { get; set; }
+        public string Descriptions { get; set; }
+    }
 }

@@ -66,7 +66,7 @@ namespace WebShopSync
             txtFromDate.Text = AHelper.ToShamsi(DateTime.Now.AddDays(-1));
             txtToDate.Text = AHelper.ToShamsi(DateTime.Now.AddDays(1));
             bsCustomerGroup.DataSource = CustomerGroupDAL.SelectAll(null, null);
-            InvBS.DataSource = InvDAL.SelectAll(CGolobalValue.GuCode);
+            InvBS.DataSource = InvDAL.SelectAll(BuyAndSale.CGolobalValue.GuCode);
         }
         /// <summary>
         /// One sync round. It fetches the orders in the date range, lists those already recorded
@@ -260,7 +260,7 @@ namespace WebShopSync
                         DateReg = order.AddedAt.Substring(0, 10).Replace("-", "/");
                     }
                     catch { }
-                    if (!CGolobalValue.CheckYearDate(DateReg))
+                    if (!BuyAndSale.CGolobalValue.CheckYearDate(DateReg))
                     {
                         request.SaleReqDesc = "تاریخ فاکتور برای این سال مالی نیست";
                         bsOrders.Add(request);
@@ -358,7 +358,7 @@ namespace WebShopSync
             lblStatus.Text = "در حال پر کردن فیلدهای فاکتور شماره :" + order.Id;
             Application.DoEvents();
             // The number is taken from the next free number for the year before the insert.
-            m_SaleRequestMaster.SaleRequestNo = SaleRequestNo = SaleRequestMasterDAL.SelectNextNo(CGolobalValue.year);
+            m_SaleRequestMaster.SaleRequestNo = SaleRequestNo = SaleRequestMasterDAL.SelectNextNo(BuyAndSale.CGolobalValue.year);
             m_SaleRequestMaster.SaleRequestDate = SaleRequestDate = order.AddedAt.Substring(0, 10).Replace("-", "/");
             try
             {
@@ -385,7 +385,7 @@ namespace WebShopSync
             m_SaleRequestMaster.AtfNo = order.Id.ToString();
 
             m_SaleRequestMaster.IsPersonal = false;
-            m_SaleRequestMaster.AccYear = CGolobalValue.year;
+            m_SaleRequestMaster.AccYear = BuyAndSale.CGolobalValue.year;
             m_SaleRequestMaster.GCustVendorID = new Guid();
             m_SaleRequestMaster.RequestNumber = order.Id.ToString();
             m_SaleRequestMaster.GDistributorID = new Guid();
@@ -405,7 +405,7 @@ namespace WebShopSync
                 m_SaleRequestMaster.SaleRequestDescript5 = "";
             #endregion
             m_SaleRequestMaster.MasterTakmilDetail = new TakmilDetailModel();
-            ((BaseEntity)m_SaleRequestMaster).GCreatedBy = CGolobalValue.GuCode;
+            ((BaseEntity)m_SaleRequestMaster).GCreatedBy = BuyAndSale.CGolobalValue.GuCode;
             ((BaseEntity)m_SaleRequestMaster).CreatedDate = Commponet.MRM.CFormTools.GetCurrentDate();
             ((BaseEntity)m_SaleRequestMaster).LastUpdatedDate = "";
             ((BaseEntity)m_SaleRequestMaster).OkDate = "";
@@ -516,8 +516,8 @@ namespace WebShopSync
             if (ChkTooman.Checked) QFValue = 10;
             #region MasterRegion
             var m_SaleRequestMaster = new SaleFactorMasterModel();
-            m_SaleRequestMaster.SaleFactorNo = SaleRequestNo = SaleFactorMasterDAL.SelectNextNo(CGolobalValue.year);
-            ((BaseEntity)m_SaleRequestMaster).CreatedByName = CGolobalValue.User_Name;
+            m_SaleRequestMaster.SaleFactorNo = SaleRequestNo = SaleFactorMasterDAL.SelectNextNo(BuyAndSale.CGolobalValue.year);
+            ((BaseEntity)m_SaleRequestMaster).CreatedByName = BuyAndSale.CGolobalValue.User_Name;
             m_SaleRequestMaster.SaleFactorDate = SaleRequestDate = order.AddedAt.Substring(0, 10).Replace("-", "/");
             m_SaleRequestMaster.GBranchID = new Guid(txtBranchCode.Tag.ToString());
             m_SaleRequestMaster.GCustomerID = new Guid(txtCustNo.Tag.ToString());
@@ -535,8 +535,8 @@ namespace WebShopSync
             m_SaleRequestMaster.Kosor = order.TotalDiscounts;
             m_SaleRequestMaster.AtfNo = order.Id;
             m_SaleRequestMaster.IsPersonal = false;
-            m_SaleRequestMaster.GMDaryaftAccID = CGolobalValue.globalValue.GMDaryaftAccCodeID;
-            m_SaleRequestMaster.GMPorsantAccID = CGolobalValue.globalValue.GMPorsantAccCodeID;
+            m_SaleRequestMaster.GMDaryaftAccID = BuyAndSale.CGolobalValue.globalValue.GMDaryaftAccCodeID;
+            m_SaleRequestMaster.GMPorsantAccID = BuyAndSale.CGolobalValue.globalValue.GMPorsantAccCodeID;
             m_SaleRequestMaster.VisitorName = "";
             m_SaleRequestMaster.GInvID = new Guid(cmbInv.SelectedValue.ToString());
             m_SaleRequestMaster.InvName = cmbInv.Text;
@@ -544,7 +544,7 @@ namespace WebShopSync
             m_SaleRequestMaster.CustomerName = txtCustName.Text;
             m_SaleRequestMaster.GContactsID = new Guid();
             m_SaleRequestMaster.RequestMan = "";
-            m_SaleRequestMaster.AccYear = CGolobalValue.year;
+            m_SaleRequestMaster.AccYear = BuyAndSale.CGolobalValue.year;
             m_SaleRequestMaster.BranchName = lblBranchName.Text;
             m_SaleRequestMaster.TotPrice = (long)order.Total * QFValue;
             m_SaleRequestMaster.ShowCustomerDebit = false;
@@ -563,7 +563,7 @@ namespace WebShopSync
                 m_SaleRequestMaster.SaleFactorDescript5 = "";
             #endregion
             m_SaleRequestMaster.SaleFactorTime = CGlobalValue.GetCurrentTime();
-            ((BaseEntity)m_SaleRequestMaster).GCreatedBy = CGolobalValue.GuCode;
+            ((BaseEntity)m_SaleRequestMaster).GCreatedBy = BuyAndSale.CGolobalValue.GuCode;
             ((BaseEntity)m_SaleRequestMaster).CreatedDate = CGlobalValue.GetCurrentDate();
             ((BaseEntity)m_SaleRequestMaster).LastUpdatedDate = "";
             ((BaseEntity)m_SaleRequestMaster).OkDate = "";
@@ -917,7 +917,7 @@ namespace WebShopSync
         private void btnHaml_Click(object sender, EventArgs e)
         {
             CGlobalValue.Log("کلیک بر روی دکمه انتخاب خدمات حمل  -  فرم بروزرسانی اتوماتیک");
-            FormKalaList frm = new FormKalaList();
+            BuyAndSale.FormKalaList frm = new BuyAndSale.FormKalaList();
             if (frm.ShowDialog() == DialogResult.OK)
             {
                 txtGkalaServiceId.Tag = frm.KalaSelect.GKalaID;
@@ -977,7 +977,7 @@ namespace WebShopSync
 
         private void btnSelectCust_Click(object sender, EventArgs e)
         {
-            var frm = new FormCustomerList(CustomerKind.HaghighiNaghdi, false);
+            var frm = new BuyAndSale.FormCustomerList(CustomerKind.HaghighiNaghdi, false);
             if (frm.ShowDialog() == DialogResult.OK)
             {
                 // The customer id is stored in the Tag of txtCustNo and the sub-detail id in the

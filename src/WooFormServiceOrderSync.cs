@@ -424,7 +424,7 @@ namespace WebShopSync
 					catch { }
 
 					// Orders dated outside the open fiscal year are reported and not registered.
-					if (!CGolobalValue.CheckYearDate(SaleReqDate))
+					if (!BuyAndSale.CGolobalValue.CheckYearDate(SaleReqDate))
 					{
 						TorrevanSaleRequest.SaleReqDesc = "تاریخ فاکتور برای این سال مالی نیست";
 						bsOrders.Add(TorrevanSaleRequest);
@@ -593,7 +593,7 @@ namespace WebShopSync
 
             // The next number is taken before insert. Two concurrent writers could read the same
             // value.
-            SaleRequestNo = m_CurrentSaleRequestMaster.SaleRequestNo = SaleRequestMasterDAL.SelectNextNo(CGolobalValue.year);
+            SaleRequestNo = m_CurrentSaleRequestMaster.SaleRequestNo = SaleRequestMasterDAL.SelectNextNo(BuyAndSale.CGolobalValue.year);
             SaleRequestDate = m_CurrentSaleRequestMaster.SaleRequestDate = AHelper.ToShamsi(DateTime.Parse(order.date_created.Value.ToString()));
             try
             {
@@ -623,7 +623,7 @@ namespace WebShopSync
             m_CurrentSaleRequestMaster.GSubDetailID4 = new Guid();
             m_CurrentSaleRequestMaster.AtfNo = order.id.ToString();
             m_CurrentSaleRequestMaster.IsPersonal = false;
-            m_CurrentSaleRequestMaster.AccYear = CGolobalValue.year;
+            m_CurrentSaleRequestMaster.AccYear = BuyAndSale.CGolobalValue.year;
             m_CurrentSaleRequestMaster.GCustVendorID = new Guid();
             m_CurrentSaleRequestMaster.RequestNumber = order.id.ToString();
             m_CurrentSaleRequestMaster.GDistributorID = new Guid();
@@ -637,7 +637,7 @@ namespace WebShopSync
             if (m_CurrentSaleRequestMaster.SaleRequestDescript5 == null) m_CurrentSaleRequestMaster.SaleRequestDescript5 = "";
             m_CurrentSaleRequestMaster.MasterTakmilDetail = new TakmilDetailModel();
 
-            m_CurrentSaleRequestMaster.GCreatedBy = CGolobalValue.GuCode;
+            m_CurrentSaleRequestMaster.GCreatedBy = BuyAndSale.CGolobalValue.GuCode;
             m_CurrentSaleRequestMaster.CreatedDate = CFormTools.GetCurrentDate();
             m_CurrentSaleRequestMaster.LastUpdatedDate = "";
             m_CurrentSaleRequestMaster.OkDate = "";
@@ -764,8 +764,8 @@ namespace WebShopSync
             #region Register Order as SaleFactor
             SaleFactorMasterModel m_CurrentSaleFactorMaster = new SaleFactorMasterModel();
 
-            m_CurrentSaleFactorMaster.SaleFactorNo = SaleRequestNo = SaleFactorMasterDAL.SelectNextNo(CGolobalValue.year);
-            m_CurrentSaleFactorMaster.CreatedByName = CGolobalValue.User_Name;
+            m_CurrentSaleFactorMaster.SaleFactorNo = SaleRequestNo = SaleFactorMasterDAL.SelectNextNo(BuyAndSale.CGolobalValue.year);
+            m_CurrentSaleFactorMaster.CreatedByName = BuyAndSale.CGolobalValue.User_Name;
             m_CurrentSaleFactorMaster.SaleFactorDate = SaleRequestDate = AHelper.ToShamsi(DateTime.Parse(order.date_created.Value.ToString()));
             m_CurrentSaleFactorMaster.GBranchID = new Guid(txtBranchCode.Tag.ToString());
             m_CurrentSaleFactorMaster.GCustomerID = GCustomerID;
@@ -782,8 +782,8 @@ namespace WebShopSync
             m_CurrentSaleFactorMaster.Kosor = 0;
             m_CurrentSaleFactorMaster.AtfNo = order.id.ToString() ?? "";
             m_CurrentSaleFactorMaster.IsPersonal = false;
-            m_CurrentSaleFactorMaster.GMDaryaftAccID = CGolobalValue.globalValue.GMDaryaftAccCodeID;
-            m_CurrentSaleFactorMaster.GMPorsantAccID = CGolobalValue.globalValue.GMPorsantAccCodeID;
+            m_CurrentSaleFactorMaster.GMDaryaftAccID = BuyAndSale.CGolobalValue.globalValue.GMDaryaftAccCodeID;
+            m_CurrentSaleFactorMaster.GMPorsantAccID = BuyAndSale.CGolobalValue.globalValue.GMPorsantAccCodeID;
             m_CurrentSaleFactorMaster.VisitorName = "";
             m_CurrentSaleFactorMaster.GInvID = new Guid(cmbInv.SelectedValue.ToString());
             m_CurrentSaleFactorMaster.InvName = cmbInv.Text;
@@ -791,7 +791,7 @@ namespace WebShopSync
             m_CurrentSaleFactorMaster.CustomerName = txtCustName.Text;
             m_CurrentSaleFactorMaster.GContactsID = new Guid();
             m_CurrentSaleFactorMaster.RequestMan = "";
-            m_CurrentSaleFactorMaster.AccYear = CGolobalValue.year;
+            m_CurrentSaleFactorMaster.AccYear = BuyAndSale.CGolobalValue.year;
             m_CurrentSaleFactorMaster.BranchName = lblBranchName.Text;
 
             int RialZarib = ChkTooman.Checked ? 10 : 1;
@@ -808,7 +808,7 @@ namespace WebShopSync
             if (m_CurrentSaleFactorMaster.SaleFactorDescript4 == null) m_CurrentSaleFactorMaster.SaleFactorDescript4 = "";
             if (m_CurrentSaleFactorMaster.SaleFactorDescript5 == null) m_CurrentSaleFactorMaster.SaleFactorDescript5 = "";
             m_CurrentSaleFactorMaster.SaleFactorTime = CGlobalValue.GetCurrentTime();
-            m_CurrentSaleFactorMaster.GCreatedBy = CGolobalValue.GuCode;
+            m_CurrentSaleFactorMaster.GCreatedBy = BuyAndSale.CGolobalValue.GuCode;
             m_CurrentSaleFactorMaster.CreatedDate = CGlobalValue.GetCurrentDate();
             m_CurrentSaleFactorMaster.LastUpdatedDate = "";
             m_CurrentSaleFactorMaster.OkDate = "";
@@ -1017,8 +1017,8 @@ namespace WebShopSync
             newDaryaft.GDaryaftID = m_SaleFactorGhestList[0].GDaryaftID;
             lblStatus.Text = "در حال بارگیری دریافت شماره : ";
             Application.DoEvents();
-            newDaryaft.CreatedBy = CGolobalValue.GuCode;
-            newDaryaft.CreatedByName = CGolobalValue.User_Name;
+            newDaryaft.CreatedBy = BuyAndSale.CGolobalValue.GuCode;
+            newDaryaft.CreatedByName = BuyAndSale.CGolobalValue.User_Name;
             newDaryaft.CreatedDate = AHelper.ToShamsi(DateTime.Now);
             newDaryaft.RegDate = CFormTools.GetCurrentDate();
             newDaryaft.OkDate = string.Empty;
@@ -1063,12 +1063,12 @@ namespace WebShopSync
                 DaryaftNo = _formsModel.FirstNo;
 
             ArgessAccBusiness.DaryaftBLL daryaftBLL = new ArgessAccBusiness.DaryaftBLL();
-            newDaryaft.FinancialYear = CGolobalValue.year;
+            newDaryaft.FinancialYear = BuyAndSale.CGolobalValue.year;
 
             newDaryaft.FishNo = "";
             // The receipt number is the next after the max for the fiscal year. The reference
             // number is set to the same value below.
-            newDaryaft.DaryaftNo = ArgessAccData.DaryaftDAL.SelectMaxNo("000001", CGolobalValue.year);
+            newDaryaft.DaryaftNo = ArgessAccData.DaryaftDAL.SelectMaxNo("000001", BuyAndSale.CGolobalValue.year);
             newDaryaft.DaryaftDate = m_CurrentSaleFactorMaster.SaleFactorDate;
             newDaryaft.RegDate = AHelper.ToShamsi(DateTime.Now);
             newDaryaft.accountNo = new ArgessAccModel.AccountNoModel();
@@ -1257,7 +1257,7 @@ namespace WebShopSync
         {
             try
 			{
-				var selectedKalas = WebShopDAL.GetChangeMojodiKalas(CGolobalValue.year, fromDate, toDate);
+				var selectedKalas = WebShopDAL.GetChangeMojodiKalas(BuyAndSale.CGolobalValue.year, fromDate, toDate);
                 
                 CGlobalValue.Log($"🔄 شروع بروزرسانی موجودی کالاها...");
                 CGlobalValue.Log($"📋 تعداد کالاهای انتخاب شده: {selectedKalas.Count}");
@@ -1682,7 +1682,7 @@ namespace WebShopSync
         private void btnHaml_Click(object sender, EventArgs e)
         {
             CGlobalValue.Log("کلیک بر روی دکمه انتخاب خدمات حمل  -  فرم بروزرسانی اتوماتیک");
-            var frmKala = new FormKalaList(new Guid(), new Guid(), false, "", 1);
+            var frmKala = new BuyAndSale.FormKalaList(new Guid(), new Guid(), false, "", 1);
 
             if (frmKala.ShowDialog() == DialogResult.OK)
             {
@@ -1752,7 +1752,7 @@ namespace WebShopSync
 
         private void btnSelectCust_Click(object sender, EventArgs e)
         {
-            FormCustomerList frmCust = new FormCustomerList(CustomerKind.all);
+            BuyAndSale.FormCustomerList frmCust = new BuyAndSale.FormCustomerList(CustomerKind.all);
             if (frmCust.ShowDialog() == DialogResult.OK)
             {
                 txtCustNo.Tag = frmCust.CustomerSelect.GCustomerID;

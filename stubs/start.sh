@@ -26,6 +26,9 @@ if ! su postgres -c "psql -lqt" | cut -d'|' -f1 | grep -qw erp; then
 fi
 service mariadb start >/dev/null 2>&1 || true
 until mysqladmin ping -s >/dev/null 2>&1; do sleep 0.5; done
+# MySql.Data 6.9 reads every collation's id when it connects; MariaDB lists its UCA 14 collations without one
+# unless told not to.
+mysql -e "SET GLOBAL old_mode = 'UTF8_IS_UTF8MB3,NO_NULL_COLLATION_IDS'"
 [ "${RESET:-0}" = 1 ] && mysql -e "DROP DATABASE IF EXISTS vaset"
 if ! mysql -e "USE vaset" 2>/dev/null; then
   mysql -e "CREATE DATABASE vaset CHARACTER SET utf8mb4; CREATE USER IF NOT EXISTS 'shop'@'127.0.0.1' IDENTIFIED BY 'shop';

@@ -83,6 +83,7 @@ namespace ArgessAccModel
         public string WebSite { get; set; }
         public string Address { get; set; }
         public string PostCode { get; set; }
+        public string ProvinceName { get; set; }
         public string BirthDate { get; set; }
         public string Semat { get; set; }
         public string CustDesc { get; set; }
@@ -120,6 +121,16 @@ namespace ArgessAccData
         {
             object count = ErpDb.Scalar(Conn.sqlconectionString, "SELECT COUNT(*) FROM tblCustomer WHERE GDetailID = @id", "@id", detailGroup.GDetailID);
             return detailGroup.DetailNo + (Convert.ToInt32(count) + 1).ToString("0000");
+        }
+
+        /// <summary>The customer; null when there is none.</summary>
+        public static TblCustomerModel Select(Guid gCustomerID)
+        {
+            DataTable rows = ErpDb.Table(Conn.sqlconectionString, "SELECT GCustomerID, GSubDetailID, GDetailID, CustNo, CustName FROM tblCustomer WHERE GCustomerID = @id", "@id", gCustomerID);
+            if (rows.Rows.Count == 0) return null;
+            DataRow row = rows.Rows[0];
+            return new TblCustomerModel { GCustomerID = gCustomerID, GSubDetailID = ErpDb.Id(row["GSubDetailID"]), GDetailID = ErpDb.Id(row["GDetailID"]),
+                CustNo = row["CustNo"].ToString(), CustName = row["CustName"].ToString() };
         }
 
         public static void InsertCustomerGroup(Guid gCustomerID, Guid gCustGroupID)

@@ -35,9 +35,10 @@ namespace BuyAndSale
             globalValue.GMSaleAccCodeID = (Guid)row.Rows[0]["GMSaleAccCodeID"];
         }
 
-        /// <summary>Whether a Shamsi date ("yyyy/MM/dd") lies in the fiscal year, FromDate to ToDate.</summary>
+        /// <summary>Whether a Shamsi date ("yyyy/MM/dd", or with dashes) lies in the fiscal year, FromDate to ToDate.</summary>
         public static bool CheckYearDate(string date)
         {
+            date = date?.Replace('-', '/');
             return string.CompareOrdinal(date, FromDate) >= 0 && string.CompareOrdinal(date, ToDate) <= 0;
         }
     }
@@ -73,7 +74,7 @@ namespace BuyAndSale.Entity
     /// <summary>An addition or deduction (discount, tax, shipping...) that a sale document can carry.</summary>
     public class SaleElementModel
     {
-        public Guid GSaleElementID { get; set; }
+        public Guid GSaleElementsID { get; set; }
         public string ElementName { get; set; }
         public int CalcKindCode { get; set; }
         public int ElementKindCode { get; set; }
@@ -97,7 +98,7 @@ namespace BuyAndSale.Business
                 "@f", "%" + filter + "%").Rows)
                 list.Add(new SaleElementModel
                 {
-                    GSaleElementID = (Guid)row["GSaleElementID"], ElementName = row["ElementName"].ToString(),
+                    GSaleElementsID = (Guid)row["GSaleElementID"], ElementName = row["ElementName"].ToString(),
                     CalcKindCode = Convert.ToInt32(row["CalcKindCode"]), ElementKindCode = Convert.ToInt32(row["ElementKindCode"]), Active = Convert.ToInt32(row["Active"])
                 });
             return list;

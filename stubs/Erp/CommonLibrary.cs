@@ -2,6 +2,10 @@
 using System;
 using System.Drawing;
 using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
 using System.Windows.Forms;
 
 namespace DPA.CommonLibrary
@@ -89,6 +93,26 @@ namespace DPA.CommonLibrary
             RightToLeft = RightToLeft.Yes;
             RightToLeftLayout = true;
             Font = new Font("Tahoma", 8.25f);
+        }
+
+        /// <summary>
+        /// Writes the grid's visible data columns and its rows (all, or the selected ones) to fileName (under
+        /// the program's folder when relative) as an HTML table, which spreadsheets open as a sheet.
+        /// </summary>
+        public void CreateXLSFile(string fileName, Janus.Windows.GridEX.GridEX grid, Janus.Windows.GridEX.ExportMode mode)
+        {
+            var columns = grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible && c.DataPropertyName != "").OrderBy(c => c.DisplayIndex).ToList();
+            var html = new StringBuilder("<html><head><meta charset=\"utf-8\"></head><body><table border=\"1\"><tr>");
+            foreach (DataGridViewColumn column in columns) html.Append("<th>").Append(WebUtility.HtmlEncode(column.HeaderText)).Append("</th>");
+            html.Append("</tr>");
+            foreach (DataGridViewRow row in grid.Rows)
+            {
+                if (row.IsNewRow || !row.Visible || (mode == Janus.Windows.GridEX.ExportMode.SelectedRows && !row.Selected)) continue;
+                html.Append("<tr>");
+                foreach (DataGridViewColumn column in columns) html.Append("<td>").Append(WebUtility.HtmlEncode(Convert.ToString(row.Cells[column.Index].FormattedValue))).Append("</td>");
+                html.Append("</tr>");
+            }
+            File.WriteAllText(Path.Combine(Application.StartupPath, fileName), html.Append("</table></body></html>").ToString(), Encoding.UTF8);
         }
     }
 

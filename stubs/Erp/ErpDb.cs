@@ -33,6 +33,12 @@ namespace ErpStandIn
             }
         }
 
+        /// <summary>A key column's value; Guid.Empty for NULL.</summary>
+        public static System.Guid Id(object value)
+        {
+            return value is System.Guid id ? id : System.Guid.Empty;
+        }
+
         public static DataTable Table(string connectionString, string sql, params object[] nameValues)
         {
             using (var con = new SqlConnection(connectionString))

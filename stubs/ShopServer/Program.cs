@@ -14,9 +14,10 @@
 //   Ids come from one counter for the whole shop, so product and variation ids never clash.
 //   WooCommerce style (any path not under /api/): bare JSON; lists take page, per_page (default 10),
 //     _fields / _fields[], status, sku, include, exclude, search, after, before, type, parent, customer,
-//     email, offset, order=desc; the answer has X-WP-Total and X-WP-TotalPages.
+//     email, offset, order=desc, from (OrderDate at or after it: Parsictel invoices), from / to (20Baft orders:
+//     pre_factor_date, Shamsi yyyy-MM-dd, both ends included); the answer has X-WP-Total and X-WP-TotalPages.
 //   PrestaShop / nopCommerce style (paths under /api/): {"customer":{...}} for an item, {"customers":[...]}
-//     for a list; filter[field]=[value] (also [a|b], %[part]%, [from,to]), display=full or [f1,f2],
+//     for a list; filter[field]=[value] (also [a|b], %[part]%, [from,to] numbers or texts), display=full or [f1,f2],
 //     sort=[field_ASC|field_DESC], limit=n or offset,n. Bodies may be sent wrapped or bare.
 //   POST .../jwt-auth/v1/token answers {"token":...} for any user (no key is checked anywhere).
 //

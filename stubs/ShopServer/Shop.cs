@@ -262,6 +262,16 @@ public sealed class Shop
                     var after = name == "after";
                     records = records.Where(r => TryDate(Text(r["date_created"]), out var d) && (after ? d > limit : d < limit));
                     break;
+                case "from":
+                case "to":
+                    // Invoices dated (OrderDate) at or after "from"; 20Baft orders dated (pre_factor_date, Shamsi
+                    // yyyy-MM-dd, so text order is date order) from "from" to "to", both ends included.
+                    var to = name == "to";
+                    var hasFrom = TryDate(value, out var from);
+                    records = records.Where(r => r["pre_factor_date"] != null
+                        ? (to ? string.CompareOrdinal(Text(r["pre_factor_date"]), 0, value, 0, value.Length) <= 0 : string.CompareOrdinal(Text(r["pre_factor_date"]), value) >= 0)
+                        : to || !hasFrom || (TryDate(Text(r["OrderDate"]), out var d) && d >= from));
+                    break;
             }
         }
 
@@ -317,7 +327,7 @@ public sealed class Shop
         return new Reply(200, new JsonObject { [ctx.Resource] = new JsonArray(items) });
     }
 
-    /// <summary>PrestaShop filter values: [v], [a|b], [from,to], %[part]%, [start]%, %[end], or a bare value.</summary>
+    /// <summary>PrestaShop filter values: [v], [a|b], [from,to] (numbers, or texts such as dates), %[part]%, [start]%, %[end], or a bare value.</summary>
     private static Func<string, bool> PrestaFilter(string value)
     {
         var startsWild = value.StartsWith('%');
@@ -333,6 +343,8 @@ public sealed class Shop
         if (range.Length == 2 && decimal.TryParse(range[0], NumberStyles.Number, CultureInfo.InvariantCulture, out var from)
                               && decimal.TryParse(range[1], NumberStyles.Number, CultureInfo.InvariantCulture, out var to))
             return s => decimal.TryParse(s, NumberStyles.Number, CultureInfo.InvariantCulture, out var n) && n >= from && n <= to;
+        if (range.Length == 2)
+            return s => s != null && string.CompareOrdinal(s, range[0]) >= 0 && string.CompareOrdinal(s, range[1]) <= 0;
         var any = inner.Split('|');
         return s => any.Contains(s, StringComparer.OrdinalIgnoreCase);
     }

@@ -71,3 +71,19 @@ CREATE OR REPLACE FUNCTION public.object_id(p_name text, p_type text DEFAULT NUL
        AND (p_type IS NULL OR o.xtype = p_type::citext)
      LIMIT 1
 $$;
+
+-- T-SQL compares a string with a number as numbers (nvarchar = int converts the string)
+CREATE OR REPLACE FUNCTION public.tds_text_eq_num(text, numeric) RETURNS boolean
+    LANGUAGE sql IMMUTABLE AS 'SELECT $1::numeric = $2';
+CREATE OR REPLACE FUNCTION public.tds_num_eq_text(numeric, text) RETURNS boolean
+    LANGUAGE sql IMMUTABLE AS 'SELECT $1 = $2::numeric';
+DO $$
+BEGIN
+    CREATE OPERATOR public.= (LEFTARG = text, RIGHTARG = numeric, FUNCTION = public.tds_text_eq_num);
+EXCEPTION WHEN duplicate_function OR duplicate_object THEN NULL;
+END $$;
+DO $$
+BEGIN
+    CREATE OPERATOR public.= (LEFTARG = numeric, RIGHTARG = text, FUNCTION = public.tds_num_eq_text);
+EXCEPTION WHEN duplicate_function OR duplicate_object THEN NULL;
+END $$;

@@ -163,3 +163,318 @@ CREATE TABLE tblInv (
   InvNo varchar(20) NOT NULL,
   InvName varchar(250)
 );
+
+-- Sales documents (WooCommerce order import and the other order screens): sale requests and sale
+-- invoices with their lines and the lines' additions/deductions, the invoices' instalments, and the
+-- customer groups.
+CREATE TABLE tblCustomerGroup (
+  GCustomerGroupID uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+  GroupName varchar(100) NOT NULL
+);
+ALTER TABLE tblSaleElement ADD COLUMN SaleElementsID serial;
+
+CREATE TABLE tblSaleRequestMaster (
+  GSaleRequestMasterID uuid PRIMARY KEY,
+  SaleRequestNo varchar(20) NOT NULL,
+  SaleRequestDate varchar(10),
+  TahvilDate varchar(10),
+  AccYear int NOT NULL,
+  GBranchID uuid,
+  GCustomerID uuid,
+  GVisitorID uuid,
+  SaleRequestTypeCode int,
+  SaleRequestStatusCode int,
+  ReceiptTypeCode int,
+  TypeSaleCode int,
+  TransferLocationCode int,
+  CreditDuration int,
+  AtfNo varchar(50),
+  RequestNumber varchar(50),
+  IsPersonal boolean DEFAULT false,
+  Descriptions varchar(500),
+  SaleRequestDescript1 varchar(500),
+  GCreatedBy uuid,
+  CreatedDate varchar(10)
+);
+CREATE TABLE tblSaleRequestDetail (
+  GSaleRequestDetailID uuid PRIMARY KEY,
+  GSaleRequestMasterID uuid NOT NULL REFERENCES tblSaleRequestMaster,
+  RowId int NOT NULL,
+  GKalaID uuid NOT NULL,
+  Quantity numeric(18,3) NOT NULL,
+  UnitPrice numeric(18,4) NOT NULL,
+  Discount numeric(18,2) NOT NULL DEFAULT 0,
+  Descript varchar(500),
+  SaleRequestDetailStatusCode int
+);
+-- ListKind 3: additions (tax and the like), 4: deductions (discounts).
+CREATE TABLE tblSaleRequestDetailElement (
+  GSaleRequestDetailElementID uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+  GSaleRequestDetailID uuid NOT NULL REFERENCES tblSaleRequestDetail,
+  ListKind int NOT NULL,
+  GElementID uuid,
+  CalcKindCode int,
+  ElementPercent numeric(18,4),
+  ElementPrice numeric(18,2) NOT NULL
+);
+
+CREATE TABLE tblSaleFactorMaster (
+  GSaleFactorMasterID uuid PRIMARY KEY,
+  SaleFactorNo varchar(20) NOT NULL,
+  SaleFactorDate varchar(10),
+  SaleFactorTime varchar(10),
+  AccYear int NOT NULL,
+  GBranchID uuid,
+  GCustomerID uuid,
+  GSubDetailID uuid,
+  GInvID uuid,
+  GReceiptTypeID uuid,
+  GMDaryaftAccID uuid,
+  GMPorsantAccID uuid,
+  SaleFactorStatusCode int,
+  MabnaKind int,
+  TypeSaleCode int,
+  TransferLocationCode int,
+  SendWaysCode int,
+  CreditDuration int,
+  AtfNo varchar(50),
+  SaleFactorDesc varchar(500),
+  SaleFactorDescript1 varchar(500),
+  TotPrice numeric(18,2),
+  SumTotalPrice numeric(18,2),
+  Kosor numeric(18,2),
+  GSanadID uuid,
+  GCreatedBy uuid,
+  CreatedDate varchar(10)
+);
+CREATE TABLE tblSaleFactorDetail (
+  GSaleFactorDetailID uuid PRIMARY KEY,
+  GSaleFactorMasterID uuid NOT NULL REFERENCES tblSaleFactorMaster,
+  RowId int NOT NULL,
+  GKalaID uuid NOT NULL,
+  GInvID uuid,
+  Quantity numeric(18,3) NOT NULL,
+  UnitPrice numeric(18,4) NOT NULL,
+  Discount numeric(18,2) NOT NULL DEFAULT 0,
+  OtherCost numeric(18,2) NOT NULL DEFAULT 0,
+  Discount_Koli numeric(18,2) NOT NULL DEFAULT 0,
+  OtherCost_Koli numeric(18,2) NOT NULL DEFAULT 0,
+  Descript varchar(500)
+);
+CREATE TABLE tblSaleFactorDetailElement (
+  GSaleFactorDetailElementID uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+  GSaleFactorDetailID uuid NOT NULL REFERENCES tblSaleFactorDetail,
+  ListKind int NOT NULL,
+  GElementID uuid,
+  CalcKindCode int,
+  ElementPercent numeric(18,4),
+  ElementPrice numeric(18,2) NOT NULL
+);
+CREATE TABLE tblSaleFactorGhest (
+  GSaleFactorGhestID uuid PRIMARY KEY,
+  GSaleFactorMasterID uuid NOT NULL REFERENCES tblSaleFactorMaster,
+  GhestNo int NOT NULL,
+  ShGhestDate varchar(10),
+  GhestPrice numeric(18,2) NOT NULL,
+  GDaryaftID uuid,
+  GAccID uuid,
+  GSubDetailID uuid,
+  GSubDetailID5 uuid,
+  GSubDetailID6 uuid
+);
+
+-- Accounting: the chart of accounts, the detail groups an account takes at each detail level
+-- (4, 5, 6), vouchers' rows (PriceKind 1 debit, 2 credit), the numbering of the forms, and receipts.
+CREATE TABLE tblAccCoding (
+  GAccID uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+  AccCode varchar(20) NOT NULL,
+  AccName varchar(250)
+);
+CREATE TABLE tblAccDetailLevel (
+  GAccID uuid NOT NULL REFERENCES tblAccCoding,
+  GDetailID uuid NOT NULL REFERENCES tblDetailGroup,
+  LevelNo int NOT NULL
+);
+ALTER TABLE tblSanad ADD COLUMN SanadStatus int NOT NULL DEFAULT 0;
+CREATE TABLE tblSanadrad (
+  SanadradId serial PRIMARY KEY,
+  GSanadID uuid NOT NULL REFERENCES tblSanad,
+  GAccID uuid,
+  GSubDetailID uuid,
+  GSubDetailID5 uuid,
+  GSubDetailID6 uuid,
+  PriceKind int NOT NULL,
+  Debit numeric(18,2) NOT NULL DEFAULT 0,
+  Credit numeric(18,2) NOT NULL DEFAULT 0,
+  Description varchar(500)
+);
+CREATE TABLE tblForms (
+  FormsID int PRIMARY KEY,
+  FormName varchar(100),
+  FirstNo varchar(20)
+);
+CREATE TABLE tblDaryaft (
+  GDaryaftID uuid PRIMARY KEY,
+  DaryaftNo varchar(20) NOT NULL,
+  DaryaftDate varchar(10),
+  FinancialYear int NOT NULL,
+  DaryaftKind varchar(10),
+  FishNo varchar(50),
+  OtherGAccID uuid,
+  OtherGTafzilID uuid,
+  CashPrice numeric(18,2) NOT NULL DEFAULT 0,
+  FishPrice numeric(18,2) NOT NULL DEFAULT 0,
+  OtherPrice numeric(18,2) NOT NULL DEFAULT 0,
+  TotalPrice numeric(18,2) NOT NULL DEFAULT 0,
+  AtfNo varchar(50),
+  Description varchar(500),
+  RegDate varchar(10),
+  CreatedBy uuid
+);
+CREATE TABLE tblDaryaftDetail (
+  GDaryaftDetailID uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+  GDaryaftID uuid NOT NULL REFERENCES tblDaryaft,
+  GAccID uuid,
+  GTafzilID uuid,
+  GTafzilID5 uuid,
+  GTafzilID6 uuid,
+  Price numeric(18,2) NOT NULL,
+  pDescription varchar(500)
+);
+
+-- Elements of a whole sale request (the overall discount...): the Parsictel order import.
+CREATE TABLE tblSaleRequestElement (
+  GSaleRequestElementID uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+  GSaleRequestMasterID uuid NOT NULL REFERENCES tblSaleRequestMaster,
+  GSaleElementID uuid,
+  ElementName varchar(100),
+  ElementPercent numeric(18,4),
+  ElementPrice numeric(18,2) NOT NULL
+);
+
+-- WebZi order import: the stock check reads a stock line's operation date (OperDate) from the view.
+CREATE OR REPLACE VIEW View_SanadKala AS
+  SELECT GSanadKalaID, GKalaID, GInvID, FinancialYear, SanadDate, Varede, Sadere, SanadDate AS OperDate FROM SanadKala;
+
+-- General sync from the shop's intermediate database (FormSyncGeneral): the services, pre-invoices
+-- with their lines and the lines' additions (ListKind 3) and deductions (4), the contacts, stock
+-- receipts and warehouse transfers with their lines; the pre-invoice an invoice was made from
+-- (GMabnaOperID), and the invoices under the name the count report reads.
+CREATE TABLE tblServiceInfo (
+  GServiceID uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+  ServiceCode varchar(50) NOT NULL,
+  ServiceName varchar(250)
+);
+CREATE TABLE PreFactorMaster (
+  GPreFactorMasterID uuid PRIMARY KEY,
+  PreFactorNo varchar(20) NOT NULL,
+  PreFactorDate varchar(10),
+  AccYear int NOT NULL,
+  GBranchID uuid,
+  GCustomerID uuid,
+  GSubDetailID4 uuid,
+  GInvID uuid,
+  PreFactorStatusCode int NOT NULL,
+  AtfNo varchar(50),
+  RequestMan varchar(250),
+  Mabna int,
+  Descriptions varchar(500),
+  GCreatedBy uuid,
+  CreatedDate varchar(10),
+  CreatedTime varchar(8)
+);
+CREATE TABLE PreFactorDetail (
+  GPreFactorDetailID uuid PRIMARY KEY,
+  GPreFactorMasterID uuid NOT NULL REFERENCES PreFactorMaster,
+  RowId int NOT NULL,
+  GKalaID uuid NOT NULL,
+  GInvID uuid,
+  Quantity numeric(18,3) NOT NULL,
+  UnitPrice numeric(18,4) NOT NULL,
+  Discount numeric(18,2) NOT NULL DEFAULT 0,
+  OtherCost numeric(18,2) NOT NULL DEFAULT 0,
+  Descript varchar(500)
+);
+CREATE TABLE PreFactorDetailElement (
+  GPreFactorDetailElementID uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+  GPreFactorDetailID uuid NOT NULL REFERENCES PreFactorDetail,
+  ListKind int NOT NULL,
+  GElementID uuid,
+  CalcKindCode int,
+  ElementPercent numeric(18,4),
+  ElementPrice numeric(18,2) NOT NULL
+);
+CREATE TABLE tblContacts (
+  GContactsID uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+  GCustomerID uuid,
+  ContactsNo varchar(50),
+  ContactsName varchar(250),
+  Address varchar(1000),
+  Phone varchar(50),
+  Mobile varchar(50)
+);
+CREATE TABLE tblReceiptStock (
+  GReceiptStockID uuid PRIMARY KEY,
+  ReceiptStockNo varchar(20) NOT NULL,
+  ReceiptStockDate varchar(10),
+  ReceiptStockTime varchar(20),
+  FinancialYear int NOT NULL,
+  GInvID uuid NOT NULL,
+  GCustID uuid,
+  ReciveKindCode int,
+  FinalStatusCode int,
+  AtfNo varchar(50),
+  ReceiptStockDesc varchar(500),
+  IsLegal boolean DEFAULT false,
+  MashmolKindCode int,
+  GCreatedBy uuid,
+  CreatedDate varchar(10)
+);
+CREATE TABLE tblReceiptStockItem (
+  GReceiptStockItemID uuid PRIMARY KEY,
+  GReceiptStockID uuid NOT NULL REFERENCES tblReceiptStock,
+  GKalaID uuid NOT NULL,
+  GInvID uuid,
+  Quantityv1 numeric(18,3) NOT NULL,
+  UnitPrice numeric(18,4) NOT NULL DEFAULT 0,
+  DiscountPrice numeric(18,2) NOT NULL DEFAULT 0,
+  OtherCost numeric(18,2) NOT NULL DEFAULT 0,
+  FaniNo varchar(50),
+  Descript varchar(500)
+);
+CREATE TABLE tblTransfer (
+  GTransferID uuid PRIMARY KEY,
+  TransferNo varchar(20) NOT NULL,
+  TransferDate varchar(10),
+  FinancialYear int NOT NULL,
+  GFromInvID uuid NOT NULL,
+  GToInvID uuid NOT NULL,
+  AtfNo varchar(50),
+  TahvilDate varchar(10),
+  TahvilTime varchar(20),
+  TahvilDesc varchar(500),
+  FinalStatusCode int,
+  Description varchar(500),
+  RegDate varchar(10),
+  GCreatedBy uuid,
+  CreatedDate varchar(10)
+);
+CREATE TABLE tblTransferItems (
+  GTransferItemsID uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+  GTransferID uuid NOT NULL REFERENCES tblTransfer,
+  GKalaID uuid NOT NULL,
+  FaniNo varchar(50),
+  QualityCode int,
+  Quantityv1 numeric(18,3) NOT NULL,
+  UnitPrice numeric(18,4) NOT NULL DEFAULT 0
+);
+ALTER TABLE tblSaleFactorMaster ADD COLUMN GMabnaOperID uuid;
+CREATE VIEW SaleFactorMaster AS SELECT * FROM tblSaleFactorMaster;
+
+-- 20Baft order import: a pre-invoice's whole-document additions (shipping and the like).
+CREATE TABLE PreFactorElement (
+  GPreFactorElementID uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+  GPreFactorMasterID uuid NOT NULL REFERENCES PreFactorMaster,
+  GSaleElementID uuid,
+  ElementPrice numeric(18,2) NOT NULL
+);

@@ -83,7 +83,7 @@ namespace WebShopSync.Tests
 
                 ((Form)tabs.TabPages[0].Controls[0]).Close();
                 Assert.Empty(tabs.TabPages);
-                Choose(form, APIType.WebZi);
+                Choose(form, APIType.DigiKala);
                 Assert.Equal(0, screens.Count);
             }
         }
