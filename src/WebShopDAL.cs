@@ -1065,7 +1065,7 @@ Drop Table #tmp";
 
             myCommand.CommandText = sqlCommand;
             myCommand.Parameters.AddWithValue("@WebShopID", item.ProductModelId);
-            myCommand.Parameters.AddWithValue("@product_reference", item.ProductModelId);
+            myCommand.Parameters.AddWithValue("@product_reference", item.ProductModelId.ToString());
             var result = myCommand.ExecuteScalar();
 
 
