@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using DPA.CommonLibrary;
 using WebShopSync.DataAccess;
+using WebShopSync.Model;
 
 namespace WebShopSync
 {
@@ -16,6 +17,7 @@ namespace WebShopSync
         public ShowOrderProblem()
         {
             this.bsProblems = new BindingSource();
+            this.bsProblems.DataSource = typeof(bistbaftModel);
             this.grdProblems = new Janus.Windows.GridEX.GridEX();
             this.grdProblems.AllowEdit = Janus.Windows.GridEX.InheritableBoolean.False;
             this.grdProblems.DataSource = this.bsProblems;

@@ -142,6 +142,7 @@ namespace WebShopSync.Tests
             Assert.Equal(1, Queued());
             Assert.Equal(false, Db.Scalar("SELECT [lock] FROM BistBaft WHERE Id = 42"));
             Assert.Equal(3, Convert.ToInt32(Db.Scalar("SELECT COUNT(*) FROM sys.columns WHERE object_id = OBJECT_ID(N'[dbo].[BistBaft]') AND name IN ('Status', 'ErrorLog', 'lock')")));
+            bistbaftClass.DeleteBistBaft(42);
         }
     }
 }
