@@ -20,6 +20,7 @@ namespace WebShopSync
             this.bsProblems.DataSource = typeof(bistbaftModel);
             this.grdProblems = new Janus.Windows.GridEX.GridEX();
             this.grdProblems.AllowEdit = Janus.Windows.GridEX.InheritableBoolean.False;
+            this.grdProblems.ColumnAutoResize = true;
             this.grdProblems.DataSource = this.bsProblems;
             this.grdProblems.Dock = DockStyle.Fill;
             this.grdProblems.Name = "grdProblems";
