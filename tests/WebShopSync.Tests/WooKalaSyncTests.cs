@@ -10,11 +10,13 @@ namespace WebShopSync.Tests
     {
         readonly string tag = Guid.NewGuid().ToString("N").Substring(0, 6);
         readonly Guid branch = Guid.NewGuid();
+        /// <summary>A shop of this test's own on the shop stand-in.</summary>
+        readonly string woo;
 
         public WooKalaSyncTests()
         {
             BuyAndSale.Data.Config.sqlconstr = BuyAndSale.CGolobalValue.sqlconectionString = Db.ConnectionString;
-            CGlobalValue.BaseUrl = Shop.Woo;
+            CGlobalValue.BaseUrl = woo = "http://127.0.0.1:8080/" + tag + "/wp-json/wc/v3/";
             CGlobalValue.Account = "ck_test";
             CGlobalValue.Password = "cs_test";
             FormMain.PrepareTables();
@@ -56,9 +58,9 @@ namespace WebShopSync.Tests
         [Fact]
         public void LoadShowsStatusesAndUpdateCreatesAndLinksProducts()
         {
-            long linkedId = (long)Shop.Post(Shop.Woo + "products", new { name = "Linked " + tag, sku = tag + "-L", regular_price = "100" })["id"];
-            Shop.Post(Shop.Woo + "products", new { name = "Shop only " + tag, sku = tag + "-S", regular_price = "70" });
-            Shop.Post(Shop.Woo + "products", new { name = "No sku " + tag });
+            long linkedId = (long)Shop.Post(woo + "products", new { name = "Linked " + tag, sku = tag + "-L", regular_price = "100" })["id"];
+            Shop.Post(woo + "products", new { name = "Shop only " + tag, sku = tag + "-S", regular_price = "70" });
+            Shop.Post(woo + "products", new { name = "No sku " + tag });
             Guid linked = Kala(tag + "-L", "Linked " + tag, 100, linkedId);
             Guid erpOnly = Kala(tag + "-E", "ERP only " + tag, 250);
             Kala(tag + "-G", "Gone " + tag, 10, 999999);
@@ -78,7 +80,7 @@ namespace WebShopSync.Tests
             }
 
             long created = Convert.ToInt64(Db.Scalar("SELECT WebShopID FROM tblKala WHERE GKalaID = @k", "@k", erpOnly));
-            var product = Shop.Get(Shop.Woo + "products/" + created);
+            var product = Shop.Get(woo + "products/" + created);
             Assert.Equal(tag + "-E", (string)product["sku"]);
             Assert.Equal("draft", (string)product["status"]);
             Assert.Equal(250m, (decimal)product["regular_price"]);
@@ -100,9 +102,9 @@ namespace WebShopSync.Tests
             }
 
             long variation = Convert.ToInt64(Db.Scalar("SELECT WebShopID FROM tblKala WHERE GKalaID = @k", "@k", small));
-            var parent = Shop.Get(Shop.Woo + "products?search=" + Uri.EscapeDataString("Shirt " + tag)).Single(p => (string)p["type"] == "variable");
+            var parent = Shop.Get(woo + "products?search=" + Uri.EscapeDataString("Shirt " + tag)).Single(p => (string)p["type"] == "variable");
             Assert.Equal("Shirt " + tag, (string)parent["name"]);
-            var variations = Shop.Get(Shop.Woo + "products/" + parent["id"] + "/variations");
+            var variations = Shop.Get(woo + "products/" + parent["id"] + "/variations");
             Assert.Equal(new[] { "L", "S" }, variations.Select(v => (string)v["attributes"][0]["option"]).OrderBy(o => o));
             Assert.Contains(variations, v => (long)v["id"] == variation && (string)v["sku"] == tag + "-1");
         }

@@ -12,23 +12,25 @@ namespace WebShopSync.Tests
     {
         readonly string tag = Guid.NewGuid().ToString("N").Substring(0, 6);
         readonly Guid branch = Guid.NewGuid();
+        /// <summary>A shop of this test's own on the shop stand-in.</summary>
+        readonly string woo;
 
         public WooPriceStockTests()
         {
             BuyAndSale.Data.Config.sqlconstr = BuyAndSale.CGolobalValue.sqlconectionString = Db.ConnectionString;
             BuyAndSale.CGolobalValue.year = AHelper.FinancialYear = 1405;
-            CGlobalValue.BaseUrl = Shop.Woo;
+            CGlobalValue.BaseUrl = woo = "http://127.0.0.1:8080/" + tag + "/wp-json/wc/v3/";
             FormMain.PrepareTables();
         }
 
         /// <summary>A simple shop product and a variable one with one variation, each linked to an ERP item.</summary>
         (Guid simple, Guid variation, Guid unlinked, string simplePath, string variationPath) LinkedItems()
         {
-            long simpleId = (long)Shop.Post(Shop.Woo + "products", new { name = "Simple " + tag, sku = tag + "-1", regular_price = "1" })["id"];
-            long parentId = (long)Shop.Post(Shop.Woo + "products", new { name = "Variable " + tag, type = "variable" })["id"];
-            long variationId = (long)Shop.Post(Shop.Woo + "products/" + parentId + "/variations", new { sku = tag + "-2", regular_price = "1" })["id"];
+            long simpleId = (long)Shop.Post(woo + "products", new { name = "Simple " + tag, sku = tag + "-1", regular_price = "1" })["id"];
+            long parentId = (long)Shop.Post(woo + "products", new { name = "Variable " + tag, type = "variable" })["id"];
+            long variationId = (long)Shop.Post(woo + "products/" + parentId + "/variations", new { sku = tag + "-2", regular_price = "1" })["id"];
             return (Kala("-1", simpleId, 0), Kala("-2", variationId, parentId), Kala("-3", 0, 0),
-                Shop.Woo + "products/" + simpleId, Shop.Woo + "products/" + parentId + "/variations/" + variationId);
+                woo + "products/" + simpleId, woo + "products/" + parentId + "/variations/" + variationId);
         }
 
         Guid Kala(string no, long webShopId, long parentId)
@@ -62,7 +64,7 @@ namespace WebShopSync.Tests
             Statement(items.simple, 25, true);
             Statement(items.variation, 50000, false);
             Statement(items.unlinked, 7000, false);
-            long unpricedId = (long)Shop.Post(Shop.Woo + "products", new { name = "Unpriced " + tag, sku = tag + "-4", regular_price = "1" })["id"];
+            long unpricedId = (long)Shop.Post(woo + "products", new { name = "Unpriced " + tag, sku = tag + "-4", regular_price = "1" })["id"];
             Guid unpriced = Kala("-4", unpricedId, 0);
 
             using (var form = new WooFormKalaPriceSync())
@@ -80,7 +82,7 @@ namespace WebShopSync.Tests
                 Assert.Equal(0, Row(form, unpriced).Status);
             }
 
-            Assert.Equal(1m, (decimal)Shop.Get(Shop.Woo + "products/" + unpricedId)["regular_price"]);
+            Assert.Equal(1m, (decimal)Shop.Get(woo + "products/" + unpricedId)["regular_price"]);
 
             var simple = Shop.Get(items.simplePath);
             Assert.Equal(12000m, (decimal)simple["regular_price"]);
@@ -116,10 +118,10 @@ namespace WebShopSync.Tests
                 }, DialogResult.Yes);
             }
 
-            foreach (JToken product in Shop.Get(Shop.Woo + "products?per_page=1000"))
+            foreach (JToken product in Shop.Get(woo + "products?per_page=1000"))
             {
                 if (product["variations"].Any())
-                    Assert.All(Shop.Get(Shop.Woo + "products/" + product["id"] + "/variations?per_page=1000"), v => Assert.Equal(0, (int)v["stock_quantity"]));
+                    Assert.All(Shop.Get(woo + "products/" + product["id"] + "/variations?per_page=1000"), v => Assert.Equal(0, (int)v["stock_quantity"]));
                 else
                     Assert.Equal(0, (int)product["stock_quantity"]);
             }
