@@ -61,7 +61,8 @@ CREATE TABLE tblSanad (
   SanadNo int NOT NULL,
   SanadDate varchar(10),
   FinancialYear int NOT NULL,
-  Description varchar(500)
+  Description varchar(500),
+  SanadStatus int NOT NULL DEFAULT 0
 );
 
 CREATE TABLE tblDetailGroup (
@@ -128,7 +129,8 @@ CREATE TABLE tblSaleElement (
   ElementName varchar(100) NOT NULL,
   CalcKindCode int NOT NULL,
   ElementKindCode int NOT NULL,
-  Active int NOT NULL DEFAULT 1
+  Active int NOT NULL DEFAULT 1,
+  SaleElementsID serial
 );
 
 -- Price statements of a branch; a discount statement holds percentages in Price.
@@ -171,7 +173,6 @@ CREATE TABLE tblCustomerGroup (
   GCustomerGroupID uuid PRIMARY KEY DEFAULT gen_random_uuid(),
   GroupName varchar(100) NOT NULL
 );
-ALTER TABLE tblSaleElement ADD COLUMN SaleElementsID serial;
 
 CREATE TABLE tblSaleRequestMaster (
   GSaleRequestMasterID uuid PRIMARY KEY,
@@ -220,6 +221,7 @@ CREATE TABLE tblSaleRequestDetailElement (
 
 CREATE TABLE tblSaleFactorMaster (
   GSaleFactorMasterID uuid PRIMARY KEY,
+  GMabnaOperID uuid,
   SaleFactorNo varchar(20) NOT NULL,
   SaleFactorDate varchar(10),
   SaleFactorTime varchar(10),
@@ -295,7 +297,6 @@ CREATE TABLE tblAccDetailLevel (
   GDetailID uuid NOT NULL REFERENCES tblDetailGroup,
   LevelNo int NOT NULL
 );
-ALTER TABLE tblSanad ADD COLUMN SanadStatus int NOT NULL DEFAULT 0;
 CREATE TABLE tblSanadrad (
   SanadradId serial PRIMARY KEY,
   GSanadID uuid NOT NULL REFERENCES tblSanad,
@@ -468,7 +469,6 @@ CREATE TABLE tblTransferItems (
   Quantityv1 numeric(18,3) NOT NULL,
   UnitPrice numeric(18,4) NOT NULL DEFAULT 0
 );
-ALTER TABLE tblSaleFactorMaster ADD COLUMN GMabnaOperID uuid;
 CREATE VIEW SaleFactorMaster AS SELECT * FROM tblSaleFactorMaster;
 
 -- 20Baft order import: a pre-invoice's whole-document additions (shipping and the like).
