@@ -116,7 +116,10 @@ namespace DPA.CommonLibrary
         }
     }
 
-    /// <summary>Parsing helpers on strings: each returns the fallback when the text does not parse.</summary>
+    /// <summary>
+    /// Parsing helpers on strings, in the current culture (the program formats numbers in its own, fa-IR):
+    /// each returns the fallback when the text does not parse.
+    /// </summary>
     public static class StringExtensions
     {
         public static Guid ToGuid(this string value, Guid fallback = default(Guid))
@@ -128,19 +131,19 @@ namespace DPA.CommonLibrary
         public static decimal ToDecimal(this string value, decimal fallback = 0)
         {
             decimal result;
-            return decimal.TryParse(value, NumberStyles.Any, CultureInfo.InvariantCulture, out result) ? result : fallback;
+            return decimal.TryParse(value, NumberStyles.Any, CultureInfo.CurrentCulture, out result) ? result : fallback;
         }
 
         public static long ToLong(this string value, long fallback = 0)
         {
             long result;
-            return long.TryParse(value, NumberStyles.Any, CultureInfo.InvariantCulture, out result) ? result : fallback;
+            return long.TryParse(value, NumberStyles.Any, CultureInfo.CurrentCulture, out result) ? result : fallback;
         }
 
         public static int ToInt(this string value, int fallback = 0)
         {
             int result;
-            return int.TryParse(value, NumberStyles.Any, CultureInfo.InvariantCulture, out result) ? result : fallback;
+            return int.TryParse(value, NumberStyles.Any, CultureInfo.CurrentCulture, out result) ? result : fallback;
         }
 
         public static bool ToBool(this string value, bool fallback = false)

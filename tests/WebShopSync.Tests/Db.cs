@@ -1,5 +1,7 @@
 using System.Configuration;
 using System.Data.SqlClient;
+using System.Globalization;
+using System.Runtime.CompilerServices;
 using WebShopSync;
 using Xunit;
 
@@ -14,6 +16,13 @@ namespace WebShopSync.Tests
     static class Db
     {
         public static readonly string ConnectionString = DpaConnectionManager.Decript(ConfigurationManager.ConnectionStrings["SQLCON"].ConnectionString);
+
+        /// <summary>The tests run in the culture that Program.Main sets, as a user's clicks and the timers do.</summary>
+        [ModuleInitializer]
+        internal static void ProgramCulture()
+        {
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = new CultureInfo("fa-IR");
+        }
 
         public static object Scalar(string sql, params object[] nameValues)
         {
@@ -33,4 +42,10 @@ namespace WebShopSync.Tests
                 WebShopSettingDAL.Delete(row.Id);
         }
     }
+}
+
+namespace System.Runtime.CompilerServices
+{
+    /// <summary>Lets the C# compiler mark a module initializer on net48, which lacks the attribute.</summary>
+    sealed class ModuleInitializerAttribute : Attribute { }
 }

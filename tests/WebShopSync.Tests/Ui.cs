@@ -45,7 +45,6 @@ namespace WebShopSync.Tests
                     else form.Close();
                 }
             };
-            var culture = Thread.CurrentThread.CurrentCulture;
             timer.Start();
             try { action(); }
             finally
@@ -54,7 +53,6 @@ namespace WebShopSync.Tests
                 // would end the next message loop at once.
                 Application.DoEvents();
                 timer.Dispose();
-                Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = culture;
             }
             return seen;
         }
