@@ -530,7 +530,7 @@ Drop Table #tmp";
             myCommand.Parameters.AddWithValue("@WebShopDate", saleReq.orderDate);
             myCommand.Parameters.AddWithValue("@WebShopPrice", saleReq.total_paid);
             myCommand.Parameters.AddWithValue("@WebShopPayment", saleReq.Payment);
-            myCommand.Parameters.AddWithValue("@DataFromSite", saleReq.DataFromSite);
+            myCommand.Parameters.AddWithValue("@DataFromSite", (object)saleReq.DataFromSite ?? DBNull.Value);
 
             try
             {

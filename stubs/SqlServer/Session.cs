@@ -164,25 +164,28 @@ sealed class Session(Stream stream)
         if (nl == 0xFFFF) { procId = Wire.U16(d, p); p += 2; }
         else { proc = Wire.Utf16(d, p, nl); p += nl * 2; }
         p += 2; // option flags
-        var args = new List<(string Name, Param Value)>();
+        var args = new List<(string Name, Param Value, bool Default)>();
         while (p < d.Length && d[p] is not (0x80 or 0xFF or 0xFE))
         {
             int bl = d[p++];
             string name = Wire.Utf16(d, p, bl).TrimStart('@');
-            p += bl * 2 + 1; // name, status flags
-            args.Add((name, Wire.ReadValue(d, ref p)));
+            p += bl * 2;
+            bool isDefault = (d[p++] & 0x02) != 0; // status flags: fDefaultValue
+            args.Add((name, Wire.ReadValue(d, ref p), isDefault));
         }
         var dict = new Dictionary<string, Param>(StringComparer.OrdinalIgnoreCase);
         if (procId == 10 || string.Equals(proc, "sp_executesql", StringComparison.OrdinalIgnoreCase))
         {
-            foreach (var (n, v) in args.Skip(2)) dict[n] = v;
+            // A parameter sent as "default value" (SqlClient does so for a null Value) is not supplied.
+            foreach (var (n, v, isDefault) in args.Skip(2))
+                dict[n] = isDefault ? throw new TdsError(8178, $"The parameterized query '({args[1].Value.Value}){args[0].Value.Value}' expects the parameter '@{n}', which was not supplied.") : v;
             Batch(args.Count > 0 ? args[0].Value.Value as string ?? "" : "", dict);
         }
         else if (proc != null)
         {
             var pn = new List<string>();
             var list = new List<string>();
-            foreach (var (n, v) in args)
+            foreach (var (n, v, _) in args)
             {
                 string key = n == "" ? "arg" + pn.Count : n.ToLowerInvariant();
                 dict[key] = v;
