@@ -167,7 +167,7 @@ namespace ArgessAccBusiness
             => InsertUpdateBargeDaryaft(daryaft, releasedGhests, paidGhests, releasedCrmGhests, paidCrmGhests, gFactorID, gPreFactorID);
 
         /// <summary>
-        /// Stores the receipt with its rows under its GDaryaftID (a new key when it has none),
+        /// Stores the receipt (its total from TotPrice, which every caller fills) with its rows under its GDaryaftID (a new key when it has none),
         /// replacing what was stored under it before; the paid instalments are linked to it and the
         /// released ones unlinked. Returns the receipt's key. (CRM instalments are not kept in this
         /// database; the two keys are accepted as the ERP's callers pass them.)
@@ -182,7 +182,7 @@ namespace ArgessAccBusiness
                 "VALUES (@id, @no, @date, @year, @kind, @fish, @acc, @tafzil, @cash, @fishPrice, @other, @total, @atf, @desc, @reg, @by)",
                 "@id", daryaft.GDaryaftID, "@no", daryaft.DaryaftNo, "@date", daryaft.DaryaftDate, "@year", daryaft.FinancialYear, "@kind", daryaft.DaryaftKind,
                 "@fish", daryaft.FishNo, "@acc", daryaft.OtherGAccID, "@tafzil", daryaft.OtherGTafzilID, "@cash", daryaft.CashPrice, "@fishPrice", daryaft.FishPrice,
-                "@other", daryaft.OtherPrice, "@total", daryaft.TotalPrice, "@atf", daryaft.AtfNo, "@desc", daryaft.Description, "@reg", daryaft.RegDate, "@by", daryaft.CreatedBy);
+                "@other", daryaft.OtherPrice, "@total", daryaft.TotPrice, "@atf", daryaft.AtfNo, "@desc", daryaft.Description, "@reg", daryaft.RegDate, "@by", daryaft.CreatedBy);
             foreach (DaryaftDetailModel detail in daryaft.lstDaryaftDetail ?? new List<DaryaftDetailModel>())
                 ErpDb.Exec(Conn.sqlconectionString,
                     "INSERT INTO tblDaryaftDetail (GDaryaftID, GAccID, GTafzilID, GTafzilID5, GTafzilID6, Price, pDescription) VALUES (@id, @acc, @t4, @t5, @t6, @price, @desc)",

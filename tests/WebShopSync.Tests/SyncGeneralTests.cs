@@ -115,6 +115,7 @@ namespace WebShopSync.Tests
             Assert.Equal(2m, Db.Scalar("SELECT i.Quantityv1 FROM tblTransfer t JOIN tblTransferItems i ON i.GTransferID = t.GTransferID WHERE t.GTransferID = @id AND t.GToInvID = @inv", "@id", transfer, "@inv", inv2));
             Assert.Equal(tag, Db.Scalar("SELECT AtfNo FROM PreFactorMaster WHERE GPreFactorMasterID = @id", "@id", preFactor));
             Assert.Equal(2000m, Db.Scalar("SELECT SUM(Price) FROM tblDaryaftDetail WHERE GDaryaftID = @id AND GAccID = @acc", "@id", daryaft, "@acc", acc));
+            Assert.Equal(2000m, Db.Scalar("SELECT TotalPrice FROM tblDaryaft WHERE GDaryaftID = @id", "@id", daryaft));
             Guid invoice = (Guid)Db.Scalar("SELECT GSaleFactorMasterID FROM tblSaleFactorMaster WHERE GMabnaOperID = @id AND SaleFactorDate = '1404/02/12'", "@id", preFactor);
             Assert.Equal(2000m, Db.Scalar("SELECT Quantity * UnitPrice FROM tblSaleFactorDetail WHERE GSaleFactorMasterID = @id", "@id", invoice));
 
