@@ -557,11 +557,11 @@ namespace WebShopSync
                         }
                     };
                     // Each variation's id is stored as the item's WebShopID, and the parent id as
-                    // pshkalaId in the grid.
+                    // its PWebShopID (pshkalaId in the grid).
                     v = await wc.Product.Variations.Add(v, parentProduct.id.Value);
 
-                    // Update database for the specific KalaId
-                    DataAccess.WooKalaDAL.UpdateKalaWebShopID(originalKala.bGKalaID, (long)v.id.Value);
+                    // Update database for the specific KalaNo
+                    DataAccess.WooKalaDAL.UpdateKalaWebShopID(originalKala.bKalaNo, (long)v.id.Value, (long)parentProduct.id.Value);
                     foreach (KalaModel bathiz in bsKalaTorrevan)
                     {
                         if (bathiz.bGKalaID == originalKala.bGKalaID)

@@ -107,6 +107,7 @@ namespace WebShopSync.Tests
             var variations = Shop.Get(woo + "products/" + parent["id"] + "/variations");
             Assert.Equal(new[] { "L", "S" }, variations.Select(v => (string)v["attributes"][0]["option"]).OrderBy(o => o));
             Assert.Contains(variations, v => (long)v["id"] == variation && (string)v["sku"] == tag + "-1");
+            Assert.Equal((long)parent["id"], Convert.ToInt64(Db.Scalar("SELECT PWebShopID FROM tblKala WHERE GKalaID = @k", "@k", small)));
         }
     }
 }
