@@ -359,7 +359,7 @@ namespace BuyAndSale.Business
         public SaleFactorMasterModel Select(SaleFactorMasterModel factor, string description) => Select(factor);
 
         /// <summary>
-        /// Stores the invoice with its lines and their elements under its GSaleFactorMasterID (a new
+        /// Stores the invoice with its lines, their elements and its own under its GSaleFactorMasterID (a new
         /// key when it has none), replacing what was stored under it before; no voucher is posted.
         /// </summary>
         public SaleFactorMasterModel Insert_Update_WithoutSanad(SaleFactorMasterModel factor, byte formStatus)
@@ -368,6 +368,7 @@ namespace BuyAndSale.Business
             ErpDb.Exec(Config.sqlconstr,
                 "DELETE FROM tblSaleFactorDetailElement WHERE GSaleFactorDetailID IN (SELECT GSaleFactorDetailID FROM tblSaleFactorDetail WHERE GSaleFactorMasterID = @id) " +
                 "DELETE FROM tblSaleFactorDetail WHERE GSaleFactorMasterID = @id " +
+                "DELETE FROM tblSaleFactorElement WHERE GSaleFactorMasterID = @id " +
                 "DELETE FROM tblSaleFactorMaster WHERE GSaleFactorMasterID = @id", "@id", factor.GSaleFactorMasterID);
             ErpDb.Exec(Config.sqlconstr,
                 "INSERT INTO tblSaleFactorMaster (GSaleFactorMasterID, SaleFactorNo, SaleFactorDate, SaleFactorTime, AccYear, GBranchID, GCustomerID, GSubDetailID, GInvID, GReceiptTypeID, " +
@@ -393,6 +394,10 @@ namespace BuyAndSale.Business
                     "@desc", line.Descript);
                 SaleLines.InsertElements("tblSaleFactorDetailElement", "GSaleFactorDetailID", lineId, line.ListSaleFactorElementModel3, line.ListSaleFactorElementModel4);
             }
+            foreach (SaleFactorElementModel element in factor.LstSaleFactorElement ?? new List<SaleFactorElementModel>())
+                ErpDb.Exec(Config.sqlconstr,
+                    "INSERT INTO tblSaleFactorElement (GSaleFactorMasterID, GSaleElementID, ElementName, ElementPercent, ElementPrice) VALUES (@id, @element, @name, @percent, @price)",
+                    "@id", factor.GSaleFactorMasterID, "@element", element.GSaleElementID, "@name", element.ElementName, "@percent", element.ElementPercent, "@price", element.ElementPrice);
             return factor;
         }
 

@@ -272,6 +272,15 @@ CREATE TABLE tblSaleFactorDetailElement (
   ElementPercent numeric(18,4),
   ElementPrice numeric(18,2) NOT NULL
 );
+-- Elements of a whole sale invoice (the WebZi order's coupon...).
+CREATE TABLE tblSaleFactorElement (
+  GSaleFactorElementID uuid PRIMARY KEY DEFAULT gen_random_uuid(),
+  GSaleFactorMasterID uuid NOT NULL REFERENCES tblSaleFactorMaster,
+  GSaleElementID uuid,
+  ElementName varchar(100),
+  ElementPercent numeric(18,4),
+  ElementPrice numeric(18,2) NOT NULL
+);
 CREATE TABLE tblSaleFactorGhest (
   GSaleFactorGhestID uuid PRIMARY KEY,
   GSaleFactorMasterID uuid NOT NULL REFERENCES tblSaleFactorMaster,

@@ -15,6 +15,8 @@ namespace WebShopSync.Tests
         // Each test's orders are dated on a day of their own, so other tests' orders stay out of its window.
         readonly string day = AHelper.ToShamsi(new DateTime(2018, 3, 21).AddDays(new Random().Next(2500)));
         readonly Guid branch = Guid.NewGuid(), inv = Guid.NewGuid(), customer = Guid.NewGuid(), subDetail = Guid.NewGuid();
+        /// <summary>The coupon of the next order put in, in toman.</summary>
+        string coupon = "0";
 
         public WebZiOrderSyncTests()
         {
@@ -53,7 +55,7 @@ namespace WebShopSync.Tests
             return (long)Shop.Post(WebZi + "orders", new
             {
                 AddedAt = day.Replace("/", "-") + " 10:00:00", LastOrderState = state, PaymentMethod = "Card", PaymentMethodValue = "Card", CustomerName = "Ali " + tag,
-                CustomerMobile = "0912", CustomerAddress = "St 1", Total = total, TotalProducts = total, TotalShipping = 0, TotalDiscounts = 0, CouponDiscounts = "0", Products = lines
+                CustomerMobile = "0912", CustomerAddress = "St 1", Total = total, TotalProducts = total, TotalShipping = 0, TotalDiscounts = 0, CouponDiscounts = coupon, Products = lines
             })["order"]["id"];
         }
 
@@ -111,12 +113,16 @@ namespace WebShopSync.Tests
         }
 
         [Fact]
-        public void AnInvoiceIsPostedOnlyWhenEveryLineHadTheStock()
+        public void AnInvoiceIsPostedOnlyWhenEveryLineHadTheStockAndKeepsTheCoupon()
         {
+            Db.Scalar("INSERT INTO tblSaleElement (ElementName, CalcKindCode, ElementKindCode) VALUES (@tag, 1, 1)", "@tag", tag);
+            coupon = "100";
             long inStock = Order("6", Line(Kala(5), 2, 1000));
+            coupon = "0";
             long shortOne = Order("6", Line(Kala(5), 1, 1000), Line(Kala(1), 2, 1000));
             Cycle(REGType.SaleFactor);
             Assert.IsType<Guid>(Booked("tblSaleFactorMaster", inStock, "GSanadID"));
+            Assert.Equal(1000m, Db.Scalar("SELECT ElementPrice FROM tblSaleFactorElement WHERE GSaleFactorMasterID = @f", "@f", Booked("tblSaleFactorMaster", inStock, "GSaleFactorMasterID")));
             Assert.Equal(DBNull.Value, Booked("tblSaleFactorMaster", shortOne, "GSanadID"));
             Assert.Equal(2, Convert.ToInt32(Db.Scalar("SELECT COUNT(*) FROM SaleRequestMasterToWebShop WHERE WebShopID IN (@a, @b) AND GBranchID = @br", "@a", inStock, "@b", shortOne, "@br", branch)));
         }
