@@ -44,15 +44,6 @@ namespace BuyAndSale.Entity
 
     public class SaleFactorToVisitorModel { }
 
-    /// <summary>An element (addition or deduction) of a whole invoice.</summary>
-    public class SaleFactorElementModel
-    {
-        public Guid GSaleElementID { get; set; }
-        public string ElementName { get; set; }
-        public decimal ElementPercent { get; set; }
-        public decimal ElementPrice { get; set; }
-    }
-
     /// <summary>Who created a document and when, shared by the documents' models.</summary>
     public class BaseEntity
     {
@@ -82,6 +73,9 @@ namespace BuyAndSale.Entity
         public decimal ElementPercent { get; set; }
         public decimal ElementPrice { get; set; }
     }
+
+    /// <summary>An element (addition or deduction) of a whole invoice.</summary>
+    public class SaleFactorElementModel : SaleRequestElementModel { }
 
     public class SaleRequestMasterModel : BaseEntity
     {
@@ -343,10 +337,7 @@ namespace BuyAndSale.Business
                     "@discount", line.Discount, "@desc", line.Descript, "@status", line.SaleRequestDetailStatusCode);
                 SaleLines.InsertElements("tblSaleRequestDetailElement", "GSaleRequestDetailID", lineId, line.ListSaleRequestElementModel3, line.ListSaleRequestElementModel4);
             }
-            foreach (SaleRequestElementModel element in request.LstSaleRequestElement ?? new List<SaleRequestElementModel>())
-                ErpDb.Exec(Config.sqlconstr,
-                    "INSERT INTO tblSaleRequestElement (GSaleRequestMasterID, GSaleElementID, ElementName, ElementPercent, ElementPrice) VALUES (@id, @element, @name, @percent, @price)",
-                    "@id", request.GSaleRequestMasterID, "@element", element.GSaleElementID, "@name", element.ElementName, "@percent", element.ElementPercent, "@price", element.ElementPrice);
+            SaleLines.InsertDocumentElements("tblSaleRequestElement", "GSaleRequestMasterID", request.GSaleRequestMasterID, request.LstSaleRequestElement);
             return request.GSaleRequestMasterID;
         }
     }
@@ -394,10 +385,7 @@ namespace BuyAndSale.Business
                     "@desc", line.Descript);
                 SaleLines.InsertElements("tblSaleFactorDetailElement", "GSaleFactorDetailID", lineId, line.ListSaleFactorElementModel3, line.ListSaleFactorElementModel4);
             }
-            foreach (SaleFactorElementModel element in factor.LstSaleFactorElement ?? new List<SaleFactorElementModel>())
-                ErpDb.Exec(Config.sqlconstr,
-                    "INSERT INTO tblSaleFactorElement (GSaleFactorMasterID, GSaleElementID, ElementName, ElementPercent, ElementPrice) VALUES (@id, @element, @name, @percent, @price)",
-                    "@id", factor.GSaleFactorMasterID, "@element", element.GSaleElementID, "@name", element.ElementName, "@percent", element.ElementPercent, "@price", element.ElementPrice);
+            SaleLines.InsertDocumentElements("tblSaleFactorElement", "GSaleFactorMasterID", factor.GSaleFactorMasterID, factor.LstSaleFactorElement);
             return factor;
         }
 
@@ -488,6 +476,15 @@ namespace ErpStandIn
                     ErpDb.Exec(BuyAndSale.Data.Config.sqlconstr,
                         "INSERT INTO " + table + " (" + lineKey + ", ListKind, GElementID, CalcKindCode, ElementPercent, ElementPrice) VALUES (@line, @kind, @element, @calc, @percent, @price)",
                         "@line", lineId, "@kind", list.Kind, "@element", element.GElementID, "@calc", element.CalcKindCode, "@percent", element.ElementPercent, "@price", element.ElementPrice);
+        }
+
+        /// <summary>Inserts a whole document's own elements (overall discount, coupon...) into the element table.</summary>
+        public static void InsertDocumentElements<T>(string table, string documentKey, Guid documentId, List<T> elements) where T : SaleRequestElementModel
+        {
+            foreach (T element in elements ?? new List<T>())
+                ErpDb.Exec(BuyAndSale.Data.Config.sqlconstr,
+                    "INSERT INTO " + table + " (" + documentKey + ", GSaleElementID, ElementName, ElementPercent, ElementPrice) VALUES (@id, @element, @name, @percent, @price)",
+                    "@id", documentId, "@element", element.GSaleElementID, "@name", element.ElementName, "@percent", element.ElementPercent, "@price", element.ElementPrice);
         }
     }
 }
