@@ -36,6 +36,7 @@ namespace WebShopSync
 	    #region varibals
 
 	    private bool IsWorking = false;
+	    private bool IsStarted = false;
 	    private WooCommerceNET.RestAPI rest = null;
 	    private WooCommerceNET.WooCommerce.v3.WCObject wc = null;
 	    private BindingSource bsOrders;
@@ -175,7 +176,7 @@ namespace WebShopSync
         /// <summary>
         /// One full cycle. It fetches orders in the date range, drops ones already recorded,
         /// validates and registers the rest, and then always runs the stock push in finally. Timers
-        /// are off during the cycle and re-enabled at the end.
+        /// are off during the cycle and re-enabled at the end unless the screen was stopped.
         /// </summary>
         private async Task SyncData()
         {
@@ -190,7 +191,7 @@ namespace WebShopSync
             }
             testLog();
             // timer1 is disabled for the whole run so a slow sync cannot be re-entered by the next
-            // tick. The finally block turns it back on.
+            // tick. The finally block turns it back on unless Stop was clicked.
             timer1.Enabled = false;
 
             IsWorking = true;
@@ -202,6 +203,8 @@ namespace WebShopSync
             if(ChkTooman.Checked)
                 RialZarib = 10;
 
+			try
+			{
             #region Filter
             DateTime minDate = AHelper.ToMiladi(txtFromDate.Text);
             DateTime maxDate = AHelper.ToMiladi(txtToDate.Text);
@@ -217,8 +220,6 @@ namespace WebShopSync
             lblStatus.Text = "واکشی اطلاعات حمل";
             Application.DoEvents();
 
-			try
-			{
 				var dicFilter = new Dictionary<string, string>();
 
 				dicFilter.Add("after", fdate);
@@ -486,6 +487,15 @@ namespace WebShopSync
 									}
 								}
 							}
+							// Nothing was registered (the invoice insert failed, or the type is
+							// pre-invoice, which this screen does not register), so the order is
+							// not recorded and is tried again next cycle.
+							if (gSaleRequestMasterID == new Guid())
+							{
+								TorrevanSaleRequest.SaleReqDesc = "سفارش در باتیز ثبت نشد.";
+								bsOrders.Add(TorrevanSaleRequest);
+								continue;
+							}
 
 							#region Manage Log
 							TorrevanSaleRequest.SaleReqDesc = "با شماره " + SaleRequestNo + " ذخیره شد.";
@@ -554,9 +564,10 @@ namespace WebShopSync
 				Application.DoEvents();
 				IsWorking = false;
 
-				// Both timers are re-enabled here, including timer2, which Timer1_Tick turned off.
-				timer1.Enabled = true;
-				timer2.Enabled = true;
+				// Both timers are re-enabled here, including timer2, which Timer1_Tick turned off,
+				// unless Stop was clicked during the run.
+				timer1.Enabled = IsStarted;
+				timer2.Enabled = IsStarted;
 			}
             // Without automatic dates, one run is treated as a manual one-off: the loop is stopped
             // and the user is told.
@@ -620,7 +631,6 @@ namespace WebShopSync
             m_CurrentSaleRequestMaster.CreditDuration = 12;
             m_CurrentSaleRequestMaster.SaleRequestTypeCode = (int)SaleRequestType.SaleRequest;
 
-            m_CurrentSaleRequestMaster.GSubDetailID4 = new Guid();
             m_CurrentSaleRequestMaster.AtfNo = order.id.ToString();
             m_CurrentSaleRequestMaster.IsPersonal = false;
             m_CurrentSaleRequestMaster.AccYear = BuyAndSale.CGolobalValue.year;
@@ -668,10 +678,10 @@ namespace WebShopSync
                 mdl.SecUnitQuantity = 0;
                 mdl.SaleRequestDetailStatusCode = 1;
                 mdl.SefareshNo = "";
-                // Site prices are taken as including 10 percent tax, and net is gross * 100 / 110.
-                // For example, 11,000 toman * 10 = 110,000 rial becomes a net unit price of
-                // 100,000.
-                mdl.UnitPrice = (long)Math.Round((decimal)orderDetail.price * RialZarib * 100 / 110);
+                // With the tax option on, site prices are taken as including 10 percent tax, and net
+                // is gross * 100 / 110. For example, 11,000 toman * 10 = 110,000 rial becomes a net
+                // unit price of 100,000. With it off, the site price is the unit price.
+                mdl.UnitPrice = (long)Math.Round((decimal)orderDetail.price * RialZarib * (chkTax.Checked ? 100 : 110) / 110);
 
                 mdl.ListSaleRequestElementModel3 = new List<SaleRequestDetailElementModel>();
                 mdl.ListSaleRequestElementModel4 = new List<SaleRequestDetailElementModel>();
@@ -725,9 +735,9 @@ namespace WebShopSync
                 mdl.SecUnitPrice = 0;
                 mdl.SecUnitQuantity = 0;
                 mdl.SefareshNo = "";
-                // Shipping is also treated as tax-inclusive. For example, 3,300 toman * 10 =
-                // 33,000 rial gives a net of 30,000.
-                mdl.UnitPrice = (int)(order.shipping_total.Value * RialZarib * 100 / 110);
+                // Shipping is also treated as tax-inclusive when the tax option is on. For example,
+                // 3,300 toman * 10 = 33,000 rial gives a net of 30,000.
+                mdl.UnitPrice = (int)(order.shipping_total.Value * RialZarib * (chkTax.Checked ? 100 : 110) / 110);
                 mdl.SaleRequestDetailStatusCode = 1;
                 if (chkTax.Checked)
                 {
@@ -1002,18 +1012,23 @@ namespace WebShopSync
 
         /// <summary>
         /// Creates a receipt covering the invoice total against the configured bank account and
-        /// detail. It uses the instalment rows made by CreateGhest and returns Guid.Empty when the
-        /// insert throws.
+        /// detail. It uses the instalment rows made by CreateGhest and returns Guid.Empty, after
+        /// logging, when there are none or the insert throws.
         /// </summary>
         private Guid RegDaryaft(SaleFactorMasterModel m_CurrentSaleFactorMaster, Guid GSubDetailID)
         {
             var m_SaleFactorGhestList = new List<SaleFactorGhestModel>();
             m_SaleFactorGhestList = SaleFactorGhestDAL.SelectAllBySaleFactorMasterID(m_CurrentSaleFactorMaster.GSaleFactorMasterID);
-
+            // An invoice without instalment rows gets no receipt; this is logged, and the invoice
+            // stays registered and recorded.
+            if (m_SaleFactorGhestList.Count == 0)
+            {
+                CGlobalValue.Logtxt("error : no instalment for receipt, SaleFactorNo : " + m_CurrentSaleFactorMaster.SaleFactorNo);
+                testLog();
+                return new Guid();
+            }
 
             ArgessAccModel.DaryaftModel newDaryaft = new ArgessAccModel.DaryaftModel();
-            // Reads index 0 before the Count check below, so an invoice without instalment rows
-            // throws here.
             newDaryaft.GDaryaftID = m_SaleFactorGhestList[0].GDaryaftID;
             lblStatus.Text = "در حال بارگیری دریافت شماره : ";
             Application.DoEvents();
@@ -1106,7 +1121,10 @@ namespace WebShopSync
                 result = daryaftBLL.InsertUpdateBargeDaryaft(newDaryaft, new List<SaleFactorGhestModel>(), m_SaleFactorGhestList, new List<CRMFactorGhestModel>(), new List<CRMFactorGhestModel>(), new System.Guid(), new System.Guid());
             }
             catch (Exception ex)
-            { }
+            {
+                CGlobalValue.Logtxt("error : " + ex.Message + ", SaleFactorNo : " + m_CurrentSaleFactorMaster.SaleFactorNo);
+                testLog();
+            }
             return result;
         }
 
@@ -1240,6 +1258,7 @@ namespace WebShopSync
             timer1.Interval = time * 60000 + 1000;
 
             // The first sync happens only after one full interval, not immediately.
+            IsStarted = true;
             timer2.Enabled = true;
             timer1.Enabled = true;
             lblStatus.Text = "لطفا منتظر بمانید...";
@@ -1538,9 +1557,8 @@ namespace WebShopSync
 				sw.WriteLine(CGlobalValue.Encript(txtCustNo.Tag?.ToString()));
 				sw.WriteLine(CGlobalValue.Encript(txtCustName.Text.Trim()));
 				sw.WriteLine(CGlobalValue.Encript(chkInv.Checked.ToString()));
-				// SelectedValue is read with ToString, so saving with no warehouse or customer
-				// group selected throws and shows the save error.
-				sw.WriteLine(CGlobalValue.Encript(cmbInv.SelectedValue.ToString()));
+				// With no warehouse or customer group selected, an empty line is written.
+				sw.WriteLine(CGlobalValue.Encript(cmbInv.SelectedValue?.ToString()));
 				sw.WriteLine(CGlobalValue.Encript(ChkTooman.Checked.ToString()));
 				sw.WriteLine(CGlobalValue.Encript(chkTaxes.Checked.ToString()));
 				sw.WriteLine(CGlobalValue.Encript(chkDaryaft.Checked.ToString()));
@@ -1549,7 +1567,7 @@ namespace WebShopSync
 				sw.WriteLine(CGlobalValue.Encript(chkHaml.Checked.ToString()));
 				sw.WriteLine(CGlobalValue.Encript(txtGkalaServiceId.Text.Trim()));
 				sw.WriteLine(CGlobalValue.Encript(txtGkalaServiceId.Tag?.ToString()));
-				sw.WriteLine(CGlobalValue.Encript(cmbCustomerGroup.SelectedValue.ToString()));
+				sw.WriteLine(CGlobalValue.Encript(cmbCustomerGroup.SelectedValue?.ToString()));
 				sw.WriteLine(CGlobalValue.Encript(txtMinute.Text.Trim()));
 				sw.WriteLine(CGlobalValue.Encript(txtCreditAccCode.Text.Trim()));
 				sw.WriteLine(CGlobalValue.Encript(txtCreditAccCode.Tag?.ToString()));
@@ -1570,6 +1588,7 @@ namespace WebShopSync
         {
             CGlobalValue.Log("کلیک بر روی دکمه توقف  -  فرم بروزرسانی اتوماتیک");
 
+            IsStarted = false;
             timer2.Enabled = false;
             timer1.Enabled = false;
             lblStatus.Text = "لطفا بر روی دکمه شروع کلیک نمایید ";

@@ -161,6 +161,12 @@ namespace WebShopSync.Tests
                 Assert.Equal(19000m, Db.Scalar("SELECT e.ElementPrice FROM tblSaleRequestDetailElement e JOIN tblSaleRequestDetail d ON d.GSaleRequestDetailID = e.GSaleRequestDetailID " +
                     "WHERE d.GSaleRequestMasterID = @r AND d.RowId = 1 AND e.GElementID = @tax", "@r", request, "@tax", tax));
                 Assert.Equal(request, Db.Scalar("SELECT GSaleRequestMasterID FROM SaleRequestMasterToWebShop WHERE WebShopID = @o AND GBranchID = @b", "@o", first, "@b", branch));
+                // Without the tax option the site price holds no tax: 5,000 toman is 50,000 rial.
+                C<CheckBox>(form, "chkTax").Checked = false;
+                long untaxed = Order(customer, Line(tag + "-2", 1, 5000, 5000));
+                Cycle(form);
+                Assert.Equal(50000m, Db.Scalar("SELECT UnitPrice FROM tblSaleRequestDetail WHERE GSaleRequestMasterID = @r", "@r", Request(untaxed)));
+                C<CheckBox>(form, "chkTax").Checked = true;
 
                 CGlobalValue.RegType = REGType.SaleFactor;
                 long second = Order(customer, Line(tag + "-1", 2, 22000, 10000));
@@ -173,6 +179,44 @@ namespace WebShopSync.Tests
                 Assert.Equal(200000m, Db.Scalar("SELECT Price FROM tblDaryaftDetail WHERE GDaryaftID = @d AND GAccID = @r", "@d", receipt, "@r", receivable));
                 Assert.Equal(factor, Db.Scalar("SELECT GSaleRequestMasterID FROM SaleRequestMasterToWebShop WHERE WebShopID = @o AND GBranchID = @b", "@o", second, "@b", branch));
                 Assert.Equal(1, Convert.ToInt32(Db.Scalar("SELECT COUNT(*) FROM tblSaleRequestMaster WHERE AtfNo = @o AND GBranchID = @b", "@o", first.ToString(), "@b", branch)));
+
+                // This screen registers no pre-invoice, so such an order is not recorded as saved.
+                CGlobalValue.RegType = REGType.PreFactor;
+                long third = Order(customer, Line(tag + "-1", 1, 5000, 5000));
+                Assert.Contains(Cycle(form), r => r.OrderId == third && r.SaleReqDesc == "سفارش در باتیز ثبت نشد.");
+                Assert.Null(Db.Scalar("SELECT GSaleRequestMasterID FROM SaleRequestMasterToWebShop WHERE WebShopID = @o", "@o", third));
+            }
+        }
+
+        [Fact]
+        public void StopDuringACycleKeepsTheTimersOffAndABadDateEndsTheCycle()
+        {
+            using (var form = Open())
+            {
+                form.BeginInvoke((Action)(() => Ui.Click(form, "buttonStop_Click")));
+                Cycle(form);
+                Assert.False(C<Timer>(form, "timer1").Enabled || C<Timer>(form, "timer2").Enabled);
+                C<TextBox>(form, "txtFromDate").Text = "1405/13/01";
+                Cycle(form);
+                Assert.False(C<bool>(form, "IsWorking"));
+            }
+        }
+
+        [Fact]
+        public void SettingsWithoutAWarehouseAreSaved()
+        {
+            using (var form = Open())
+            {
+                C<CheckBox>(form, "chkInv").Checked = false;
+                // The first -1 only moves the bound list to its first row.
+                C<ComboBox>(form, "cmbInv").SelectedIndex = -1;
+                C<ComboBox>(form, "cmbInv").SelectedIndex = -1;
+                Ui.Watch(() => Ui.Click(form, "button1_Click"));
+            }
+            using (var form = new WooFormServiceOrderSync())
+            {
+                Ui.Watch(form.Show);
+                Assert.Equal(branch.ToString(), C<TextBox>(form, "txtBranchCode").Tag.ToString());
             }
         }
 
