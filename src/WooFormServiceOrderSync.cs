@@ -692,8 +692,8 @@ namespace WebShopSync
                 {
                     var elm3 = new SaleRequestDetailElementModel();
                     elm3.CalcKindCode = 4; //for discount            
-                    elm3.ElementPrice = (long)(orderDetail.Discount * (int)RialZarib);
-                    elm3.ElementPercent = 100 * (orderDetail.Discount * (int)RialZarib) / (decimal)mdl.QFPrice;
+                    elm3.ElementPrice = (long)(orderDetail.Discount * orderDetail.quantity.Value * RialZarib);
+                    elm3.ElementPercent = 100 * (orderDetail.Discount * orderDetail.quantity.Value * RialZarib) / (decimal)mdl.QFPrice;
                     elm3.GElementID = new Guid(txtDiscount.Tag.ToString());
                     mdl.ListSaleRequestElementModel4.Add(elm3);
                 }
@@ -873,8 +873,8 @@ namespace WebShopSync
                 {
                     var elm3 = new SaleFactorDetailElementModel();
                     elm3.CalcKindCode = 4; //for discount            
-                    // The invoice discount is per row (unit discount * quantity), unlike RegOrder,
-                    // which uses the per-unit value. For example, 1,000 * 3 * 10 = 30,000 rial.
+                    // The invoice discount is per row (unit discount * quantity), as in RegOrder.
+                    // For example, 1,000 * 3 * 10 = 30,000 rial.
                     elm3.ElementPrice = (long)(orderDetail.Discount * orderDetail.quantity.Value * RialZarib);
                     elm3.ElementPercent = 100 * (orderDetail.Discount * orderDetail.quantity.Value * RialZarib) / (decimal)mo.QFPrice;
                     elm3.GElementID = new Guid(txtDiscount.Tag.ToString());

@@ -154,11 +154,11 @@ namespace WebShopSync.Tests
                 Guid request = (Guid)Request(first);
                 Assert.Contains(rows, r => r.OrderId == first && r.SaleReqDesc == "با شماره " + Request(first, "SaleRequestNo") + " ذخیره شد.");
                 Assert.Equal(Db.Scalar("SELECT GCustomerID FROM tblCustomer WHERE WebShopID = @id", "@id", customer.ToString()), Request(first, "GCustomerID"));
-                // 11,000 toman a unit with its tax is 100,000 rial net; the discount is 1,000 toman a unit; tax is 10% of net less discount.
+                // 11,000 toman a unit with its tax is 100,000 rial net; the discount is 1,000 toman a unit, on 2 units; tax is 10% of net less discount.
                 Assert.Equal(100000m, Db.Scalar("SELECT UnitPrice FROM tblSaleRequestDetail WHERE GSaleRequestMasterID = @r AND RowId = 1", "@r", request));
-                Assert.Equal(10000m, Db.Scalar("SELECT Discount FROM tblSaleRequestDetail WHERE GSaleRequestMasterID = @r AND RowId = 1", "@r", request));
+                Assert.Equal(20000m, Db.Scalar("SELECT Discount FROM tblSaleRequestDetail WHERE GSaleRequestMasterID = @r AND RowId = 1", "@r", request));
                 Assert.Equal(2, Convert.ToInt32(Db.Scalar("SELECT COUNT(*) FROM tblSaleRequestDetail WHERE GSaleRequestMasterID = @r", "@r", request)));
-                Assert.Equal(19000m, Db.Scalar("SELECT e.ElementPrice FROM tblSaleRequestDetailElement e JOIN tblSaleRequestDetail d ON d.GSaleRequestDetailID = e.GSaleRequestDetailID " +
+                Assert.Equal(18000m, Db.Scalar("SELECT e.ElementPrice FROM tblSaleRequestDetailElement e JOIN tblSaleRequestDetail d ON d.GSaleRequestDetailID = e.GSaleRequestDetailID " +
                     "WHERE d.GSaleRequestMasterID = @r AND d.RowId = 1 AND e.GElementID = @tax", "@r", request, "@tax", tax));
                 Assert.Equal(request, Db.Scalar("SELECT GSaleRequestMasterID FROM SaleRequestMasterToWebShop WHERE WebShopID = @o AND GBranchID = @b", "@o", first, "@b", branch));
                 // Without the tax option the site price holds no tax: 5,000 toman is 50,000 rial.
