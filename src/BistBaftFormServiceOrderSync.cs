@@ -191,14 +191,14 @@ namespace WebShopSync
                         }
                         datas = bistbaftClass.SelectAllBistBaftTop();
                         // Nothing came back for the range, so both timers are restarted here
-                        // because this return skips the code after the try block.
+                        // (unless Stop was clicked) because this return skips the code after the try block.
                         if (datas.Count == 0)
                         {
                             lblStatus.Text = $"خواندن اطلاعات به پایان رسید لطفا منتظر مرحله بعد بمانید...";
                             Application.DoEvents();
 
-                            timer1.Enabled = true;
-                            timer2.Enabled = true;
+                            timer1.Enabled = IsWorking;
+                            timer2.Enabled = IsWorking;
                             return;
                         }
                     }
@@ -386,10 +386,10 @@ namespace WebShopSync
                                 {
                                     //ثبت فاکتور فروش
                                     SaleFactorMasterModel m_CurrentSaleFactorMaster = RegFactor(or.data, order_Items, GCustomerID, GSubDetailID, IsSuccess, out SaleRequestNo, out SaleRequestDate);
+                                    GSaleRequestMasterID = m_CurrentSaleFactorMaster.GSaleFactorMasterID;
                                     //ثبت دریافت و ثبت اقساط
                                     if (chkDaryaft.Checked && m_CurrentSaleFactorMaster != null)
                                     {
-                                        GSaleRequestMasterID = m_CurrentSaleFactorMaster.GSaleFactorMasterID;
                                         // Installments must exist before RegDaryaft, which reads
                                         // them back by invoice id.
                                         CreateGhest(m_CurrentSaleFactorMaster);
@@ -412,10 +412,9 @@ namespace WebShopSync
                                 string ts = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour.ToString() + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
                                 //ذخیره خطاها
                                 bistbaftClass.UpdateBistBaftStatus(orderMaster.Id, "error : " + ex.Message + ", " + ts + ", OrderId : " + orderMaster.Id.ToString());
+                                continue;
                             }
 
-                            // This message and the update below also run after a failure in the
-                            // catch above, with SaleRequestNo possibly empty.
                             b.SaleReqDesc = "با شماره " + SaleRequestNo + " ذخیره شد.";
                             bsOrders.Add(b);
 
@@ -464,8 +463,8 @@ namespace WebShopSync
                     lblStatus.Text = $"خواندن اطلاعات به پایان رسید لطفا منتظر مرحله بعد بمانید...";
                     Application.DoEvents();
 
-                    timer1.Enabled = true;
-                    timer2.Enabled = true;
+                    timer1.Enabled = IsWorking;
+                    timer2.Enabled = IsWorking;
                 }
                 this.Refresh();
             }
@@ -508,8 +507,6 @@ namespace WebShopSync
             m_CurrentSaleRequestMaster.SaleRequestDescript1 = "";
             m_CurrentSaleRequestMaster.CreditDuration = 12;
             m_CurrentSaleRequestMaster.SaleRequestTypeCode = 2;
-            // Overwrites the GSubDetailID4 set a few lines above, so it is saved as Guid.Empty.
-            m_CurrentSaleRequestMaster.GSubDetailID4 = default(Guid);
             m_CurrentSaleRequestMaster.AtfNo = order.id.ToString();
             m_CurrentSaleRequestMaster.IsPersonal = false;
             m_CurrentSaleRequestMaster.AccYear = BuyAndSale.CGolobalValue.year;
@@ -637,14 +634,13 @@ namespace WebShopSync
             m_CurrentSaleFactorMaster.RequestMan = "";
             m_CurrentSaleFactorMaster.AccYear = BuyAndSale.CGolobalValue.year;
             m_CurrentSaleFactorMaster.BranchName = lblBranchName.Text;
-            // The total is the sum of unit prices from the site, not price times quantity, and
-            // covers lines that were filtered out.
-            m_CurrentSaleFactorMaster.TotPrice = (long)order.products.Sum(p => p.price) * Coef;
+            // The total is the site's price times quantity over the lines kept.
+            m_CurrentSaleFactorMaster.TotPrice = (long)orderdetailToSaveInTorrevan.Sum(p => p.price * p.quantity) * Coef;
             m_CurrentSaleFactorMaster.ShowCustomerDebit = false;
             m_CurrentSaleFactorMaster.CustomerDebit = 0;
 
             m_CurrentSaleFactorMaster.SendWaysCode = (byte)1;
-            m_CurrentSaleFactorMaster.SumTotalPrice = (long)order.products.Sum(p => p.price) * Coef;
+            m_CurrentSaleFactorMaster.SumTotalPrice = (long)orderdetailToSaveInTorrevan.Sum(p => p.price * p.quantity) * Coef;
             m_CurrentSaleFactorMaster.SaleFactorDescript1 = order.user.name + order.user.family + Environment.NewLine + order.user.phone + Environment.NewLine + order.user.address;
             if (m_CurrentSaleFactorMaster.SaleFactorDescript2 == null) m_CurrentSaleFactorMaster.SaleFactorDescript2 = "";
             if (m_CurrentSaleFactorMaster.SaleFactorDescript3 == null) m_CurrentSaleFactorMaster.SaleFactorDescript3 = "";
@@ -782,7 +778,7 @@ namespace WebShopSync
                 string ts = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour.ToString() + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
                 CGlobalValue.Logtxt("error : " + Ex.Message + ", " + ts);
                 testLog();
-                return null;
+                throw;
             }
             return m_CurrentSaleFactorMaster;
         }
@@ -920,13 +916,13 @@ namespace WebShopSync
                 string ts = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour.ToString() + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
                 CGlobalValue.Logtxt("error : " + Ex.Message + ", " + ts);
                 testLog();
-                return null;
+                throw;
             }
 
             return m_CurrentSaleFactorMaster;
         }
         /// <summary>
-        /// Builds a receipt for the invoice's installments and saves it; any save error is ignored
+        /// Builds a receipt for the invoice's installments and saves it; a save error is logged
         /// and Guid.Empty is returned.
         /// </summary>
         Guid RegDaryaft(SaleFactorMasterModel m_CurrentSaleFactorMaster,
@@ -935,9 +931,7 @@ namespace WebShopSync
             List<SaleFactorGhestModel> GhestList = new List<SaleFactorGhestModel>();
             GhestList = SaleFactorGhestDAL.SelectAllBySaleFactorMasterID(m_CurrentSaleFactorMaster.GSaleFactorMasterID);
             DaryaftModel m_CurrentDaryaft = new DaryaftModel();
-            // Reads the first installment before the Count check, so an invoice with no
-            // installments throws here.
-            m_CurrentDaryaft.GDaryaftID = GhestList[0].GDaryaftID;
+            m_CurrentDaryaft.GDaryaftID = GhestList.Select(p => p.GDaryaftID).FirstOrDefault();
             lblStatus.Text = "در حال بارگیری دریافت شماره : ";
             Application.DoEvents();
             m_CurrentDaryaft.CreatedBy = BuyAndSale.CGolobalValue.GuCode;
@@ -1020,9 +1014,11 @@ namespace WebShopSync
             {
                 id = objDaryaftBLL.InsertUpdateBargeDaryaft(m_CurrentDaryaft, new List<SaleFactorGhestModel>(), GhestList, new List<CRMFactorGhestModel>(), new List<CRMFactorGhestModel>(), default(Guid), default(Guid), "");
             }
-            catch (Exception)
+            catch (Exception Ex)
             {
-
+                string ts = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour.ToString() + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
+                CGlobalValue.Logtxt("error : " + Ex.Message + ", " + ts);
+                testLog();
             }
 
             return id;
@@ -1152,6 +1148,7 @@ namespace WebShopSync
                 // next run.
                 timer1.Interval = (time * 60000) + 1000;
                 {
+                    IsWorking = true;
                     timer2.Enabled = true;
                     timer1.Enabled = true;
                     lblStatus.Text = $"لطفا منتظر بمانید...";
@@ -1225,9 +1222,7 @@ namespace WebShopSync
         {
             try
             {
-                // Written to a relative path while ReadSetting reads from the startup folder;
-                // these match only when the working directory is that folder.
-                FileInfo fileInfo = new FileInfo("config_sync_api.txt");
+                FileInfo fileInfo = new FileInfo(Application.StartupPath + "//config_sync_api.txt");
                 StreamWriter streamWriter = fileInfo.CreateText();
 
                 streamWriter.WriteLine(CGlobalValue.Encript(txtBranchCode.Text.Trim()));
@@ -1244,8 +1239,7 @@ namespace WebShopSync
                 streamWriter.WriteLine(CGlobalValue.Encript(txtCustNo.Tag?.ToString()));
                 streamWriter.WriteLine(CGlobalValue.Encript(txtCustName.Text.Trim()));
                 streamWriter.WriteLine(CGlobalValue.Encript(chkInv.Checked.ToString()));
-                // Throws if no warehouse is selected, and the writer is then left unclosed.
-                streamWriter.WriteLine(CGlobalValue.Encript(cmbInv.SelectedValue.ToString()));
+                streamWriter.WriteLine(CGlobalValue.Encript(cmbInv.SelectedValue?.ToString()));
                 streamWriter.WriteLine(CGlobalValue.Encript(ChkTooman.Checked.ToString()));
                 streamWriter.WriteLine(CGlobalValue.Encript(chkTaxes.Checked.ToString()));
                 streamWriter.WriteLine(CGlobalValue.Encript(chkDaryaft.Checked.ToString()));
@@ -1254,7 +1248,7 @@ namespace WebShopSync
                 streamWriter.WriteLine(CGlobalValue.Encript(chkHaml.Checked.ToString()));
                 streamWriter.WriteLine(CGlobalValue.Encript(txtGkalaServiceId.Text.Trim()));
                 streamWriter.WriteLine(CGlobalValue.Encript(txtGkalaServiceId.Tag?.ToString()));
-                streamWriter.WriteLine(CGlobalValue.Encript(cmbCustomerGroup.SelectedValue.ToString()));
+                streamWriter.WriteLine(CGlobalValue.Encript(cmbCustomerGroup.SelectedValue?.ToString()));
                 streamWriter.WriteLine(CGlobalValue.Encript(txtMinute.Text.Trim()));
                 streamWriter.WriteLine(CGlobalValue.Encript(txtCreditAccCode.Text.Trim()));
                 streamWriter.WriteLine(CGlobalValue.Encript(txtCreditAccCode.Tag?.ToString()));
@@ -1274,6 +1268,7 @@ namespace WebShopSync
         private void buttonStop_Click(object sender, EventArgs e)
         {
             CGlobalValue.Log("کلیک بر روی دکمه توقف  -  فرم بروزرسانی اتوماتیک");
+            IsWorking = false;
             timer2.Enabled = false;
             timer1.Enabled = false;
             lblStatus.Text = $"لطفا بر روی دکمه شروع کلیک نمایید ";

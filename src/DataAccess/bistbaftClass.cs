@@ -97,7 +97,7 @@ ALTER TABLE BistBaft ADD [lock] bit default(0) not null
         }
         /// <summary>
         /// Queues one order with Status and lock at their defaults of 0. Id has no key constraint
-        /// here, so the same Id can be inserted twice, and errors are swallowed.
+        /// here, so the same Id can be inserted twice; an error is written to the error log.
         /// </summary>
         internal static void InsertBistBaft(long Id, int shippingCost, string preFactorDate)
         {
@@ -110,14 +110,15 @@ ALTER TABLE BistBaft ADD [lock] bit default(0) not null
             oSqlCommand.CommandText = ssql;
             oSqlCommand.Parameters.AddWithValue("Id", Id);
             oSqlCommand.Parameters.AddWithValue("shippingCost", shippingCost);
-            oSqlCommand.Parameters.AddWithValue("preFactorDate", preFactorDate);
+            oSqlCommand.Parameters.AddWithValue("preFactorDate", (object)preFactorDate ?? System.DBNull.Value);
 
             try
             {
                 oSqlCommand.ExecuteNonQuery();
             }
-            catch
+            catch (System.Exception ex)
             {
+                CGlobalValue.Logtxt("error : " + ex.Message + ", OrderId : " + Id);
             }
             finally
             {
@@ -135,15 +136,15 @@ ALTER TABLE BistBaft ADD [lock] bit default(0) not null
             oSqlCommand = DpaConnectionManager.ConfigureCommand(null, null, "");
             oSqlCommand.CommandText = ssql;
             oSqlCommand.Parameters.AddWithValue("Id", Id);
-            oSqlCommand.Parameters.AddWithValue("ErrorLog", errorLog);
+            oSqlCommand.Parameters.AddWithValue("ErrorLog", (object)errorLog ?? System.DBNull.Value);
 
             try
             {
                 oSqlCommand.ExecuteNonQuery();
             }
-            catch
+            catch (System.Exception ex)
             {
-
+                CGlobalValue.Logtxt("error : " + ex.Message + ", OrderId : " + Id);
             }
             finally
             {

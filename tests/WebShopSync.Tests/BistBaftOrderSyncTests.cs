@@ -96,6 +96,47 @@ namespace WebShopSync.Tests
                 Assert.Equal(1, Convert.ToInt32(Db.Scalar("SELECT COUNT(*) FROM tblSaleRequestMaster WHERE AtfNo = @o", "@o", request.ToString())));
                 Assert.Equal(0, Queued());
                 Assert.Equal(2, Ui.Get<GridEX>(form, "grdOrders").RowCount);
+
+                // An invoice's total is price times quantity: 2 x 1,500 toman.
+                long invoice = Order();
+                CGlobalValue.RegType = REGType.SaleFactor;
+                Ui.Get<CheckBox>(form, "chkDaryaft").Checked = false;
+                Cycle(form);
+                Assert.Equal(Recorded(invoice), Db.Scalar("SELECT GSaleFactorMasterID FROM tblSaleFactorMaster WHERE AtfNo = @o AND TotPrice = 30000", "@o", invoice.ToString()));
+            }
+        }
+
+        [Fact]
+        public void AnOrderTheErpRefusesStaysQueuedWithItsErrorAndIsBookedOnALaterCycle()
+        {
+            long order = Order();
+            Db.Scalar("ALTER TABLE tblSaleRequestMaster ADD CONSTRAINT refuse" + tag + " CHECK (AtfNo <> '" + order + "')");
+            using (var form = Open())
+            {
+                try { Cycle(form); }
+                finally { Db.Scalar("ALTER TABLE tblSaleRequestMaster DROP CONSTRAINT refuse" + tag); }
+                Assert.Null(Recorded(order));
+                Assert.Equal(true, Db.Scalar("SELECT Status FROM BistBaft WHERE Id = @id", "@id", order));
+                Assert.Equal(0, Ui.Get<GridEX>(form, "grdOrders").RowCount);
+
+                Cycle(form);
+                Assert.Equal(Recorded(order), Db.Scalar("SELECT GSaleRequestMasterID FROM tblSaleRequestMaster WHERE AtfNo = @o", "@o", order.ToString()));
+            }
+        }
+
+        [Fact]
+        public void StopClickedDuringACycleLeavesTheTimersOff()
+        {
+            using (var form = Open())
+            {
+                Ui.Get<TextBox>(form, "txtDiscount").Text = tag;
+                Ui.Get<TextBox>(form, "txtMinute").Text = "5";
+                Ui.Watch(() => Ui.Click(form, "buttonStart_Click"));
+                Assert.True(Ui.Get<Timer>(form, "timer1").Enabled);
+                Ui.Get<BindingSource>(form, "bsOrders").ListChanged += (s, e) => Ui.Click(form, "buttonStop_Click");
+                Cycle(form);
+                Assert.False(Ui.Get<Timer>(form, "timer1").Enabled);
+                Assert.False(Ui.Get<Timer>(form, "timer2").Enabled);
             }
         }
 
@@ -143,6 +184,14 @@ namespace WebShopSync.Tests
             Assert.Equal(false, Db.Scalar("SELECT [lock] FROM BistBaft WHERE Id = 42"));
             Assert.Equal(3, Convert.ToInt32(Db.Scalar("SELECT COUNT(*) FROM sys.columns WHERE object_id = OBJECT_ID(N'[dbo].[BistBaft]') AND name IN ('Status', 'ErrorLog', 'lock')")));
             bistbaftClass.DeleteBistBaft(42);
+        }
+
+        [Fact]
+        public void AnOrderWithoutADateIsQueuedAndMarkedDoneWithoutErrorText()
+        {
+            bistbaftClass.InsertBistBaft(43, 0, null);
+            bistbaftClass.UpdateBistBaftStatus(43, null);
+            Assert.Equal(true, Db.Scalar("SELECT Status FROM BistBaft WHERE Id = 43"));
         }
     }
 }
