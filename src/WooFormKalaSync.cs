@@ -145,6 +145,8 @@ namespace WebShopSync
                 catch (Exception ex)
                 {
                     CGlobalValue.Log("Error in btnLoadData: " + ex.Message);
+                    FMessageBox.Show("خطا در بارگذاری داده‌ها: " + ex.Message, "خطا", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
                 }
 
                 List<Model.WooKalaModel> lst = new List<Model.WooKalaModel>();
@@ -209,6 +211,7 @@ namespace WebShopSync
                         TorrevanKala.bGKalaID = mdl.GKalaID;
                         // WebShopID 0 means the item is not linked to any site product.
                         TorrevanKala.shkalaId = mdl.WebShopID;
+                        TorrevanKala.pshkalaId = mdl.PWebShopID;
                         TorrevanKala.bKalaName = mdl.KalaName;
                         TorrevanKala.bKalaNo = mdl.KalaNo;
                         TorrevanKala.shprice = mdl.Price;
@@ -269,7 +272,8 @@ namespace WebShopSync
 
         /// <summary>
         /// Checked database rows are created on the site or update existing products. Checked site
-        /// rows are linked into the database. Both parts run in one click, database rows first.
+        /// rows are linked into the database. Both parts run in one click, database rows first; a
+        /// shop error in the first part is shown and ends the click.
         /// </summary>
         private async void btnAdd_Click(object sender, EventArgs e)
         {
@@ -321,6 +325,12 @@ namespace WebShopSync
                         await CreateSimpleProducts(selectedTorrevanKalas, progressForm);
                     }
                 }
+                catch (Exception ex)
+                {
+                    CGlobalValue.Log("Error in btnAdd: " + ex.Message);
+                    FMessageBox.Show("خطا در بروزرسانی: " + ex.Message, "خطا", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
                 finally
                 {
                     this.Enabled = true;
@@ -347,6 +357,7 @@ namespace WebShopSync
                         if (site.Status == 1) // Only in site, link it
                         {
                             DataAccess.WooKalaDAL.InsertKala(site.bKalaNo, site.shkalaName, site.shkalaId, site.pshkalaId);
+                            site.Status = 2;
                             // The loop stops at the first database row with the same bGKalaID.
                             foreach (KalaModel bathiz in bsKalaTorrevan)
                             {
@@ -366,7 +377,7 @@ namespace WebShopSync
                                 if (bathiz.bKalaNo == site.bKalaNo)
                                 {
                                     bathiz.shkalaId = site.shkalaId;
-                                    bathiz.Status = 2;
+                                    bathiz.Status = 1;
                                     break;
                                 }
                             }
@@ -391,9 +402,10 @@ namespace WebShopSync
         }
 
         /// <summary>
-        /// Status 0 and 2 rows get a new draft product, and the returned id is written back to the
-        /// database and the grid. Status 1 rows already point at a site product, so they are
-        /// updated in place by shkalaId.
+        /// Status 2 rows, and Status 0 rows whose product the shop no longer has, get a new draft
+        /// product, and the returned id is written back to the database and the grid. Status 1 rows
+        /// already point at a site product, so they are updated in place by shkalaId (a variation
+        /// under pshkalaId), as is a Status 0 row whose product is on another site page.
         /// </summary>
         private async Task CreateSimpleProducts(List<KalaModel> kalas, ProgressForm progressForm = null)
         {
@@ -407,6 +419,8 @@ namespace WebShopSync
                     progressForm.UpdateMessage($"در حال ایجاد کالای {current} از {total}: {item.bKalaName}");
                 Application.DoEvents();
 
+                if (item.Status == 0 && await OnSite(item))
+                    item.Status = 1;
                 if (item.Status == 0 || item.Status == 2)
                 {
                     Product p = new Product()
@@ -428,7 +442,7 @@ namespace WebShopSync
                         if (bathiz.bGKalaID == item.bGKalaID)
                         {
                             bathiz.shkalaId = (long)p.id.Value;
-                            bathiz.Status = 2;
+                            bathiz.Status = 1;
                             break;
                         }
                     }
@@ -455,9 +469,23 @@ namespace WebShopSync
                         description = item.bKalaName,
                         regular_price = item.shprice
                     };
-                    await wc.Product.Update((ulong)item.shkalaId, p);
+                    // A variation is updated under its parent; the product call does not take it.
+                    if (item.pshkalaId > 0)
+                        await wc.Product.Variations.Update((ulong)item.shkalaId, new Variation { sku = item.bKalaNo, regular_price = item.shprice }, (ulong)item.pshkalaId);
+                    else
+                        await wc.Product.Update((ulong)item.shkalaId, p);
                 }
             }
+        }
+
+        /// <summary>
+        /// Whether the shop still has the product, or with pshkalaId the variation, a row is linked
+        /// to. A Status 0 row may only be on another site page.
+        /// </summary>
+        private async Task<bool> OnSite(KalaModel kala)
+        {
+            Dictionary<string, string> filter = new Dictionary<string, string> { { "include", kala.shkalaId.ToString() } };
+            return (kala.pshkalaId > 0 ? (await wc.Product.Variations.GetAll((ulong)kala.pshkalaId, filter)).Count : (await wc.Product.GetAll(filter)).Count) > 0;
         }
 
         /// <summary>
@@ -496,8 +524,9 @@ namespace WebShopSync
                 }
                 else
                 {
-                    // On cancel nothing is sent to the site.
+                    // On cancel nothing is sent to the site, and the emptied list tells the caller so.
                     if (progressForm != null) progressForm.Close();
+                    kalas.Clear();
                     return;
                 }
             }
@@ -508,8 +537,9 @@ namespace WebShopSync
                 progressForm.Show();
             }
 
-            // The attribute options list every selected row. In the loop below, only Status 0 and
-            // 2 rows get a variation, so a Status 1 value stays an option without a variation.
+            // The attribute options list every selected row. In the loop below, only Status 2 rows
+            // and Status 0 rows whose product the shop no longer has get a variation, so a Status 1
+            // value stays an option without a variation.
             string attributeName = DetectAttribute(kalas);
             List<VariationInfo> variations = ExtractVariations(kalas);
 
@@ -543,6 +573,8 @@ namespace WebShopSync
                 if (progressForm != null) progressForm.UpdateMessage($"در حال ایجاد متغیر {current} از {total}: {variation.Value}");
                 Application.DoEvents();
 
+                if (originalKala.Status == 0 && await OnSite(originalKala))
+                    originalKala.Status = 1;
                 if (originalKala.Status == 0 || originalKala.Status == 2)
                 {
                     Variation v = new Variation()
@@ -568,7 +600,7 @@ namespace WebShopSync
                         {
                             bathiz.shkalaId = (long)v.id.Value;
                             bathiz.pshkalaId = (long)parentProduct.id.Value;
-                            bathiz.Status = 2;
+                            bathiz.Status = 1;
                             break;
                         }
                     }
@@ -631,7 +663,7 @@ namespace WebShopSync
             List<VariationInfo> variations = new List<VariationInfo>();
             foreach (var k in kalas)
             {
-                string v = k.bKalaName.Replace(baseName, "").Trim();
+                string v = (baseName == "" ? k.bKalaName : k.bKalaName.Replace(baseName, "")).Trim();
                 if (string.IsNullOrEmpty(v)) v = k.bKalaNo;
                 variations.Add(new VariationInfo { Value = v, Kala = k });
             }
@@ -741,8 +773,8 @@ namespace WebShopSync
         }
 
         /// <summary>
-        /// Hidden button. It reads the variations of one fixed product id into the site list, using
-        /// price rather than regular_price.
+        /// Hidden button. It reads the variations of one fixed product id into the site list, with
+        /// their regular_price.
         /// </summary>
         private async void toolStripButton1_Click(object sender, EventArgs e)
         {
@@ -763,7 +795,7 @@ namespace WebShopSync
                 KalaModel TorrevanKala = new KalaModel();
                 TorrevanKala.shkalaId = (long)product.id.Value;
                 TorrevanKala.shkalaName = product.name;
-                TorrevanKala.shprice = product.price.HasValue ? product.price.Value : 0;
+                TorrevanKala.shprice = product.regular_price.HasValue ? product.regular_price.Value : 0;
                 TorrevanKala.bKalaNo = product.sku;
                 if(string.IsNullOrEmpty(product.sku))
                 {

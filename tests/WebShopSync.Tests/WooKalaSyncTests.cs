@@ -61,6 +61,8 @@ namespace WebShopSync.Tests
             long linkedId = (long)Shop.Post(woo + "products", new { name = "Linked " + tag, sku = tag + "-L", regular_price = "100" })["id"];
             Shop.Post(woo + "products", new { name = "Shop only " + tag, sku = tag + "-S", regular_price = "70" });
             Shop.Post(woo + "products", new { name = "No sku " + tag });
+            Shop.Post(woo + "products", new { name = "Match " + tag, sku = tag + "-M", regular_price = "80" });
+            Guid match = Kala(tag + "-M", "Match " + tag, 80);
             Guid linked = Kala(tag + "-L", "Linked " + tag, 100, linkedId);
             Guid erpOnly = Kala(tag + "-E", "ERP only " + tag, 250);
             Kala(tag + "-G", "Gone " + tag, 10, 999999);
@@ -75,8 +77,12 @@ namespace WebShopSync.Tests
                 Assert.Equal(0, Row(form, "grdKalaTorrevan", k => k.bKalaNo == tag + "-G").Status);
 
                 Check(form, "grdKalaTorrevan", k => k.bGKalaID == erpOnly);
-                Check(form, "grdKalaSite", k => k.bKalaNo == tag + "-S");
+                Check(form, "grdKalaSite", k => k.bKalaNo == tag + "-S", k => k.bKalaNo == tag + "-M");
                 Ui.Run(form, "btnAdd_Click");
+                // Created and linked rows are linked (1), the site row now in the database is matched (2).
+                Assert.Equal(1, Row(form, "grdKalaTorrevan", k => k.bGKalaID == erpOnly).Status);
+                Assert.Equal(1, Row(form, "grdKalaTorrevan", k => k.bGKalaID == match).Status);
+                Assert.Equal(2, Row(form, "grdKalaSite", k => k.bKalaNo == tag + "-S").Status);
             }
 
             long created = Convert.ToInt64(Db.Scalar("SELECT WebShopID FROM tblKala WHERE GKalaID = @k", "@k", erpOnly));
@@ -92,14 +98,30 @@ namespace WebShopSync.Tests
         {
             Guid small = Kala(tag + "-1", "Shirt " + tag + " S", 100);
             Guid large = Kala(tag + "-2", "Shirt " + tag + " L", 120);
+            Guid alpha = Kala(tag + "-A", "Alpha " + tag, 10);
+            Guid beta = Kala(tag + "-B", "Beta " + tag, 20);
 
             using (var form = Open())
             {
                 Check(form, "grdKalaTorrevan", k => k.bGKalaID == small, k => k.bGKalaID == large);
+                // Cancelling the base-name dialog creates nothing and reports no success.
+                Assert.Equal(2, Ui.Run(form, "btnAdd_Click", DialogResult.Yes, DialogResult.Cancel).Count);
+                Check(form, "grdKalaTorrevan", k => k.bGKalaID == small, k => k.bGKalaID == large);
                 var seen = Ui.Run(form, "btnAdd_Click", DialogResult.Yes, DialogResult.OK);
                 Assert.Equal(3, seen.Count);
-                Assert.Equal(2, Row(form, "grdKalaTorrevan", k => k.bGKalaID == small).Status);
+                Assert.Equal(1, Row(form, "grdKalaTorrevan", k => k.bGKalaID == small).Status);
             }
+            using (var form = Open())
+            {
+                // A linked variation is updated under its parent.
+                Check(form, "grdKalaTorrevan", k => k.bGKalaID == small);
+                Assert.StartsWith("کالا ها با موفقیت", Assert.Single(Ui.Run(form, "btnAdd_Click")));
+                // Names with no common start: each whole name is its option.
+                Check(form, "grdKalaTorrevan", k => k.bGKalaID == alpha, k => k.bGKalaID == beta);
+                Ui.Run(form, "btnAdd_Click", DialogResult.Yes, DialogResult.OK);
+            }
+            var options = Shop.Get(woo + "products/" + Db.Scalar("SELECT PWebShopID FROM tblKala WHERE GKalaID = @k", "@k", alpha) + "/variations");
+            Assert.Equal(new[] { "Alpha " + tag, "Beta " + tag }, options.Select(v => (string)v["attributes"][0]["option"]).OrderBy(o => o));
 
             long variation = Convert.ToInt64(Db.Scalar("SELECT WebShopID FROM tblKala WHERE GKalaID = @k", "@k", small));
             var parent = Shop.Get(woo + "products?search=" + Uri.EscapeDataString("Shirt " + tag)).Single(p => (string)p["type"] == "variable");
@@ -108,6 +130,42 @@ namespace WebShopSync.Tests
             Assert.Equal(new[] { "L", "S" }, variations.Select(v => (string)v["attributes"][0]["option"]).OrderBy(o => o));
             Assert.Contains(variations, v => (long)v["id"] == variation && (string)v["sku"] == tag + "-1");
             Assert.Equal((long)parent["id"], Convert.ToInt64(Db.Scalar("SELECT PWebShopID FROM tblKala WHERE GKalaID = @k", "@k", small)));
+        }
+
+        [Fact]
+        public void AnErpRowLinkedToAProductOnAnotherPageUpdatesIt()
+        {
+            long id = (long)Shop.Post(woo + "products", new { name = "Far " + tag, sku = tag + "-F", regular_price = "50" })["id"];
+            Guid far = Kala(tag + "-F", "Far " + tag, 60, id);
+
+            using (var form = Open())
+            {
+                Ui.Get<TextBox>(form, "txtPage").Text = "2";
+                Ui.Run(form, "btnLoadData_Click");
+                Assert.Equal(0, Row(form, "grdKalaTorrevan", k => k.bGKalaID == far).Status);
+                Check(form, "grdKalaTorrevan", k => k.bGKalaID == far);
+                Ui.Run(form, "btnAdd_Click");
+            }
+
+            var product = Shop.Get(woo + "products?sku=" + tag + "-F").Single();
+            Assert.Equal(id, (long)product["id"]);
+            Assert.Equal(60m, (decimal)product["regular_price"]);
+        }
+
+        [Fact]
+        public void AShopFailureIsShownToTheUser()
+        {
+            Guid erpOnly = Kala(tag + "-E", "ERP only " + tag, 250);
+
+            using (var form = Open())
+            {
+                // The shop stops answering.
+                typeof(WooFormKalaSync).GetField("wc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .SetValue(form, new WooCommerceNET.WooCommerce.v3.WCObject(new WooCommerceNET.RestAPI("http://127.0.0.1:1/wp-json/wc/v3/", "k", "s")));
+                Check(form, "grdKalaTorrevan", k => k.bGKalaID == erpOnly);
+                Assert.Contains("خطا در بروزرسانی", Assert.Single(Ui.Run(form, "btnAdd_Click")));
+                Assert.Contains("خطا در بارگذاری", Assert.Single(Ui.Run(form, "btnLoadData_Click")));
+            }
         }
     }
 }
