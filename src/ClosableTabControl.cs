@@ -276,11 +276,10 @@ namespace WebShopSync
 
                 int targetIndex = -1;
                 // The index is taken before removal: the tab to the left, or for the first tab the
-                // one after it, which becomes index 0 once the first is removed and is then
-                // clamped.
+                // one after it, which becomes index 0 once the first is removed.
                 if (this.TabPages.Count > 1)
                 {
-                    targetIndex = index > 0 ? index - 1 : 1;
+                    targetIndex = index > 0 ? index - 1 : 0;
                 }
                 
                 this.TabPages.Remove(page);

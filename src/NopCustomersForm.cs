@@ -95,7 +95,7 @@ namespace WebShopSync
 
         private void btnOk_Click(object sender, EventArgs e)
         {
-            if(txtCustNo.Text == string.Empty && txtCustName.Text == string.Empty)
+            if((txtCustNo.Text == string.Empty && txtCustName.Text == string.Empty) || txtCustNo.Tag == null || bsCustomers.Current == null)
             {
                 FMessageBox.Show("هیچ مشتری انتخاب نشده است");
                 return;
@@ -103,6 +103,9 @@ namespace WebShopSync
             Guid guid = new Guid(txtCustNo.Tag.ToString());
             CustomerModel model = bsCustomers.Current as CustomerModel;
             WebShopDAL.UpdateCustomer(guid,model.shcustomerId);
+            model.bGCustomerID = guid;
+            model.bCustNo = txtCustNo.Text;
+            model.bCustName = txtCustName.Text;
             bsCustomers.RemoveCurrent();
             grdCustomers.Refetch();
         }

@@ -452,6 +452,10 @@ namespace WebShopSync
         {
             btnZeroAllStock.Enabled = !isBusy;
             btnAdd.Enabled = !isBusy;
+            btnBulkUpdate.Enabled = !isBusy;
+            btnGetStockFromSite.Enabled = !isBusy;
+            btnSelectAll.Enabled = !isBusy;
+            btnUnselectAll.Enabled = !isBusy;
             btnLoadData.Enabled = !isBusy;
             toolStripButton1.Enabled = !isBusy;
             btnExit.Enabled = !isBusy;
@@ -1264,6 +1268,7 @@ namespace WebShopSync
             try
             {
                 Form form = new Form();
+                Font font = new Font("Tahoma", 10);
                 form.Width = 400;
                 form.Height = 150;
                 form.Text = "ورود مقدار";
@@ -1277,14 +1282,14 @@ namespace WebShopSync
                 label.Top = 20;
                 label.Width = 350;
                 label.Text = prompt;
-                label.Font = new Font("Tahoma", 10);
+                label.Font = font;
 
                 TextBox textBox = new TextBox();
                 textBox.Left = 20;
                 textBox.Top = 50;
                 textBox.Width = 350;
                 textBox.Text = defaultValue;
-                textBox.Font = new Font("Tahoma", 10);
+                textBox.Font = font;
                 textBox.SelectAll();
 
                 Button buttonOk = new Button();
@@ -1292,7 +1297,7 @@ namespace WebShopSync
                 buttonOk.Top = 85;
                 buttonOk.Width = 120;
                 buttonOk.Text = "تأیید";
-                buttonOk.Font = new Font("Tahoma", 10);
+                buttonOk.Font = font;
                 buttonOk.DialogResult = DialogResult.OK;
 
                 Button buttonCancel = new Button();
@@ -1300,7 +1305,7 @@ namespace WebShopSync
                 buttonCancel.Top = 85;
                 buttonCancel.Width = 120;
                 buttonCancel.Text = "انصراف";
-                buttonCancel.Font = new Font("Tahoma", 10);
+                buttonCancel.Font = font;
                 buttonCancel.DialogResult = DialogResult.Cancel;
 
                 form.Controls.Add(label);
@@ -1312,17 +1317,21 @@ namespace WebShopSync
                 form.AcceptButton = buttonOk;
                 form.CancelButton = buttonCancel;
 
-                DialogResult result = form.ShowDialog();
+                using (form)
+                using (font)
+                {
+                    DialogResult result = form.ShowDialog();
 
-                if (result == DialogResult.OK)
-                {
-                    CGlobalValue.Log("📝 مقدار وارد شده: " + textBox.Text.Trim());
-                    return textBox.Text.Trim();
-                }
-                else
-                {
-                    CGlobalValue.Log("⏹️ کاربر مقدار را وارد نکرد");
-                    return string.Empty;
+                    if (result == DialogResult.OK)
+                    {
+                        CGlobalValue.Log("📝 مقدار وارد شده: " + textBox.Text.Trim());
+                        return textBox.Text.Trim();
+                    }
+                    else
+                    {
+                        CGlobalValue.Log("⏹️ کاربر مقدار را وارد نکرد");
+                        return string.Empty;
+                    }
                 }
             }
             catch (Exception ex)

@@ -927,6 +927,7 @@ namespace WebShopSync
             try
             {
                 Form inputForm = new Form();
+                Font font = new Font("Tahoma", 10F);
                 inputForm.Width = 450;
                 inputForm.Height = 180;
                 inputForm.Text = "ورود مقدار";
@@ -940,14 +941,14 @@ namespace WebShopSync
                 label.Top = 20;
                 label.Width = 400;
                 label.Text = prompt;
-                label.Font = new Font("Tahoma", 10F);
+                label.Font = font;
 
                 TextBox textBox = new TextBox();
                 textBox.Left = 20;
                 textBox.Top = 70;
                 textBox.Width = 400;
                 textBox.Text = defaultValue;
-                textBox.Font = new Font("Tahoma", 10F);
+                textBox.Font = font;
                 // SelectAll highlights the default value, so typing replaces it instead of
                 // appending to it.
                 textBox.SelectAll();
@@ -957,7 +958,7 @@ namespace WebShopSync
                 buttonOk.Top = 110;
                 buttonOk.Width = 120;
                 buttonOk.Text = "تأیید";
-                buttonOk.Font = new Font("Tahoma", 10F);
+                buttonOk.Font = font;
                 buttonOk.DialogResult = DialogResult.OK;
 
                 Button buttonCancel = new Button();
@@ -965,7 +966,7 @@ namespace WebShopSync
                 buttonCancel.Top = 110;
                 buttonCancel.Width = 120;
                 buttonCancel.Text = "انصراف";
-                buttonCancel.Font = new Font("Tahoma", 10F);
+                buttonCancel.Font = font;
                 buttonCancel.DialogResult = DialogResult.Cancel;
 
                 inputForm.Controls.Add(label);
@@ -977,10 +978,14 @@ namespace WebShopSync
                 inputForm.AcceptButton = buttonOk;
                 inputForm.CancelButton = buttonCancel;
 
-                if (inputForm.ShowDialog() == DialogResult.OK)
+                using (inputForm)
+                using (font)
                 {
-                    CGlobalValue.Log($"📝 مقدار وارد شده: {textBox.Text.Trim()}");
-                    return textBox.Text.Trim();
+                    if (inputForm.ShowDialog() == DialogResult.OK)
+                    {
+                        CGlobalValue.Log($"📝 مقدار وارد شده: {textBox.Text.Trim()}");
+                        return textBox.Text.Trim();
+                    }
                 }
 
                 CGlobalValue.Log("⏹️ کاربر مقدار را وارد نکرد");

@@ -82,19 +82,22 @@ WHERE tblKala.SaleInternet = 1";
       
 
             List<WooKalaModel> temp = new List<WooKalaModel>();
-            // Any exception while reading is swallowed, so a failing row ends the loop and the
-            // caller gets only the rows read before it.
-            IDataReader dr = cmd.ExecuteReader();
+            // An exception while reading reaches the caller; the reader and the connection are
+            // closed either way.
+            IDataReader dr = null;
             try
             {
+                dr = cmd.ExecuteReader();
                 while (dr.Read())
                 {
                     temp.Add(ConvertRowToObjectWithPrice(dr));
                 }
             }
-            catch { }
-            dr.Close();
-            DpaConnectionManager.CloseConnection(cmd.Connection);
+            finally
+            {
+                if (dr != null) dr.Close();
+                DpaConnectionManager.CloseConnection(cmd.Connection);
+            }
 
             return temp;
 
@@ -189,9 +192,10 @@ WHERE tblKala.SaleInternet = 1 ";
             
 
             List<WooKalaModel> temp = new List<WooKalaModel>();
-            IDataReader dr = cmd.ExecuteReader();
+            IDataReader dr = null;
             try
             {
+                dr = cmd.ExecuteReader();
                 while (dr.Read())
                 {
                     WooKalaModel wooModle = ConvertRowToObjectWithPrice(dr);
@@ -203,9 +207,11 @@ WHERE tblKala.SaleInternet = 1 ";
                     temp.Add(wooModle);
                 }
             }
-            catch { }
-            dr.Close();
-            DpaConnectionManager.CloseConnection(cmd.Connection);
+            finally
+            {
+                if (dr != null) dr.Close();
+                DpaConnectionManager.CloseConnection(cmd.Connection);
+            }
 
             return temp;
 
@@ -221,7 +227,7 @@ WHERE tblKala.SaleInternet = 1 ";
 
             // The inventory ids come as a comma-separated list; each one is trimmed of spaces and
             // single quotes and bound as its own parameter. An empty or null list gives IN (),
-            // which SQL Server rejects, and the swallowed error leaves the result empty.
+            // which SQL Server rejects, and the error reaches the caller.
             string[] invIds = (gInvIds ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             List<string> invParams = new List<string>();
             for (int i = 0; i < invIds.Length; i++)
@@ -257,17 +263,20 @@ WHERE tblKala.SaleInternet = 1";
             cmd.Parameters.AddWithValue("@year", year);
 
             List<WooKalaModel> temp = new List<WooKalaModel>();
-            IDataReader dr = cmd.ExecuteReader();
+            IDataReader dr = null;
             try
             {
+                dr = cmd.ExecuteReader();
                 while (dr.Read())
                 {
                     temp.Add(ConvertRowToObjectWithQuantity(dr));
                 }
             }
-            catch { }
-            dr.Close();
-            DpaConnectionManager.CloseConnection(cmd.Connection);
+            finally
+            {
+                if (dr != null) dr.Close();
+                DpaConnectionManager.CloseConnection(cmd.Connection);
+            }
 
             return temp;
 

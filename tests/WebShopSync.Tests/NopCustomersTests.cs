@@ -88,8 +88,16 @@ namespace WebShopSync.Tests
             using (var form = new NopCustomersForm())
             {
                 form.Show();
-                var seen = Ui.Watch(() => Ui.Click(form, "btnOk_Click"), DialogResult.OK);
-                Assert.Equal(new[] { "هیچ مشتری انتخاب نشده است" }, seen);
+                var seen = Ui.Watch(() =>
+                {
+                    Ui.Click(form, "btnOk_Click");
+                    // A number typed, not picked; then a picked one while the grid has no rows.
+                    Ui.Get<TextBox>(form, "txtCustNo").Text = "1";
+                    Ui.Click(form, "btnOk_Click");
+                    Ui.Get<TextBox>(form, "txtCustNo").Tag = Guid.NewGuid();
+                    Ui.Click(form, "btnOk_Click");
+                }, DialogResult.OK, DialogResult.OK, DialogResult.OK);
+                Assert.Equal(Enumerable.Repeat("هیچ مشتری انتخاب نشده است", 3), seen);
             }
         }
     }
