@@ -1317,8 +1317,8 @@ namespace WebShopSync
                 form.AcceptButton = buttonOk;
                 form.CancelButton = buttonCancel;
 
-                using (form)
                 using (font)
+                using (form)
                 {
                     DialogResult result = form.ShowDialog();
 

@@ -978,8 +978,8 @@ namespace WebShopSync
                 inputForm.AcceptButton = buttonOk;
                 inputForm.CancelButton = buttonCancel;
 
-                using (inputForm)
                 using (font)
+                using (inputForm)
                 {
                     if (inputForm.ShowDialog() == DialogResult.OK)
                     {
