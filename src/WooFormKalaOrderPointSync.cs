@@ -1267,8 +1267,8 @@ namespace WebShopSync
         {
             try
             {
-                Form form = new Form();
-                Font font = new Font("Tahoma", 10);
+                using Font font = new Font("Tahoma", 10);
+                using Form form = new Form();
                 form.Width = 400;
                 form.Height = 150;
                 form.Text = "ورود مقدار";
@@ -1317,21 +1317,17 @@ namespace WebShopSync
                 form.AcceptButton = buttonOk;
                 form.CancelButton = buttonCancel;
 
-                using (font)
-                using (form)
-                {
-                    DialogResult result = form.ShowDialog();
+                DialogResult result = form.ShowDialog();
 
-                    if (result == DialogResult.OK)
-                    {
-                        CGlobalValue.Log("📝 مقدار وارد شده: " + textBox.Text.Trim());
-                        return textBox.Text.Trim();
-                    }
-                    else
-                    {
-                        CGlobalValue.Log("⏹️ کاربر مقدار را وارد نکرد");
-                        return string.Empty;
-                    }
+                if (result == DialogResult.OK)
+                {
+                    CGlobalValue.Log("📝 مقدار وارد شده: " + textBox.Text.Trim());
+                    return textBox.Text.Trim();
+                }
+                else
+                {
+                    CGlobalValue.Log("⏹️ کاربر مقدار را وارد نکرد");
+                    return string.Empty;
                 }
             }
             catch (Exception ex)

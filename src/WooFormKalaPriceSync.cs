@@ -926,8 +926,8 @@ namespace WebShopSync
         {
             try
             {
-                Form inputForm = new Form();
-                Font font = new Font("Tahoma", 10F);
+                using Font font = new Font("Tahoma", 10F);
+                using Form inputForm = new Form();
                 inputForm.Width = 450;
                 inputForm.Height = 180;
                 inputForm.Text = "ورود مقدار";
@@ -978,14 +978,10 @@ namespace WebShopSync
                 inputForm.AcceptButton = buttonOk;
                 inputForm.CancelButton = buttonCancel;
 
-                using (font)
-                using (inputForm)
+                if (inputForm.ShowDialog() == DialogResult.OK)
                 {
-                    if (inputForm.ShowDialog() == DialogResult.OK)
-                    {
-                        CGlobalValue.Log($"📝 مقدار وارد شده: {textBox.Text.Trim()}");
-                        return textBox.Text.Trim();
-                    }
+                    CGlobalValue.Log($"📝 مقدار وارد شده: {textBox.Text.Trim()}");
+                    return textBox.Text.Trim();
                 }
 
                 CGlobalValue.Log("⏹️ کاربر مقدار را وارد نکرد");

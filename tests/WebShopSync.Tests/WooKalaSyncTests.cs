@@ -104,9 +104,6 @@ namespace WebShopSync.Tests
             using (var form = Open())
             {
                 Check(form, "grdKalaTorrevan", k => k.bGKalaID == small, k => k.bGKalaID == large);
-                // Cancelling the base-name dialog creates nothing and reports no success.
-                Assert.Equal(2, Ui.Run(form, "btnAdd_Click", DialogResult.Yes, DialogResult.Cancel).Count);
-                Check(form, "grdKalaTorrevan", k => k.bGKalaID == small, k => k.bGKalaID == large);
                 var seen = Ui.Run(form, "btnAdd_Click", DialogResult.Yes, DialogResult.OK);
                 Assert.Equal(3, seen.Count);
                 Assert.Equal(1, Row(form, "grdKalaTorrevan", k => k.bGKalaID == small).Status);

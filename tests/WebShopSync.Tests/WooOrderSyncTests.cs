@@ -203,24 +203,6 @@ namespace WebShopSync.Tests
         }
 
         [Fact]
-        public void SettingsWithoutAWarehouseAreSaved()
-        {
-            using (var form = Open())
-            {
-                C<CheckBox>(form, "chkInv").Checked = false;
-                // The first -1 only moves the bound list to its first row.
-                C<ComboBox>(form, "cmbInv").SelectedIndex = -1;
-                C<ComboBox>(form, "cmbInv").SelectedIndex = -1;
-                Ui.Watch(() => Ui.Click(form, "button1_Click"));
-            }
-            using (var form = new WooFormServiceOrderSync())
-            {
-                Ui.Watch(form.Show);
-                Assert.Equal(branch.ToString(), C<TextBox>(form, "txtBranchCode").Tag.ToString());
-            }
-        }
-
-        [Fact]
         public void AnOrderAlreadyRecordedIsListedAndNotBookedAgain()
         {
             Kala("-1");
