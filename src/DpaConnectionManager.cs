@@ -8,8 +8,8 @@ namespace WebShopSync
     {
 
         /// <summary>
-        /// The connection passed in is always replaced, so its value is never used. Returns null
-        /// when the database cannot be opened, and callers must check for that.
+        /// The connection passed in is always replaced, so its value is never used. Throws the
+        /// open's own error when the database cannot be opened.
         /// </summary>
         public static SqlConnection GetConnection(SqlConnection sqlcon, string DatabaseName = "")
         {
@@ -30,7 +30,7 @@ namespace WebShopSync
             }
             catch
             {
-                sqlcon = null;
+                throw;
             }
             return sqlcon;
         }
@@ -71,15 +71,14 @@ namespace WebShopSync
             }
             catch
             {
-                sqlcon = null;
+                throw;
             }
             return sqlcon;
         }
 
         /// <summary>
         /// When sqlcon is null, the new connection is not handed back to the caller, so only the
-        /// returned command (through cmd.Connection) can reach it. Null from GetConnection makes
-        /// the State check throw.
+        /// returned command (through cmd.Connection) can reach it.
         /// </summary>
         internal static SqlCommand ConfigureCommand(SqlConnection sqlcon = null, SqlTransaction sqlTran = null, string DatabaseName = "")
         {

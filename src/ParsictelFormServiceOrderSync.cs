@@ -27,6 +27,7 @@ namespace WebShopSync
         private int _secend = 0;
         private int _minute = 0;
         private bool IsWorking;
+        private bool stopped;
         private int time = 5;
 
         private IContainer components = null;
@@ -499,8 +500,22 @@ namespace WebShopSync
                         Application.DoEvents();
                         // The insert happens before the order is marked as imported. If the
                         // marking below fails, the sale stays saved but the order is not recorded
-                        // as old, and a later run can import it again.
-                        var key = saleDal.Insert(sale);
+                        // as old, and a later run can import it again. A failed insert is logged
+                        // and listed, and the run goes on with the next order.
+                        Guid key;
+                        try
+                        {
+                            key = saleDal.Insert(sale);
+                        }
+                        catch (Exception ex)
+                        {
+                            string timeD = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour.ToString() + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
+                            CGlobalValue.Logtxt("error : " + ex.Message + ", " + timeD + ", OrderId : " + drv.invoiceId.ToString());
+                            testLog();
+                            torrevanSaleRequestModel.SaleReqDesc = "مشکل در ثبت اطلاعات";
+                            bsOrders.Add(torrevanSaleRequestModel);
+                            continue;
+                        }
 
                         torrevanSaleRequestModel.SaleReqDesc = "با شماره " + sale.SaleRequestNo + " ذخیره شد.";
                         bsOrders.Add(torrevanSaleRequestModel);
@@ -542,8 +557,9 @@ namespace WebShopSync
             {
                 lblStatus.Text = "لطفا منتظر بمانید...";
                 Application.DoEvents();
-                timer1.Enabled = true;
-                timer2.Enabled = true;
+                // A Stop clicked during the run keeps both timers off.
+                timer1.Enabled = !stopped;
+                timer2.Enabled = !stopped;
             }
             this.Refresh();
         }
@@ -606,6 +622,7 @@ namespace WebShopSync
             timer1.Interval = time * 60000 + 1000;
             timer2.Enabled = true;
             timer1.Enabled = true;
+            stopped = false;
             lblStatus.Text = "لطفا منتظر بمانید...";
             Application.DoEvents();
         }
@@ -615,6 +632,7 @@ namespace WebShopSync
             CGlobalValue.Log("کلیک بر روی دکمه توقف  -  فرم بروزرسانی اتوماتیک");
             timer2.Enabled = false;
             timer1.Enabled = false;
+            stopped = true;
             lblStatus.Text = "لطفا بر روی دکمه شروع کلیک نمایید ";
             // Stopping resets the countdown display to the full interval, using the same rule as
             // the constructor.
@@ -720,7 +738,7 @@ namespace WebShopSync
 
         /// <summary>
         /// timer2 is paused here and re-enabled in SyncData's finally block, unless the version
-        /// check returned early.
+        /// check returned early or Stop was clicked during the run.
         /// </summary>
         private void Timer1_Tick(object sender, EventArgs e)
         {

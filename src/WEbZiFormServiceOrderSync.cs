@@ -275,18 +275,27 @@ namespace WebShopSync
                     lblStatus.Text = "در حال بررسی اطلاعات مشتری فاکتور شماره :" + order.Id;
                     Application.DoEvents();
 
-                    string SaleRequestStatusName, SaleRequestDateNew;
-                    Guid GsrmId;
+                    string SaleRequestStatusName = "", SaleRequestDateNew = "";
+                    Guid GsrmId = Guid.Empty;
                     // The global registration type picks the booking path: a pre-invoice through
                     // RegOrder, or an invoice through RegFactor. Only RegFactor uses the stock
                     // result.
-                    if (CGlobalValue.RegType == REGType.PreFactor)
-                        GsrmId = RegOrder(order, out SaleRequestStatusName, out SaleRequestDateNew);
-                    else
-                        GsrmId = RegFactor(order, existMojodi, out SaleRequestStatusName, out SaleRequestDateNew);
+                    try
+                    {
+                        if (CGlobalValue.RegType == REGType.PreFactor)
+                            GsrmId = RegOrder(order, out SaleRequestStatusName, out SaleRequestDateNew);
+                        else
+                            GsrmId = RegFactor(order, existMojodi, out SaleRequestStatusName, out SaleRequestDateNew);
+                    }
+                    catch (Exception exr)
+                    {
+                        string message = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
+                        CGlobalValue.Logtxt("error : " + exr.Message + ", " + message + ", OrderId : " + order.Id);
+                        testLog();
+                    }
 
                     // Guid.Empty means the booking failed. RegFactor returns it after logging an
-                    // exception.
+                    // exception, and an exception out of either booking is logged above.
                     if (GsrmId == Guid.Empty)
                     {
                         request.SaleReqDesc = "مشکل در ثبت اطلاعات";
@@ -337,9 +346,10 @@ namespace WebShopSync
                 lblStatus.Text = "لطفا منتظر بمانید...";
                 Application.DoEvents();
                 // Both timers are turned back on in every case reached inside the try block,
-                // including an early return and an exception.
-                timer1.Enabled = true;
-                timer2.Enabled = true;
+                // including an early return and an exception, unless Stop was clicked meanwhile
+                // (Stop disables itself).
+                timer1.Enabled = buttonStop.Enabled;
+                timer2.Enabled = buttonStop.Enabled;
             }
             this.Refresh();
         }

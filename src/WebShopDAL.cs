@@ -514,7 +514,7 @@ Drop Table #tmp";
             // Inserts only when this shop order id is not yet recorded for the branch, so running
             // the import again for the same order and branch adds no second row. The same order id
             // under another branch is still inserted. Unlike the other writers, errors are
-            // rethrown here; when that happens the connection is not closed by this method.
+            // rethrown here, after the connection is closed.
             var sqlCommand = @"if Not Exists (Select Top 1 1 From SaleRequestMasterToWebShop Where WebShopID = @WebShopID AND GBranchID = @GBranchID)
                                      Insert Into SaleRequestMasterToWebShop (GSaleRequestMasterID, WebShopID, WebShopDate, WebShopPrice, WebShopPayment, DataFromSite,GBranchID) 
                                                                      Values (@GSaleRequestMasterID, @WebShopID, @WebShopDate, @WebShopPrice, @WebShopPayment, @DataFromSite,@GBranchID)
@@ -542,8 +542,10 @@ Drop Table #tmp";
             {
                 throw;
             }
-
-            DpaConnectionManager.CloseConnection(myCommand.Connection);
+            finally
+            {
+                DpaConnectionManager.CloseConnection(myCommand.Connection);
+            }
         }
         /// <summary>
         /// Creates the bookkeeping table on the shop database. After the first run CREATE TABLE
@@ -1422,6 +1424,7 @@ public static DataSet GetKalaFromTorrevan()
             myCommand.CommandText = "SELECT TOP 1 GCustomerID FROM tblCustomer WHERE CustNo = @CustNo";
             myCommand.Parameters.AddWithValue("@CustNo", CustCode);
             var result = myCommand.ExecuteScalar();
+            DpaConnectionManager.CloseConnection(myCommand.Connection);
             if (result != null)
                 GCustomerID = new Guid(result.ToString());
             return GCustomerID;
@@ -1446,6 +1449,7 @@ public static DataSet GetKalaFromTorrevan()
                 model.GCustomerID = new Guid(rdr["GCustomerID"].ToString());
                 models.Add(model);
             }
+            DpaConnectionManager.CloseConnection(myCommand.Connection);
             return models;
         }
 
@@ -1457,9 +1461,10 @@ public static DataSet GetKalaFromTorrevan()
         {
             bool result = false;
             SqlCommand myCommand = DpaConnectionManager.ConfigureCommand(null, null);
-            myCommand.CommandText = "SELECT TOP 1 1 FROM GPreFactorMasterID WHERE GPreFactorMasterID = @GPreFactorMasterID";
+            myCommand.CommandText = "SELECT TOP 1 1 FROM PreFactorMaster WHERE GPreFactorMasterID = @GPreFactorMasterID";
             myCommand.Parameters.AddWithValue("@GPreFactorMasterID", gPreFactorMasterID);
             object obj = myCommand.ExecuteScalar();
+            DpaConnectionManager.CloseConnection(myCommand.Connection);
             if (obj != null && int.Parse(obj.ToString()) == 1)
                 result = true;
             return result;

@@ -31,6 +31,7 @@ namespace WebShopSync.DataAccess
             // SUM over no rows gives NULL, which ISNULL turns into 0, so a product with no
             // movements only passes for a quantity of 0 or less.
             decimal mojodi = decimal.Parse(sqlcom.ExecuteScalar().ToString());
+            DpaConnectionManager.CloseConnection(sqlcom.Connection);
 
 
             return (mojodi >= quantity);
@@ -54,10 +55,17 @@ namespace WebShopSync.DataAccess
             sqlcom.CommandType = CommandType.StoredProcedure;
             sqlcom.Parameters.AddWithValue("@GSaleFactorMasterId", GSaleFactorMasterId);
             sqlcom.Parameters.AddWithValue("@IsYaddasht", IsYaddasht);
-            byte Result = byte.Parse(sqlcom.ExecuteScalar().ToString());
-            // The transaction goes along so a connection shared with a caller's transaction is
-            // handled by the manager rather than closed out from under it.
-            DpaConnectionManager.CloseConnection(sqlcom.Connection, sqlTran);
+            byte Result;
+            try
+            {
+                Result = byte.Parse(sqlcom.ExecuteScalar().ToString());
+            }
+            finally
+            {
+                // The transaction goes along so a connection shared with a caller's transaction is
+                // handled by the manager rather than closed out from under it.
+                DpaConnectionManager.CloseConnection(sqlcom.Connection, sqlTran);
+            }
             return Result;
         }
 

@@ -1,5 +1,7 @@
 using System;
+using System.Data.SqlClient;
 using System.Linq;
+using System.Net.NetworkInformation;
 using WebShopSync.DataAccess;
 using Xunit;
 
@@ -82,6 +84,29 @@ namespace WebShopSync.Tests
             Assert.Equal(400m, rows.Single(r => r.GKalaID == priced).Price);
             Assert.Equal(0m, rows.Single(r => r.GKalaID == unpriced).Price);
             Assert.Equal(0L, rows.Single(r => r.GKalaID == unpriced).PWebShopID);
+        }
+
+        [Fact]
+        public void LookupsCloseTheirConnectionsAndOrderAlreadyExistsReadsThePreFactors()
+        {
+            Guid preFactor = Guid.NewGuid();
+            Db.Scalar("INSERT INTO PreFactorMaster (GPreFactorMasterID, PreFactorNo, AccYear, PreFactorStatusCode) VALUES (@p, 'T', 1405, 1)", "@p", preFactor);
+            SqlConnection.ClearAllPools();
+            int before = OpenConnections();
+            for (int i = 0; i < 5; i++)
+            {
+                Assert.True(WebShopDAL.OrderAlreadyExists(preFactor));
+                Assert.False(WebShopDAL.OrderAlreadyExists(Guid.NewGuid()));
+                Assert.Equal(Guid.Empty, WebShopDAL.SelectCustomerByCode(Guid.NewGuid().ToString()));
+                Assert.True(TorrevanMethod.CheckMojodiKala(Guid.NewGuid(), Guid.NewGuid(), 0, 1405, "1405/01/01"));
+            }
+            Assert.InRange(OpenConnections(), 0, before + 1);
+        }
+
+        /// <summary>The open connections to the database server.</summary>
+        static int OpenConnections()
+        {
+            return IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpConnections().Count(c => c.RemoteEndPoint.Port == 1433 && c.State == TcpState.Established);
         }
 
         static Guid NewKala()

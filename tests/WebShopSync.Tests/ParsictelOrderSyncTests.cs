@@ -15,6 +15,8 @@ namespace WebShopSync.Tests
         readonly DateTime day = new DateTime(2018, 3, 21, 12, 0, 0).AddDays(new Random().Next(2500));
         // Each test's shop is a collection path of its own, so other tests' invoices stay out of it.
         readonly string api;
+        /// <summary>The description of the next invoice put in.</summary>
+        string description = "Card";
         readonly Guid branch = Guid.NewGuid(), detailGroup = Guid.NewGuid(), customerGroup = Guid.NewGuid(), discount = Guid.NewGuid(), tax = Guid.NewGuid(), shipping;
 
         public ParsictelOrderSyncTests()
@@ -50,7 +52,7 @@ namespace WebShopSync.Tests
         {
             return (long)Shop.Post(api + "invoices", new
             {
-                OrderDate = day.ToString("s"), UserId = user, Description = "Card", Address = "St 1", Discount = discount, UserShipping = shipping, lstInvoiceItem = items
+                OrderDate = day.ToString("s"), UserId = user, Description = description, Address = "St 1", Discount = discount, UserShipping = shipping, lstInvoiceItem = items
             })["id"];
         }
 
@@ -141,6 +143,35 @@ namespace WebShopSync.Tests
             using (var form = Open())
                 Assert.Contains(Cycle(form), r => r.OrderId == invoice && r.SaleReqDesc == "محصولات این سبد در سایت شناسایی نشد");
             Assert.Null(Request(invoice));
+        }
+
+        [Fact]
+        public void AFailedInsertIsListedAndTheCycleGoesOn()
+        {
+            int product = ShopProduct();
+            Kala("-1", product);
+            string user = ShopProduct().ToString();
+            Db.Scalar("INSERT INTO tblCustomer (GDetailID, CustNo, CustName, WebShopID) VALUES (@d, @no, @no, @shop)", "@d", detailGroup, "@no", tag + "-C", "@shop", user);
+            // A description too long for the sale request makes its insert fail.
+            description = new string('x', 600);
+            long failing = Invoice(user, null, null, Item(product, 1, 5000));
+            description = "Card";
+            long next = Invoice(user, null, null, Item(product, 1, 5000));
+            using (var form = Open())
+                Assert.Contains(Cycle(form), r => r.OrderId == failing && r.SaleReqDesc == "مشکل در ثبت اطلاعات");
+            Assert.NotNull(Request(next));
+        }
+
+        [Fact]
+        public void StopClickedDuringACycleKeepsTheTimersOff()
+        {
+            using (var form = Open())
+            {
+                // The click waits in the message queue until the cycle pumps messages, as a user's click does.
+                form.BeginInvoke((Action)(() => Ui.Click(form, "buttonStop_Click")));
+                Cycle(form);
+                Assert.False(C<Timer>(form, "timer1").Enabled || C<Timer>(form, "timer2").Enabled);
+            }
         }
     }
 }

@@ -17,6 +17,8 @@ namespace WebShopSync.Tests
         readonly Guid branch = Guid.NewGuid(), inv = Guid.NewGuid(), customer = Guid.NewGuid(), subDetail = Guid.NewGuid();
         /// <summary>The coupon of the next order put in, in toman.</summary>
         string coupon = "0";
+        /// <summary>The customer address of the next order put in.</summary>
+        string address = "St 1";
 
         public WebZiOrderSyncTests()
         {
@@ -55,7 +57,7 @@ namespace WebShopSync.Tests
             return (long)Shop.Post(WebZi + "orders", new
             {
                 AddedAt = day.Replace("/", "-") + " 10:00:00", LastOrderState = state, PaymentMethod = "Card", PaymentMethodValue = "Card", CustomerName = "Ali " + tag,
-                CustomerMobile = "0912", CustomerAddress = "St 1", Total = total, TotalProducts = total, TotalShipping = 0, TotalDiscounts = 0, CouponDiscounts = coupon, Products = lines
+                CustomerMobile = "0912", CustomerAddress = address, Total = total, TotalProducts = total, TotalShipping = 0, TotalDiscounts = 0, CouponDiscounts = coupon, Products = lines
             })["order"]["id"];
         }
 
@@ -135,6 +137,32 @@ namespace WebShopSync.Tests
                 "@g", Guid.NewGuid(), "@o", order, "@date", day, "@b", branch);
             Assert.Contains(Cycle(REGType.PreFactor), r => r.OrderId == order && r.SaleReqDesc == "سفارش شماره " + order + " قبلا ثبت شده است");
             Assert.Null(Booked("tblSaleRequestMaster", order, "GSaleRequestMasterID"));
+        }
+
+        [Fact]
+        public void AFailedBookingIsListedAndTheRoundGoesOn()
+        {
+            // An address too long for the pre-invoice's description makes its insert fail.
+            address = new string('x', 600);
+            long failing = Order("6", Line(Kala(5), 1, 1000));
+            address = "St 1";
+            long next = Order("6", Line(Kala(5), 1, 1000));
+            Assert.Contains(Cycle(REGType.PreFactor), r => r.OrderId == failing && r.SaleReqDesc == "مشکل در ثبت اطلاعات");
+            Assert.NotNull(Booked("tblSaleRequestMaster", next, "GSaleRequestMasterID"));
+        }
+
+        [Fact]
+        public void StopClickedDuringARoundKeepsTheTimersOff()
+        {
+            using (var form = new WEbZiFormServiceOrderSync())
+            {
+                Ui.Watch(form.Show);
+                C<TextBox>(form, "txtBranchCode").Tag = branch;
+                // The click waits in the message queue until the round pumps messages, as a user's click does.
+                form.BeginInvoke((Action)(() => Ui.Click(form, "buttonStop_Click")));
+                Ui.Watch(() => typeof(WEbZiFormServiceOrderSync).GetMethod("SyncData", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(form, null));
+                Assert.False(C<Timer>(form, "timer1").Enabled || C<Timer>(form, "timer2").Enabled);
+            }
         }
     }
 }
