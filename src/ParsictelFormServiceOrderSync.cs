@@ -526,7 +526,9 @@ namespace WebShopSync
                         torrevanSaleRequestModel.OrderId = drv.invoiceId;
                         torrevanSaleRequestModel.orderDate = sale.SaleRequestDate;
                         torrevanSaleRequestModel.total_paid = Ordertotal_paid;
-                        torrevanSaleRequestModel.Payment = drv.Description??"";
+                        // The record's payment column holds 250 characters; the whole order goes
+                        // in DataFromSite below.
+                        torrevanSaleRequestModel.Payment = string.Concat((drv.Description ?? "").Take(250));
                         torrevanSaleRequestModel.GSaleRequestMasterID = key;
                         torrevanSaleRequestModel.GBranchID = brnchId;
                         // The full order as received from the site is stored as JSON with the

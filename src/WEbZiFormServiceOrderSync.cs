@@ -312,7 +312,7 @@ namespace WebShopSync
                         // The total saved with the record is scaled by the same factor of 10 as
                         // the booked amounts.
                         torrevanSaleRequestModel.total_paid = order.Total * QValue;
-                        torrevanSaleRequestModel.Payment = order.PaymentMethodValue;
+                        torrevanSaleRequestModel.Payment = order.PaymentMethodValue ?? "";
                         torrevanSaleRequestModel.GSaleRequestMasterID = GsrmId;
                         torrevanSaleRequestModel.GBranchID = GBranchID;
                         torrevanSaleRequestModel.DataFromSite = Newtonsoft.Json.JsonConvert.SerializeObject(order);

@@ -1069,6 +1069,7 @@ Drop Table #tmp";
             myCommand.Parameters.AddWithValue("@WebShopID", item.ProductModelId);
             myCommand.Parameters.AddWithValue("@product_reference", item.ProductModelId.ToString());
             var result = myCommand.ExecuteScalar();
+            DpaConnectionManager.CloseConnection(myCommand.Connection);
 
 
             Guid gKalaID = Guid.Empty;

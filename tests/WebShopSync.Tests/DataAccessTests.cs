@@ -98,6 +98,7 @@ namespace WebShopSync.Tests
                 Assert.True(WebShopDAL.OrderAlreadyExists(preFactor));
                 Assert.False(WebShopDAL.OrderAlreadyExists(Guid.NewGuid()));
                 Assert.Equal(Guid.Empty, WebShopDAL.SelectCustomerByCode(Guid.NewGuid().ToString()));
+                Assert.Equal(Guid.Empty, WebShopDAL.SelectGKalaIDByWebShopIDParsictel(new Parsictel.Model.ProductModel { ProductModelId = int.MaxValue }));
                 Assert.True(TorrevanMethod.CheckMojodiKala(Guid.NewGuid(), Guid.NewGuid(), 0, 1405, "1405/01/01"));
             }
             Assert.InRange(OpenConnections(), 0, before + 1);

@@ -152,14 +152,14 @@ namespace WebShopSync.Tests
             Kala("-1", product);
             string user = ShopProduct().ToString();
             Db.Scalar("INSERT INTO tblCustomer (GDetailID, CustNo, CustName, WebShopID) VALUES (@d, @no, @no, @shop)", "@d", detailGroup, "@no", tag + "-C", "@shop", user);
-            // A description too long for the sale request makes its insert fail.
+            // A description too long for the sale request makes its insert fail; one of 300 characters is booked and recorded.
             description = new string('x', 600);
             long failing = Invoice(user, null, null, Item(product, 1, 5000));
-            description = "Card";
+            description = new string('x', 300);
             long next = Invoice(user, null, null, Item(product, 1, 5000));
             using (var form = Open())
                 Assert.Contains(Cycle(form), r => r.OrderId == failing && r.SaleReqDesc == "مشکل در ثبت اطلاعات");
-            Assert.NotNull(Request(next));
+            Assert.Equal((Guid)Request(next), Db.Scalar("SELECT GSaleRequestMasterID FROM SaleRequestMasterToWebShop WHERE WebShopID = @o AND GBranchID = @b", "@o", next, "@b", branch));
         }
 
         [Fact]

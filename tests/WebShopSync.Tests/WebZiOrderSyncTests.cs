@@ -17,8 +17,8 @@ namespace WebShopSync.Tests
         readonly Guid branch = Guid.NewGuid(), inv = Guid.NewGuid(), customer = Guid.NewGuid(), subDetail = Guid.NewGuid();
         /// <summary>The coupon of the next order put in, in toman.</summary>
         string coupon = "0";
-        /// <summary>The customer address of the next order put in.</summary>
-        string address = "St 1";
+        /// <summary>The customer address and payment method of the next order put in.</summary>
+        string address = "St 1", payment = "Card";
 
         public WebZiOrderSyncTests()
         {
@@ -56,7 +56,7 @@ namespace WebShopSync.Tests
             decimal total = lines.Sum(l => (decimal)l.GetType().GetProperty("Price").GetValue(l) * int.Parse((string)l.GetType().GetProperty("Quantity").GetValue(l)));
             return (long)Shop.Post(WebZi + "orders", new
             {
-                AddedAt = day.Replace("/", "-") + " 10:00:00", LastOrderState = state, PaymentMethod = "Card", PaymentMethodValue = "Card", CustomerName = "Ali " + tag,
+                AddedAt = day.Replace("/", "-") + " 10:00:00", LastOrderState = state, PaymentMethod = "Card", PaymentMethodValue = payment, CustomerName = "Ali " + tag,
                 CustomerMobile = "0912", CustomerAddress = address, Total = total, TotalProducts = total, TotalShipping = 0, TotalDiscounts = 0, CouponDiscounts = coupon, Products = lines
             })["order"]["id"];
         }
@@ -142,13 +142,14 @@ namespace WebShopSync.Tests
         [Fact]
         public void AFailedBookingIsListedAndTheRoundGoesOn()
         {
-            // An address too long for the pre-invoice's description makes its insert fail.
+            // An address too long for the pre-invoice's description makes its insert fail; an order without a payment method is booked and recorded.
             address = new string('x', 600);
             long failing = Order("6", Line(Kala(5), 1, 1000));
             address = "St 1";
+            payment = null;
             long next = Order("6", Line(Kala(5), 1, 1000));
             Assert.Contains(Cycle(REGType.PreFactor), r => r.OrderId == failing && r.SaleReqDesc == "مشکل در ثبت اطلاعات");
-            Assert.NotNull(Booked("tblSaleRequestMaster", next, "GSaleRequestMasterID"));
+            Assert.Equal((Guid)Booked("tblSaleRequestMaster", next, "GSaleRequestMasterID"), Db.Scalar("SELECT GSaleRequestMasterID FROM SaleRequestMasterToWebShop WHERE WebShopID = @o AND GBranchID = @b", "@o", next, "@b", branch));
         }
 
         [Fact]
