@@ -160,7 +160,7 @@ namespace WebShopSync
             testLog();
             // timer1 is stopped for the whole run. The many Application.DoEvents calls pump
             // messages, so a tick could otherwise start a second SyncData while this one is still
-            // in progress. The finally block turns it back on.
+            // in progress. The finally block turns it back on unless Stop was clicked.
             timer1.Enabled = false;
             int Indx = 0;
             decimal Coeficient = 1M;

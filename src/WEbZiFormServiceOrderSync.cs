@@ -89,7 +89,7 @@ namespace WebShopSync
             testLog();
             // timer1 is turned off for the length of the round. DoEvents is called throughout, and
             // without this a tick could start a second round inside this one. The finally block
-            // turns it back on.
+            // turns it back on unless Stop was clicked.
             timer1.Enabled = false;
             int QValue = 1;
             // With the site-in-toman box checked, every site amount is multiplied by 10 before
@@ -151,7 +151,7 @@ namespace WebShopSync
                 #endregion
                 grdOrders.Refetch();
                 // An early return still passes through the finally block, so the timers are
-                // re-enabled.
+                // re-enabled unless Stop was clicked.
                 if (models.Count == 0) return;
                 #region RegisterFactors
                 var orders = new List<WebZi.Models.OrderModel>();
