@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using Inventory.Data;
@@ -36,6 +37,7 @@ BEGIN
 	)
 END";
 
+            Exception error = null;
             foreach (DaryaftVasetModel daryaft in LstDaryaft)
             {
                 // The single command is reused for every item, so parameters are cleared each
@@ -51,7 +53,7 @@ END";
                 cmd.Parameters.AddWithValue("@DaryaftID", daryaft.DaryaftID);
                 cmd.Parameters.AddWithValue("@DaryaftKind", daryaft.DaryaftKind);
                 cmd.Parameters.AddWithValue("@DaryaftNo", daryaft.DaryaftNo);
-                cmd.Parameters.AddWithValue("@DaryaftStatusCode", daryaft.DaryaftStatusCode);
+                cmd.Parameters.AddWithValue("@DaryaftStatusCode", (object)daryaft.DaryaftStatusCode ?? DBNull.Value);
                 cmd.Parameters.AddWithValue("@Description", daryaft.Description);
                 cmd.Parameters.AddWithValue("@FinancialYear", daryaft.FinancialYear);
                 cmd.Parameters.AddWithValue("@FishNo", daryaft.FishNo);
@@ -60,21 +62,23 @@ END";
                 cmd.Parameters.AddWithValue("@GCashID", daryaft.GCashID);
                 cmd.Parameters.AddWithValue("@GDaryaftID", daryaft.GDaryaftID);
                 cmd.Parameters.AddWithValue("@GPreFactorMasterID", daryaft.GPreFactorMasterID);
-                cmd.Parameters.AddWithValue("@RegDate", daryaft.RegDate);
+                cmd.Parameters.AddWithValue("@RegDate", daryaft.RegDate == DateTime.MinValue ? (object)DBNull.Value : daryaft.RegDate);
                 cmd.Parameters.AddWithValue("@TotPrice", daryaft.TotPrice);
-                // A failing row is skipped silently and the loop goes on; the caller cannot tell
-                // which rows were written.
+                // A failing row does not stop the loop; the first error is thrown to the caller
+                // once the connection is closed.
                 try
                 {
                     cmd.ExecuteNonQuery();
                 }
-                catch
+                catch (Exception ex)
 			    {
+                    if (error == null) error = ex;
             	}
             }
             // The connection is closed only when the loop finishes; an exception outside the try,
             // such as a null list, leaves it open.
             DpaConnectionManager.CloseConnection(cmd.Connection, null);
+            if (error != null) throw error;
 		}
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using Inventory.Data;
@@ -28,10 +29,11 @@ BEGIN
 	)
 END";
 
+            Exception error = null;
             foreach (FactorModel Factor in LstFactor)
             {
                 cmd.Parameters.Clear();
-                cmd.Parameters.AddWithValue("@CreateAt", Factor.CreateAt);
+                cmd.Parameters.AddWithValue("@CreateAt", Factor.CreateAt == DateTime.MinValue ? (object)DBNull.Value : Factor.CreateAt);
                 cmd.Parameters.AddWithValue("@Description", Factor.Description);
                 cmd.Parameters.AddWithValue("@FactorID", Factor.FactorID);
                 cmd.Parameters.AddWithValue("@GFactorID", Factor.GFactorID);
@@ -40,16 +42,19 @@ END";
                 cmd.Parameters.AddWithValue("@OrderId", Factor.OrderId);
                 cmd.Parameters.AddWithValue("@Status", Factor.Status);
                 cmd.Parameters.AddWithValue("@GDaryaftVasetID", Factor.DaryaftID);
-                // Failing rows are ignored and the next row is tried.
+                // A failing row does not stop the loop; the first error is thrown to the caller
+                // once the connection is closed.
                 try
                 {
                     cmd.ExecuteNonQuery();
                 }
-                catch
+                catch (Exception ex)
                 {
+                    if (error == null) error = ex;
                 }
             }
             DpaConnectionManager.CloseConnection(cmd.Connection, null);
+            if (error != null) throw error;
 		}
     }
 }

@@ -317,7 +317,7 @@ namespace WebShopSync
                 string discount = txtDiscount.Text;
                 string discountName = lblDiscount.Text;
 
-                string gTax = txtTax.Tag.ToString();
+                string gTax = Convert.ToString(txtTax.Tag);
                 string tax = txtTax.Text;
                 string taxName = lblTax.Text;
 
@@ -337,7 +337,7 @@ namespace WebShopSync
                 bool chkTooman = ChkTooman.Checked;
                 bool chkPishDaryaft = ChkPishDaryaft.Checked;
 
-                string serviceCode = txtServiceCode.Tag.ToString();
+                string serviceCode = Convert.ToString(txtServiceCode.Tag);
                 string serviceCodeNo = txtServiceCode.Text;
                 string serviceName = txtServiceName.Text;
 
@@ -346,8 +346,9 @@ namespace WebShopSync
                 // the end.
                 using (StreamWriter txtWriter2 = new StreamWriter(File.Open(Application.StartupPath + "//SyncGeneral.mas", FileMode.Create), System.Text.Encoding.Unicode))
                 {
-                    // Tags must be set before saving, because ToString on a missing tag throws.
-                    // The empty catch then drops the save without any message.
+                    // The tax and service tags may be unset and are saved empty. The other tags
+                    // must be set before saving, because ToString on a missing tag throws. The
+                    // empty catch then drops the save without any message.
                     txtWriter2.WriteLine(CGlobalValue.Encript(gDiscount));
                     txtWriter2.WriteLine(CGlobalValue.Encript(discount));
                     txtWriter2.WriteLine(CGlobalValue.Encript(discountName));
@@ -525,7 +526,8 @@ namespace WebShopSync
         private void ReadPreFactor()
         {
             Guid gElementIDDiscount = new Guid(txtDiscount.Tag.ToString());
-            Guid gElementIDOtherCost = new Guid(txtTax.Tag.ToString());
+            // Start allows no tax element while tax calculation is off; it is then Guid.Empty.
+            Guid gElementIDOtherCost = txtTax.Text == "" ? Guid.Empty : new Guid(txtTax.Tag.ToString());
             Guid gInvID = new Guid(cmbInv.SelectedValue.ToString());
 
             decimal toman = 1;
@@ -1272,10 +1274,9 @@ namespace WebShopSync
                                 break;
                             }
                             i.GKalaID = gKalaId.GKalaID;
-                            // Items take the receipt's own warehouse, which can still be
-                            // Guid.Empty at this point. The default warehouse is filled in on the
-                            // header only, further down.
-                            i.GInvId = ReceipStock.GInvID;
+                            // Items take the receipt's own warehouse, or the form's when the site
+                            // sent none, as the header does further down.
+                            i.GInvId = ReceipStock.GInvID == Guid.Empty ? gInvID : ReceipStock.GInvID;
                             i.UnitPrice *= toman;
                             i.DiscountPrice *= toman;
                             i.OtherCost *= toman;

@@ -164,9 +164,9 @@ WHERE PreFactorStatusCode IS NULL";
                         model.GCustomerID = new Guid(Reader1["GCustomerID"].ToString());
                     model.PreFactorNo = Reader1["PreFactorNo"].ToString();
                     model.PreFactorDate = Reader1["PreFactorDate"].ToString();
-                    // CreatedDate is parsed to a DateTime here, so a null or empty CreatedDate
-                    // throws; the other reader keeps it as text.
-                    model.CreatedDate = DateTime.Parse(Reader1["CreatedDate"].ToString());
+                    // CreatedDate is parsed to a DateTime here; the other reader keeps it as text.
+                    if (Reader1["CreatedDate"] != System.DBNull.Value)
+                        model.CreatedDate = DateTime.Parse(Reader1["CreatedDate"].ToString());
                     model.OkDate = Reader1["OkDate"].ToString();
                     model.Descriptions = Reader1["Descriptions"].ToString();
                     model.AtfNo = Reader1["AtfNo"].ToString();
@@ -278,7 +278,7 @@ WHERE Pfm.PreFactorStatusCode IS NULL";
                         model.GPreFactorMasterID = new Guid(Reader1["GPreFactorMasterID"].ToString());
                     if (Reader1["PreFactorDetailStatusCode"] != System.DBNull.Value)
                         model.PreFactorDetailStatusCode = int.Parse(Reader1["PreFactorDetailStatusCode"].ToString());
-                    if (Reader1["PreFactorDetailStatusCode"] != System.DBNull.Value)
+                    if (Reader1["PreFactorDetailStatusDesc"] != System.DBNull.Value)
                         model.PreFactorDetailStatusDesc = int.Parse(Reader1["PreFactorDetailStatusDesc"].ToString());
                     model.KalaNo = Reader1["KalaNo"].ToString();
                     model.FaniNo = Reader1["FaniNo"].ToString();
@@ -452,14 +452,12 @@ WHERE DaryaftStatusCode IS NULL";
                         model.GBankId = new Guid(Reader1["GBankId"].ToString());
                     if (Reader1["FinancialYear"] != System.DBNull.Value)
                         model.FinancialYear = int.Parse(Reader1["FinancialYear"].ToString());
-                    // Prices are stored as float in this model, which keeps about 7 significant
-                    // digits. For example, 123456789 reads back as 123456792.
                     if (Reader1["TotPrice"] != System.DBNull.Value)
-                        model.TotPrice = float.Parse(Reader1["TotPrice"].ToString());
+                        model.TotPrice = double.Parse(Reader1["TotPrice"].ToString());
                     if (Reader1["CashPrice"] != System.DBNull.Value)
-                        model.CashPrice = float.Parse(Reader1["CashPrice"].ToString());
+                        model.CashPrice = double.Parse(Reader1["CashPrice"].ToString());
                     if (Reader1["FishPrice"] != System.DBNull.Value)
-                        model.FishPrice = float.Parse(Reader1["FishPrice"].ToString());
+                        model.FishPrice = double.Parse(Reader1["FishPrice"].ToString());
                     if (Reader1["RegDate"] != System.DBNull.Value)
                         model.RegDate = DateTime.Parse(Reader1["RegDate"].ToString());
                     model.DaryaftNo = Reader1["DaryaftNo"].ToString();
@@ -471,6 +469,7 @@ WHERE DaryaftStatusCode IS NULL";
                     model.CustNo = Reader1["CustNo"].ToString();
                     model.CustName = Reader1["CustName"].ToString();
                     model.CustMobile = Reader1["CustMobile"].ToString();
+                    model.CustAddress = Reader1["CustAddress"].ToString();
                     results.Add(model);
                     
                 }
@@ -495,9 +494,9 @@ WHERE DaryaftStatusCode IS NULL";
 	                                    Factor.Status, Factor.Description, PreFactorMasterVaset.CustName, Factor.GPreFactorMasterID AS PreFactorMasterID,  Factor.GDaryaftVasetID AS DaryaftID, Factor.TahvilDate
                                     FROM Factor INNER JOIN PreFactorMasterVaset ON Factor.GPreFactorMasterID = PreFactorMasterVaset.PreFactorMasterID INNER JOIN 
 	                                    DaryaftVaset ON Factor.GDaryaftVasetID = DaryaftVaset.DaryaftID
-                                    WHERE Factor.Status IS NULL";
-                // An empty Guid is sent as SQL NULL. The parameter is not referenced in the query
-                // text, so the result set is the same either way.
+                                    WHERE Factor.Status IS NULL AND (@GPreFactorMasterID IS NULL OR PreFactorMasterVaset.GPreFactorMasterID = @GPreFactorMasterID)";
+                // An empty Guid is sent as SQL NULL, which reads every pending invoice; any other
+                // Guid reads only that pre-invoice's.
                 if (GPreFactorMasterID == new Guid())
                     cmd.Parameters.AddWithValue("GPreFactorMasterID", DBNull.Value);
                 else
@@ -507,8 +506,8 @@ WHERE DaryaftStatusCode IS NULL";
                 List<FactorModel> items = new List<FactorModel>();
                 while (Reader1.Read())
                 {
-                // A row that fails to parse is skipped silently and is not in the returned list.
-                // It stays pending in the table and will be read again on the next call.
+                // A row that fails to parse is logged and is not in the returned list. It stays
+                // pending in the table and will be read again on the next call.
                 try
                 {
                     FactorModel model = new FactorModel();
@@ -537,7 +536,7 @@ WHERE DaryaftStatusCode IS NULL";
                         model.CustName = Reader1["CustName"].ToString();
                         items.Add(model);
                 }
-                catch { }
+                catch (Exception e) { CGlobalValue.Logtxt("SelectFactor Error : " + e.Message); }
 
                 }
                 Reader1.Close();
@@ -789,9 +788,9 @@ WHERE FinalStatusCode IS NULL";
                     pardakht.AtfNo = Reader1["AtfNo"].ToString();
                     pardakht.FinalStatusCode =(byte) 1;
                     pardakht.statusName ="موقت";
-                    // GToInvID is parsed without a null check, so a null destination warehouse
-                    // throws here.
-                    pardakht.GInvID =new Guid(Reader1["GToInvID"].ToString());
+                    // A null destination warehouse leaves GInvID empty, for the form's warehouse.
+                    if (Reader1["GToInvID"] != System.DBNull.Value)
+                        pardakht.GInvID =new Guid(Reader1["GToInvID"].ToString());
                     pardakht.ReciveKindCode = 1;
                     pardakht.TahvilDahande = "";
                     pardakht.TahvilGirande = "";
@@ -980,7 +979,7 @@ WHERE GTransferID = @GTransferID";
                     cmdChk.CommandText = $@"UPDATE products SET name=@name,brand=@brand,
                                      code=@code, buyable=@buyable,sellable=@sellable,description=@description,inventory=@inventory, 
                                      order_point=@order_point, made_in=@made_in,tech_info=@tech_info,unit_buy_price=@unit_buy_price,
-                                     unit_price=@unit_price, created_at=@created_at,updated_at=@updated_at, 
+                                     unit_price=@unit_price, updated_at=@updated_at, 
                                     synced_at=@synced_at WHERE torrevan_id=@torrevan_id";
                 }
                 else
@@ -996,7 +995,7 @@ WHERE GTransferID = @GTransferID";
                 }
                 // Brand, inventory, order point and origin are always sent as empty strings and
                 // both prices as "0". On update this overwrites whatever the shop had. status_id
-                // is set only by the INSERT, and created_at is reset on every update.
+                // and created_at are set only by the INSERT.
                 cmdChk.Parameters.AddWithValue("@torrevan_id", kala.GKalaID);
                 cmdChk.Parameters.AddWithValue("@name", kala.KalaName);
                 cmdChk.Parameters.AddWithValue("@brand", "");

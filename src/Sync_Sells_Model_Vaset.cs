@@ -73,13 +73,13 @@ namespace WebShopSync
         public string DaryaftNo { get; set; }
         public string DaryaftDate { get; set; }
         /// <summary>
-        /// Amounts are float, while pre-invoice amounts are decimal, so large values can lose
-        /// precision when compared or converted.
+        /// Amounts are double, as the float columns they are copied between, while pre-invoice
+        /// amounts are decimal.
         /// </summary>
-        public float TotPrice { get; set; }
-        public float CashPrice { get; set; }
+        public double TotPrice { get; set; }
+        public double CashPrice { get; set; }
         public string Description { get; set; }
-        public float FishPrice { get; set; }
+        public double FishPrice { get; set; }
         public string FishNo { get; set; }
         public string DaryaftKind { get; set; }
         public int FinancialYear { get; set; }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using Inventory.Data;
@@ -31,11 +32,12 @@ BEGIN
 	)
 END";
 
+            Exception error = null;
             foreach (TransferItemsVasetModel Transfer in LstTransferItems)
             {
                 // Parameters are cleared because one command is shared across all lines.
                 cmd.Parameters.Clear();
-                cmd.Parameters.AddWithValue("@CreateAt", Transfer.CreateAt);
+                cmd.Parameters.AddWithValue("@CreateAt", Transfer.CreateAt == DateTime.MinValue ? (object)DBNull.Value : Transfer.CreateAt);
                 cmd.Parameters.AddWithValue("@FaniNo", Transfer.FaniNo);
                 cmd.Parameters.AddWithValue("@GTransferID", Transfer.GTransferID);
                 cmd.Parameters.AddWithValue("@GTransferItemID", Transfer.GTransferItemID);
@@ -45,17 +47,20 @@ END";
                 cmd.Parameters.AddWithValue("@SefareshNo", Transfer.SefareshNo);
                 cmd.Parameters.AddWithValue("@TransferItemID", Transfer.TransferItemID);
                 cmd.Parameters.AddWithValue("@TransferItemsDesc", Transfer.TransferItemsDesc);
-                // Any error on a line is swallowed, so the method never reports a failed line.
+                // A failing line does not stop the loop; the first error is thrown to the caller
+                // once the connection is closed.
                 try
                 {
                     cmd.ExecuteNonQuery();
                 }
-                catch
+                catch (Exception ex)
                 {
+                    if (error == null) error = ex;
                 }
             }
             // Reached only when the loop completes without an escaping exception.
             DpaConnectionManager.CloseConnection(cmd.Connection, null);
+            if (error != null) throw error;
 		}
     }
 }

@@ -87,3 +87,12 @@ BEGIN
     CREATE OPERATOR public.= (LEFTARG = numeric, RIGHTARG = text, FUNCTION = public.tds_num_eq_text);
 EXCEPTION WHEN duplicate_function OR duplicate_object THEN NULL;
 END $$;
+
+-- T-SQL compares a string with a uniqueidentifier as uniqueidentifiers (nvarchar = uniqueidentifier converts the string)
+CREATE OR REPLACE FUNCTION public.tds_text_eq_uuid(text, uuid) RETURNS boolean
+    LANGUAGE sql IMMUTABLE AS 'SELECT $1::uuid = $2';
+DO $$
+BEGIN
+    CREATE OPERATOR public.= (LEFTARG = text, RIGHTARG = uuid, FUNCTION = public.tds_text_eq_uuid);
+EXCEPTION WHEN duplicate_function OR duplicate_object THEN NULL;
+END $$;

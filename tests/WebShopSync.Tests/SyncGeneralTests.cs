@@ -127,6 +127,72 @@ namespace WebShopSync.Tests
         }
 
         [Fact]
+        public void AReceiptWithoutAWarehouseGoesWholeToTheFormsWarehouse()
+        {
+            Guid receipt = Guid.NewGuid();
+            My("INSERT INTO ResidAnbar (GTransferID, TahvilDate, FinancialYear, RegDate, TransferDate, TransferNo) VALUES (@id, '2025-05-01', 1404, '2025-05-01', '2025-05-01', @no)",
+                "@id", receipt.ToString(), "@no", tag);
+            My("INSERT INTO RedisAnbarItems (GTransferID, FaniNo, Quantity) VALUES (@id, @fani, 3)", "@id", receipt.ToString(), "@fani", tag);
+
+            using (var form = Open())
+                Cycle(form);
+
+            Assert.Equal(inv, Db.Scalar("SELECT i.GInvID FROM tblReceiptStock r JOIN tblReceiptStockItem i ON i.GReceiptStockID = r.GReceiptStockID WHERE r.GReceiptStockID = @id AND r.GInvID = @inv", "@id", receipt, "@inv", inv));
+        }
+
+        [Fact]
+        public void NoTaxElementIsNeededWithoutTaxCalculation()
+        {
+            Guid preFactor = Guid.NewGuid();
+            PreFactor(preFactor, 0, 0, (tag, 1, 1000));
+            try
+            {
+                using (var form = Open())
+                {
+                    Ui.Get<TextBox>(form, "txtTax").Text = "";
+                    Ui.Get<TextBox>(form, "txtTax").Tag = null;
+                    Assert.Single(Ui.Watch(() => Ui.Click(form, "btnSave_Click")));
+                    Cycle(form);
+                }
+            }
+            finally { File.Delete(Path.Combine(Application.StartupPath, "SyncGeneral.mas")); }
+
+            Assert.Equal(tag, Db.Scalar("SELECT AtfNo FROM PreFactorMaster WHERE GPreFactorMasterID = @id", "@id", preFactor));
+        }
+
+        /// <summary>The copies of the shop's pending rows into the ERP database's intermediate tables (FormSyncGeneral's Vaset reads).</summary>
+        [Fact]
+        public void PendingRowsAreCopiedWholeIntoTheIntermediateTables()
+        {
+            new FixTable(Db.ConnectionString).SetNewDataChange();
+            Guid preFactor = Guid.NewGuid(), daryaft = Guid.NewGuid(), transfer = Guid.NewGuid(), factor = Guid.NewGuid();
+            long preFactorRow = PreFactor(preFactor, 0, 0, (tag, 1, 1000));
+            My("UPDATE PreFactorDetailVaset SET PreFactorDetailStatusCode = 1 WHERE GPreFactorMasterID = @id", "@id", preFactor.ToString());
+            long daryaftRow = Convert.ToInt64(My("INSERT INTO DaryaftVaset (TotPrice, AtfNo, GDaryaftID, GCashID, GBankId, CustNo, CustName, CustMobile, CustAddress, GPreFactorMasterID) " +
+                "VALUES (123456789, @no, @id, @empty, @empty, @no, 'Ali', @no, 'St 1', @pf)", "@no", tag, "@id", daryaft.ToString(), "@empty", Guid.Empty.ToString(), "@pf", preFactor.ToString()));
+            My("INSERT INTO TransferVaset (GTransferID, RegDate, TransferDate, TransferNo) VALUES (@id, '2025-05-02', '2025-05-02', @no)", "@id", transfer.ToString(), "@no", tag);
+            My("INSERT INTO TransferItemsVaset (GTransferItemID, GTransferID, FaniNo, Quantity) VALUES (@id, @t, @fani, 2)", "@id", transfer.ToString(), "@t", transfer.ToString(), "@fani", tag);
+            My("INSERT INTO Factor (GFactorID, GPreFactorMasterID, GDaryaftVasetID, OrderId) VALUES (@id, @pf, @d, 56)", "@id", factor.ToString(), "@pf", preFactorRow, "@d", daryaftRow);
+            try
+            {
+                Assert.Contains(PhpMyAdminDAL.SelectPreFactorDetailVaset(), line => line.GPreFactorMasterID == preFactor);
+                DaryaftVasetDAL.Insert(PhpMyAdminDAL.SelectDaryaftVaset());
+                TransferItemsVasetDAL.Insert(PhpMyAdminDAL.SelectTransferItemsVaset());
+                FactorDAL.Insert(PhpMyAdminDAL.SelectFactor(Guid.Empty));
+
+                Assert.Equal(123456789d, Db.Scalar("SELECT TotPrice FROM DaryaftVaset WHERE GDaryaftID = @id AND CustAddress = 'St 1'", "@id", daryaft.ToString()));
+                Assert.Equal(2d, Db.Scalar("SELECT Quantity FROM TransferItemsVaset WHERE GTransferItemID = @id", "@id", transfer.ToString()));
+                Assert.Equal("56", Db.Scalar("SELECT OrderId FROM Factor WHERE GFactorID = @id", "@id", factor.ToString()));
+            }
+            finally
+            {
+                My("DELETE FROM Factor WHERE GFactorID = @f; DELETE FROM TransferItemsVaset WHERE GTransferID = @t; DELETE FROM TransferVaset WHERE GTransferID = @t; DELETE FROM DaryaftVaset WHERE GDaryaftID = @d; " +
+                    "DELETE FROM PreFactorDetailVaset WHERE GPreFactorMasterID = @pf; DELETE FROM PreFactorMasterVaset WHERE GPreFactorMasterID = @pf",
+                    "@f", factor.ToString(), "@t", transfer.ToString(), "@d", daryaft.ToString(), "@pf", preFactor.ToString());
+            }
+        }
+
+        [Fact]
         public void ALineWithAnUnknownItemRejectsItsWholePreInvoice()
         {
             Guid preFactor = Guid.NewGuid();
