@@ -171,7 +171,7 @@ namespace WebShopSync.Tests
             long daryaftRow = Convert.ToInt64(My("INSERT INTO DaryaftVaset (TotPrice, AtfNo, GDaryaftID, GCashID, GBankId, CustNo, CustName, CustMobile, CustAddress, GPreFactorMasterID) " +
                 "VALUES (123456789, @no, @id, @empty, @empty, @no, 'Ali', @no, 'St 1', @pf)", "@no", tag, "@id", daryaft.ToString(), "@empty", Guid.Empty.ToString(), "@pf", preFactor.ToString()));
             My("INSERT INTO TransferVaset (GTransferID, RegDate, TransferDate, TransferNo) VALUES (@id, '2025-05-02', '2025-05-02', @no)", "@id", transfer.ToString(), "@no", tag);
-            My("INSERT INTO TransferItemsVaset (GTransferItemID, GTransferID, FaniNo, Quantity) VALUES (@id, @t, @fani, 2)", "@id", transfer.ToString(), "@t", transfer.ToString(), "@fani", tag);
+            My("INSERT INTO TransferItemsVaset (GTransferItemID, GTransferID, FaniNo, Quantity) VALUES (@id, @t, @fani, 2)", "@id", Guid.NewGuid().ToString(), "@t", transfer.ToString(), "@fani", tag);
             My("INSERT INTO Factor (GFactorID, GPreFactorMasterID, GDaryaftVasetID, OrderId) VALUES (@id, @pf, @d, 56)", "@id", factor.ToString(), "@pf", preFactorRow, "@d", daryaftRow);
             try
             {
@@ -181,7 +181,7 @@ namespace WebShopSync.Tests
                 FactorDAL.Insert(PhpMyAdminDAL.SelectFactor(Guid.Empty));
 
                 Assert.Equal(123456789d, Db.Scalar("SELECT TotPrice FROM DaryaftVaset WHERE GDaryaftID = @id AND CustAddress = 'St 1'", "@id", daryaft.ToString()));
-                Assert.Equal(2d, Db.Scalar("SELECT Quantity FROM TransferItemsVaset WHERE GTransferItemID = @id", "@id", transfer.ToString()));
+                Assert.Equal(2d, Db.Scalar("SELECT Quantity FROM TransferItemsVaset WHERE GTransferID = @id", "@id", transfer.ToString()));
                 Assert.Equal("56", Db.Scalar("SELECT OrderId FROM Factor WHERE GFactorID = @id", "@id", factor.ToString()));
             }
             finally
