@@ -90,7 +90,7 @@ namespace WebShopSync.Tests
         public void LookupsCloseTheirConnectionsAndOrderAlreadyExistsReadsThePreFactors()
         {
             Guid preFactor = Guid.NewGuid();
-            Db.Scalar("INSERT INTO PreFactorMaster (GPreFactorMasterID, PreFactorNo, AccYear, PreFactorStatusCode) VALUES (@p, 'T', 1405, 1)", "@p", preFactor);
+            Db.Scalar("INSERT INTO PreFactorMaster (GPreFactorMasterID, PreFactorNo, AccYear, PreFactorStatusCode) VALUES (@p, '1', 1405, 1)", "@p", preFactor);
             SqlConnection.ClearAllPools();
             int before = OpenConnections();
             for (int i = 0; i < 5; i++)
