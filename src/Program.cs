@@ -51,7 +51,7 @@ namespace WebShopSync
                 Application.Exit();
                 return;
             }
-            string str1 = args[0];
+            string connectionString = args[0];
             string initialCatalog = args[1];
             string dataSrc = args[2];
             string userID = args[3];
@@ -86,7 +86,7 @@ namespace WebShopSync
             //کنترل اصلی
             Application.ThreadException += new System.Threading.ThreadExceptionEventHandler(Application_ThreadException);
 
-            CGolobalValue.sqlconectionString = str1;
+            CGolobalValue.sqlconectionString = connectionString;
             CGolobalValue.CompName = compName;
             CGolobalValue.CompStaf = compStaf;
             CGolobalValue.CompTel = uName;
@@ -96,14 +96,14 @@ namespace WebShopSync
             CGolobalValue.FromDate = from;
             CGolobalValue.ToDate = to;
 
-            Config.sqlconstr = str1;
+            Config.sqlconstr = connectionString;
             CGolobalValue.User_Code = konkurUserName;
 
             AHelper.GuCode = CGolobalValue.GuCode;
             CGolobalValue.getUCodeByID(konkurUserName);
             CGolobalValue.getGlobalValue();
 
-            ArgessAccWin.CGolobalValue.sqlconectionString = str1;
+            ArgessAccWin.CGolobalValue.sqlconectionString = connectionString;
             ArgessAccWin.CGolobalValue.ConfigConStr = konkurCon;
             ArgessAccWin.CGolobalValue.year = Convert.ToInt32(year);
             ArgessAccWin.CGolobalValue.GetLenCoding();
