@@ -111,7 +111,7 @@ namespace WebShopSync
             ArgessAccWin.CGolobalValue.FromDate = from;
             ArgessAccWin.CGolobalValue.ToDate = to;
             ArgessAccWin.CGolobalValue.SetGCompanyID(new Guid(GCompanyID));
-            ArgessAccWin.CGolobalValue.CompID = byte.Parse(compId.ToString());
+            ArgessAccWin.CGolobalValue.CompID = byte.Parse(compId);
 
             ArgessAccWin.CGolobalValue.User_Code = konkurUserName;
             ArgessAccWin.CGolobalValue.getUCodeByID(konkurUserName, new Guid(GCompanyID));
