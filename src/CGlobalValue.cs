@@ -34,9 +34,9 @@ namespace WebShopSync
             try
             {
                 string strfileName = string.Format("ErrorLog-{0}.txt", DateTime.Now.ToString("yyyy-MM-dd"));
-                StreamWriter logCompanySwitch = new StreamWriter(Logpath + strfileName, true);
-                logCompanySwitch.WriteLine(log);
-                logCompanySwitch.Close();
+                StreamWriter writer = new StreamWriter(Logpath + strfileName, true);
+                writer.WriteLine(log);
+                writer.Close();
             }
             catch { }
         }
