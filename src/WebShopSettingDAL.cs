@@ -119,10 +119,10 @@ namespace WebShopSync
             WebShopSettingModel result = new WebShopSettingModel();
             try
             {
-                SqlDataReader k = cmd.ExecuteReader();
+                SqlDataReader reader = cmd.ExecuteReader();
                 // Id is the table key, so at most one row is read.
-                if (k.Read())
-                    result = ConvertDataRowToObject(k);
+                if (reader.Read())
+                    result = ConvertDataRowToObject(reader);
             }
             catch
             {
@@ -149,9 +149,9 @@ namespace WebShopSync
             List<WebShopSettingModel> result = new List<WebShopSettingModel>();
             try
             {
-                SqlDataReader k = cmd.ExecuteReader();
-                while (k.Read())
-                    result.Add(ConvertDataRowToObject(k));
+                SqlDataReader reader = cmd.ExecuteReader();
+                while (reader.Read())
+                    result.Add(ConvertDataRowToObject(reader));
             }
             catch
             {
@@ -174,9 +174,9 @@ namespace WebShopSync
             List<WebShopSettingModel> result = new List<WebShopSettingModel>();
             try
             {
-                SqlDataReader k = cmd.ExecuteReader();
-                while (k.Read())
-                    result.Add(ConvertDataRowToObject(k));
+                SqlDataReader reader = cmd.ExecuteReader();
+                while (reader.Read())
+                    result.Add(ConvertDataRowToObject(reader));
             }
             catch
             {
