@@ -35,18 +35,18 @@ namespace WebShopSync.DataAccess
             SqlCommand cmd = DpaConnectionManager.ConfigureCommand(null, null, "");
             cmd.CommandText = Command;
             SqlDataReader dr;
-            List<LogWebShopSyncModel> temp = new List<LogWebShopSyncModel>();
+            List<LogWebShopSyncModel> logs = new List<LogWebShopSyncModel>();
             try
             {
                 dr = cmd.ExecuteReader();
                 while (dr.Read())
                 {
-                    temp.Add(ConvertRowToObject(dr));
+                    logs.Add(ConvertRowToObject(dr));
                 }
             }
             catch { }
             DpaConnectionManager.CloseConnection(cmd.Connection);
-            return temp;
+            return logs;
         }
 
         internal static List<LogWebShopSyncModel> SelectByDate(DateTime minDate, DateTime maxDate)
@@ -62,18 +62,18 @@ namespace WebShopSync.DataAccess
             cmd.Parameters.AddWithValue("maxDate", maxDate);
 
             SqlDataReader dr;
-            List<LogWebShopSyncModel> temp = new List<LogWebShopSyncModel>();
+            List<LogWebShopSyncModel> logs = new List<LogWebShopSyncModel>();
             try
             {
                 dr = cmd.ExecuteReader();
                 while (dr.Read())
                 {
-                    temp.Add(ConvertRowToObject(dr));
+                    logs.Add(ConvertRowToObject(dr));
                 }
             }
             catch { }
             DpaConnectionManager.CloseConnection(cmd.Connection);
-            return temp;
+            return logs;
         }
 
         /// <summary>
@@ -82,13 +82,13 @@ namespace WebShopSync.DataAccess
         /// </summary>
         private static LogWebShopSyncModel ConvertRowToObject(SqlDataReader dr)
         {
-            LogWebShopSyncModel temp = new LogWebShopSyncModel();
-            temp.Id = int.Parse("" + dr["Id"]);
-            temp.GuCode = new Guid("" + dr["GuCode"]);
-            temp.Date = DateTime.Parse("" + dr["date"]);
-            temp.Event = "" + dr["Event"];
-            temp.uId = "" + dr["uId"];
-            return temp;
+            LogWebShopSyncModel log = new LogWebShopSyncModel();
+            log.Id = int.Parse("" + dr["Id"]);
+            log.GuCode = new Guid("" + dr["GuCode"]);
+            log.Date = DateTime.Parse("" + dr["date"]);
+            log.Event = "" + dr["Event"];
+            log.uId = "" + dr["uId"];
+            return log;
         }
     }
 }
