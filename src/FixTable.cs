@@ -312,7 +312,7 @@ namespace WebShopSync
         /// </summary>
         bool ExecuteCommand(string Command)
         {
-            bool ext = true;
+            bool result = true;
             try
             {
                 SqlCommand cmd = new SqlCommand(Command, SqlCon);
@@ -323,11 +323,11 @@ namespace WebShopSync
             }
             catch (Exception)
             {
-                ext = false;
+                result = false;
 
             }
             finally { if (SqlCon.State != System.Data.ConnectionState.Closed) SqlCon.Close(); }
-            return ext;
+            return result;
         }
 
         /// <summary>
