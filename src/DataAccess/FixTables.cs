@@ -28,7 +28,7 @@ namespace WebShopSync.DataAccess
         {
             CreateLogTable();
             AddtblCustomerWebShopId();
-            AddtblTblKalaWebShopId();
+            AddtblKalaWebShopId();
             CreateSaleRequestMasterToWebShop();
             CreateSettingTable();
         }
@@ -66,7 +66,7 @@ namespace WebShopSync.DataAccess
                 this.ExecuteCommand(Command);
         }
 
-        void AddtblTblKalaWebShopId()
+        void AddtblKalaWebShopId()
         {
             // Only WebShopID is added here; PWebShopID, which the product queries read, must
             // already be present.
