@@ -87,11 +87,11 @@ Drop Table #tmp";
             SqlCommand myCommand = DpaConnectionManager.ConfigureCommand(null, null);
             myCommand.CommandText = sqlCommand;
 
-            DataSet dt = DpaConnectionManager.ExecuteDataset(myCommand);
+            DataSet ds = DpaConnectionManager.ExecuteDataset(myCommand);
             
             DpaConnectionManager.CloseConnection(myCommand.Connection);
 
-            return dt;
+            return ds;
         }
         
         /// <summary>
@@ -1117,11 +1117,11 @@ public static DataSet GetKalaFromTorrevan()
             SqlCommand myCommand = DpaConnectionManager.ConfigureCommand(null, null);
             myCommand.CommandText = sqlCommand;
 
-            DataSet dt = DpaConnectionManager.ExecuteDataset(myCommand);
+            DataSet ds = DpaConnectionManager.ExecuteDataset(myCommand);
             
             DpaConnectionManager.CloseConnection(myCommand.Connection);
 
-            return dt;
+            return ds;
         }        static internal void UpdateKala(Guid gKalaID, long shkalaId)
         {
          
