@@ -523,9 +523,8 @@ Drop Table #tmp";
             SqlCommand myCommand = DpaConnectionManager.ConfigureCommand(null, null);
 
             myCommand.CommandText = sqlCommand;
-            Guid GBranchID = saleReq.GBranchID;
             myCommand.Parameters.AddWithValue("@GSaleRequestMasterID", saleReq.GSaleRequestMasterID);
-            myCommand.Parameters.AddWithValue("@GBranchID", GBranchID);
+            myCommand.Parameters.AddWithValue("@GBranchID", saleReq.GBranchID);
             myCommand.Parameters.AddWithValue("@WebShopID", saleReq.OrderId);
             myCommand.Parameters.AddWithValue("@WebShopDate", saleReq.orderDate);
             myCommand.Parameters.AddWithValue("@WebShopPrice", saleReq.total_paid);
@@ -675,8 +674,7 @@ Drop Table #tmp";
                 var customerBLL = new ArgessAccBusiness.TblCustomerBLL();
                 var customer = new ArgessAccModel.TblCustomerModel();
 
-                var detailGroup = new ArgessAccModel.DetailGroupModel();
-                detailGroup = ArgessAccData.DetailGroupData.Select(GDetailID);
+                var detailGroup = ArgessAccData.DetailGroupData.Select(GDetailID);
                 // The new customer number is taken as the next number within the detail group of
                 // GDetailID.
                 customer.CustNo = ArgessAccData.TblCustomerDAL.MaxCustomerNo(detailGroup);
@@ -745,11 +743,6 @@ Drop Table #tmp";
                 gCustomerID = new Guid(result.ToString());
             else if (GDetailID != Guid.Empty)
             {
-                var param = new Dictionary<string, string>
-                {
-                    { "id", webShopID.ToString() }
-                };
-
                 var res =  wc.Customer.Get((ulong)webShopID, null).Result;
 
                 // The national id comes from the "billing_national_id" meta entry when present and
@@ -761,8 +754,7 @@ Drop Table #tmp";
                 var customerBLL = new ArgessAccBusiness.TblCustomerBLL();
                 var customer = new ArgessAccModel.TblCustomerModel();
 
-                var detailGroup = new ArgessAccModel.DetailGroupModel();
-                detailGroup = ArgessAccData.DetailGroupData.Select(GDetailID);
+                var detailGroup = ArgessAccData.DetailGroupData.Select(GDetailID);
                 customer.CustNo = ArgessAccData.TblCustomerDAL.MaxCustomerNo(detailGroup);
 
                 customer.CustName = res.first_name + " " + res.last_name;
@@ -836,8 +828,7 @@ Drop Table #tmp";
                 var customerBLL = new ArgessAccBusiness.TblCustomerBLL();
                 var customer = new ArgessAccModel.TblCustomerModel();
 
-                var detailGroup = new ArgessAccModel.DetailGroupModel();
-                detailGroup = ArgessAccData.DetailGroupData.Select(GDetailID);
+                var detailGroup = ArgessAccData.DetailGroupData.Select(GDetailID);
                 customer.CustNo = ArgessAccData.TblCustomerDAL.MaxCustomerNo(detailGroup);
 
                 customer.CustName = orderModel.data.user.name + " " + orderModel.data.user.family;
@@ -919,8 +910,7 @@ Drop Table #tmp";
                 var customerBLL = new ArgessAccBusiness.TblCustomerBLL();
                 var cstmr = new ArgessAccModel.TblCustomerModel();
 
-                var detailGroup = new ArgessAccModel.DetailGroupModel();
-                detailGroup = ArgessAccData.DetailGroupData.Select(GDetailID);
+                var detailGroup = ArgessAccData.DetailGroupData.Select(GDetailID);
                 var name = customer.FirstName + " " + customer.LastName;
                 cstmr.CustNo = ArgessAccData.TblCustomerDAL.MaxCustomerNo(detailGroup);
                 cstmr.CustName = name;
@@ -1007,8 +997,7 @@ Drop Table #tmp";
                 var customerBLL = new ArgessAccBusiness.TblCustomerBLL();
                 var cstmr = new ArgessAccModel.TblCustomerModel();
 
-                var detailGroup = new ArgessAccModel.DetailGroupModel();
-                detailGroup = ArgessAccData.DetailGroupData.Select(GDetailID);
+                var detailGroup = ArgessAccData.DetailGroupData.Select(GDetailID);
                 cstmr.CustNo = ArgessAccData.TblCustomerDAL.MaxCustomerNo(detailGroup);
 
                 cstmr.CustName = customer.firstname + " " + customer.lastname;
@@ -1168,13 +1157,12 @@ public static DataSet GetKalaFromTorrevan()
             {
                 //insert
                 var kalaFactory = new NopSharp.Factories.ProductsFactory(CGlobalValue.Account, CGlobalValue.BaseUrl);
-                var kala = _product;
 
                 var kalaBLL = new Inventory.Business.KalaBLL();
                 var _kala = new Inventory.Entity.KalaModel();
 
-                _kala.KalaNo = kala.Id.ToString();
-                _kala.KalaName = kala.Name;
+                _kala.KalaNo = _product.Id.ToString();
+                _kala.KalaName = _product.Name;
                 _kala.vahed1 = "عدد";
                 _kala.Active = true;
                 _kala.barCode = "";
@@ -1284,9 +1272,8 @@ public static DataSet GetKalaFromTorrevan()
         }
         static internal Guid SelectGKalaIDByWebShopIDWebZi(WebZi.Models.ProductModel item)
         {
-            var xx = 0;
             // Ids that do not parse as an int return Guid.Empty before any query is run.
-            if (!int.TryParse(item.Id , out xx)) return Guid.Empty;
+            if (!int.TryParse(item.Id , out _)) return Guid.Empty;
             var sqlCommand = @"SELECT TOP 1 GKalaID FROM tblKala WHERE WebShopID = @WebShopID OR LTRIM(RTRIM(FaniNo)) = @product_reference";
 
             SqlCommand myCommand = DpaConnectionManager.ConfigureCommand(null, null);
