@@ -189,7 +189,7 @@ Drop Table #tmp";
         }
         
         /// <summary>
-        /// WebShopDate is stored as text, so FilterIds and GetGFactorID compare dates as strings.
+        /// WebShopDate is stored as text, so FilterIds and GetGSaleRequestMasterID compare dates as strings.
         /// Callers must pass dates in a format whose text order matches date order for the BETWEEN
         /// range to work.
         /// </summary>
@@ -442,7 +442,7 @@ Drop Table #tmp";
         /// Returns the sale request of the first import row whose stored date text equals the given
         /// date exactly, or Guid.Empty when none matches or the read fails.
         /// </summary>
-        static internal Guid GetGFactorID( string date)
+        static internal Guid GetGSaleRequestMasterID( string date)
         {
             var sqlCommand = "Select top 1  GSaleRequestMasterID From SaleRequestMasterToWebShop Where WebShopDate = @date";
 
