@@ -199,7 +199,6 @@ namespace WebShopSync
         {
             if (e.Button == MouseButtons.Left)
             {
-                Point cp = (e.Location);
                 for (int i = 0; i < this.TabPages.Count; i++)
                 {
                     Rectangle tabRect = this.GetTabRect(i);
@@ -208,7 +207,7 @@ namespace WebShopSync
                     // Example: width 800, tab left 100 gives x 679, right 695, flipped x 105.
                     Rectangle flippedClose = new Rectangle(this.ClientSize.Width - closeRect.Right, closeRect.Top, closeRect.Width, closeRect.Height);
                     
-                    if (flippedClose.Contains(cp))
+                    if (flippedClose.Contains(e.Location))
                     {
                         // A click on a cross closes that tab and is not passed to the base, so the
                         // tab is not selected first.
