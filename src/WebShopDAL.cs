@@ -743,12 +743,12 @@ Drop Table #tmp";
                 gCustomerID = new Guid(result.ToString());
             else if (GDetailID != Guid.Empty)
             {
-                var res =  wc.Customer.Get((ulong)webShopID, null).Result;
+                var wooCustomer =  wc.Customer.Get((ulong)webShopID, null).Result;
 
                 // The national id comes from the "billing_national_id" meta entry when present and
                 // is empty otherwise. Only the first matching entry is used.
-                var nationalId = res.meta_data.Exists(p => p.key == "billing_national_id") ? res.meta_data.Where(p => p.key == "billing_national_id").ToList()[0].value.ToString() : "";
-                var billingAdress = res.billing;
+                var nationalId = wooCustomer.meta_data.Exists(p => p.key == "billing_national_id") ? wooCustomer.meta_data.Where(p => p.key == "billing_national_id").ToList()[0].value.ToString() : "";
+                var billingAdress = wooCustomer.billing;
 
                 
                 var customerBLL = new ArgessAccBusiness.TblCustomerBLL();
@@ -757,14 +757,14 @@ Drop Table #tmp";
                 var detailGroup = ArgessAccData.DetailGroupData.Select(GDetailID);
                 customer.CustNo = ArgessAccData.TblCustomerDAL.MaxCustomerNo(detailGroup);
 
-                customer.CustName = res.first_name + " " + res.last_name;
+                customer.CustName = wooCustomer.first_name + " " + wooCustomer.last_name;
                 customer.GDetailID = GDetailID;
                 customer.CreatedBy = BuyAndSale.CGolobalValue.GuCode;
                 customer.CreatedDate = "";
                 customer.CustDesc = "";
                 customer.CustTypeCode = 2;
                 customer.EconomNo = "";
-                customer.Email = res.email;
+                customer.Email = wooCustomer.email;
                 customer.EshterakNo = "";
                 customer.FaxNo = "";
                 customer.LastUpdatedBy_1 = "";
@@ -780,11 +780,11 @@ Drop Table #tmp";
                 customer.Semat = "";
                 customer.Status = "1";
                 customer.uID = "admin";
-                customer.WebSite = res.email;
+                customer.WebSite = wooCustomer.email;
                 customer.Address = string.Concat(billingAdress.city, " - ", billingAdress.address_1, " - ", billingAdress.address_2);
                 customer.BirthDate = "";
                 customer.CityTelCode = "";
-                customer.CompanyName = res.email;
+                customer.CompanyName = wooCustomer.email;
                 customer.CreatedBy_1 = "admin";
                 customer.CustomerTaxType = 8;
                 customer.CustomerTypeCode = 1;
