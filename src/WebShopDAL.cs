@@ -87,11 +87,11 @@ Drop Table #tmp";
             SqlCommand myCommand = DpaConnectionManager.ConfigureCommand(null, null);
             myCommand.CommandText = sqlCommand;
 
-            DataSet dt = DpaConnectionManager.ExecuteDataset(myCommand);
+            DataSet ds = DpaConnectionManager.ExecuteDataset(myCommand);
             
             DpaConnectionManager.CloseConnection(myCommand.Connection);
 
-            return dt;
+            return ds;
         }
         
         /// <summary>
@@ -189,7 +189,7 @@ Drop Table #tmp";
         }
         
         /// <summary>
-        /// WebShopDate is stored as text, so FilterIds and GetGFactorID compare dates as strings.
+        /// WebShopDate is stored as text, so FilterIds and GetGSaleRequestMasterID compare dates as strings.
         /// Callers must pass dates in a format whose text order matches date order for the BETWEEN
         /// range to work.
         /// </summary>
@@ -442,7 +442,7 @@ Drop Table #tmp";
         /// Returns the sale request of the first import row whose stored date text equals the given
         /// date exactly, or Guid.Empty when none matches or the read fails.
         /// </summary>
-        static internal Guid GetGFactorID( string date)
+        static internal Guid GetGSaleRequestMasterID( string date)
         {
             var sqlCommand = "Select top 1  GSaleRequestMasterID From SaleRequestMasterToWebShop Where WebShopDate = @date";
 
@@ -523,9 +523,8 @@ Drop Table #tmp";
             SqlCommand myCommand = DpaConnectionManager.ConfigureCommand(null, null);
 
             myCommand.CommandText = sqlCommand;
-            Guid GBranchID = saleReq.GBranchID;
             myCommand.Parameters.AddWithValue("@GSaleRequestMasterID", saleReq.GSaleRequestMasterID);
-            myCommand.Parameters.AddWithValue("@GBranchID", GBranchID);
+            myCommand.Parameters.AddWithValue("@GBranchID", saleReq.GBranchID);
             myCommand.Parameters.AddWithValue("@WebShopID", saleReq.OrderId);
             myCommand.Parameters.AddWithValue("@WebShopDate", saleReq.orderDate);
             myCommand.Parameters.AddWithValue("@WebShopPrice", saleReq.total_paid);
@@ -675,8 +674,7 @@ Drop Table #tmp";
                 var customerBLL = new ArgessAccBusiness.TblCustomerBLL();
                 var customer = new ArgessAccModel.TblCustomerModel();
 
-                var detailGroup = new ArgessAccModel.DetailGroupModel();
-                detailGroup = ArgessAccData.DetailGroupData.Select(GDetailID);
+                var detailGroup = ArgessAccData.DetailGroupData.Select(GDetailID);
                 // The new customer number is taken as the next number within the detail group of
                 // GDetailID.
                 customer.CustNo = ArgessAccData.TblCustomerDAL.MaxCustomerNo(detailGroup);
@@ -745,34 +743,28 @@ Drop Table #tmp";
                 gCustomerID = new Guid(result.ToString());
             else if (GDetailID != Guid.Empty)
             {
-                var param = new Dictionary<string, string>
-                {
-                    { "id", webShopID.ToString() }
-                };
-
-                var res =  wc.Customer.Get((ulong)webShopID, null).Result;
+                var wooCustomer =  wc.Customer.Get((ulong)webShopID, null).Result;
 
                 // The national id comes from the "billing_national_id" meta entry when present and
                 // is empty otherwise. Only the first matching entry is used.
-                var nationalId = res.meta_data.Exists(p => p.key == "billing_national_id") ? res.meta_data.Where(p => p.key == "billing_national_id").ToList()[0].value.ToString() : "";
-                var billingAdress = res.billing;
+                var nationalId = wooCustomer.meta_data.Exists(p => p.key == "billing_national_id") ? wooCustomer.meta_data.Where(p => p.key == "billing_national_id").ToList()[0].value.ToString() : "";
+                var billingAdress = wooCustomer.billing;
 
                 
                 var customerBLL = new ArgessAccBusiness.TblCustomerBLL();
                 var customer = new ArgessAccModel.TblCustomerModel();
 
-                var detailGroup = new ArgessAccModel.DetailGroupModel();
-                detailGroup = ArgessAccData.DetailGroupData.Select(GDetailID);
+                var detailGroup = ArgessAccData.DetailGroupData.Select(GDetailID);
                 customer.CustNo = ArgessAccData.TblCustomerDAL.MaxCustomerNo(detailGroup);
 
-                customer.CustName = res.first_name + " " + res.last_name;
+                customer.CustName = wooCustomer.first_name + " " + wooCustomer.last_name;
                 customer.GDetailID = GDetailID;
                 customer.CreatedBy = BuyAndSale.CGolobalValue.GuCode;
                 customer.CreatedDate = "";
                 customer.CustDesc = "";
                 customer.CustTypeCode = 2;
                 customer.EconomNo = "";
-                customer.Email = res.email;
+                customer.Email = wooCustomer.email;
                 customer.EshterakNo = "";
                 customer.FaxNo = "";
                 customer.LastUpdatedBy_1 = "";
@@ -788,11 +780,11 @@ Drop Table #tmp";
                 customer.Semat = "";
                 customer.Status = "1";
                 customer.uID = "admin";
-                customer.WebSite = res.email;
+                customer.WebSite = wooCustomer.email;
                 customer.Address = string.Concat(billingAdress.city, " - ", billingAdress.address_1, " - ", billingAdress.address_2);
                 customer.BirthDate = "";
                 customer.CityTelCode = "";
-                customer.CompanyName = res.email;
+                customer.CompanyName = wooCustomer.email;
                 customer.CreatedBy_1 = "admin";
                 customer.CustomerTaxType = 8;
                 customer.CustomerTypeCode = 1;
@@ -836,8 +828,7 @@ Drop Table #tmp";
                 var customerBLL = new ArgessAccBusiness.TblCustomerBLL();
                 var customer = new ArgessAccModel.TblCustomerModel();
 
-                var detailGroup = new ArgessAccModel.DetailGroupModel();
-                detailGroup = ArgessAccData.DetailGroupData.Select(GDetailID);
+                var detailGroup = ArgessAccData.DetailGroupData.Select(GDetailID);
                 customer.CustNo = ArgessAccData.TblCustomerDAL.MaxCustomerNo(detailGroup);
 
                 customer.CustName = orderModel.data.user.name + " " + orderModel.data.user.family;
@@ -919,8 +910,7 @@ Drop Table #tmp";
                 var customerBLL = new ArgessAccBusiness.TblCustomerBLL();
                 var cstmr = new ArgessAccModel.TblCustomerModel();
 
-                var detailGroup = new ArgessAccModel.DetailGroupModel();
-                detailGroup = ArgessAccData.DetailGroupData.Select(GDetailID);
+                var detailGroup = ArgessAccData.DetailGroupData.Select(GDetailID);
                 var name = customer.FirstName + " " + customer.LastName;
                 cstmr.CustNo = ArgessAccData.TblCustomerDAL.MaxCustomerNo(detailGroup);
                 cstmr.CustName = name;
@@ -1007,8 +997,7 @@ Drop Table #tmp";
                 var customerBLL = new ArgessAccBusiness.TblCustomerBLL();
                 var cstmr = new ArgessAccModel.TblCustomerModel();
 
-                var detailGroup = new ArgessAccModel.DetailGroupModel();
-                detailGroup = ArgessAccData.DetailGroupData.Select(GDetailID);
+                var detailGroup = ArgessAccData.DetailGroupData.Select(GDetailID);
                 cstmr.CustNo = ArgessAccData.TblCustomerDAL.MaxCustomerNo(detailGroup);
 
                 cstmr.CustName = customer.firstname + " " + customer.lastname;
@@ -1117,11 +1106,11 @@ public static DataSet GetKalaFromTorrevan()
             SqlCommand myCommand = DpaConnectionManager.ConfigureCommand(null, null);
             myCommand.CommandText = sqlCommand;
 
-            DataSet dt = DpaConnectionManager.ExecuteDataset(myCommand);
+            DataSet ds = DpaConnectionManager.ExecuteDataset(myCommand);
             
             DpaConnectionManager.CloseConnection(myCommand.Connection);
 
-            return dt;
+            return ds;
         }        static internal void UpdateKala(Guid gKalaID, long shkalaId)
         {
          
@@ -1168,13 +1157,12 @@ public static DataSet GetKalaFromTorrevan()
             {
                 //insert
                 var kalaFactory = new NopSharp.Factories.ProductsFactory(CGlobalValue.Account, CGlobalValue.BaseUrl);
-                var kala = _product;
 
                 var kalaBLL = new Inventory.Business.KalaBLL();
                 var _kala = new Inventory.Entity.KalaModel();
 
-                _kala.KalaNo = kala.Id.ToString();
-                _kala.KalaName = kala.Name;
+                _kala.KalaNo = _product.Id.ToString();
+                _kala.KalaName = _product.Name;
                 _kala.vahed1 = "عدد";
                 _kala.Active = true;
                 _kala.barCode = "";
@@ -1284,9 +1272,8 @@ public static DataSet GetKalaFromTorrevan()
         }
         static internal Guid SelectGKalaIDByWebShopIDWebZi(WebZi.Models.ProductModel item)
         {
-            var xx = 0;
             // Ids that do not parse as an int return Guid.Empty before any query is run.
-            if (!int.TryParse(item.Id , out xx)) return Guid.Empty;
+            if (!int.TryParse(item.Id , out _)) return Guid.Empty;
             var sqlCommand = @"SELECT TOP 1 GKalaID FROM tblKala WHERE WebShopID = @WebShopID OR LTRIM(RTRIM(FaniNo)) = @product_reference";
 
             SqlCommand myCommand = DpaConnectionManager.ConfigureCommand(null, null);
