@@ -79,7 +79,8 @@ Drop Table #tmp";
                 DpaConnectionManager.CloseConnection(myCommand.Connection);
             }
             return list;
-        }        public static DataSet GetCustomerFromTorrevan()
+        }
+        public static DataSet GetCustomerFromTorrevan()
         {
             // first get all id
             string sqlCommand = "SELECT GCustomerID, CustNo, CustName, Phone, Mobile, WebShopID FROM tblCustomer WHERE (dbo.tblCustomer.CustTypeCode = 2)";
@@ -1098,7 +1099,7 @@ Drop Table #tmp";
 
             DpaConnectionManager.CloseConnection(myCommand.Connection);
         }
-public static DataSet GetKalaFromTorrevan()
+        public static DataSet GetKalaFromTorrevan()
         {
             // first get all id
             string sqlCommand = "SELECT GKalaID, KalaNo, KalaName, WebShopID FROM tblKala ";
@@ -1111,7 +1112,8 @@ public static DataSet GetKalaFromTorrevan()
             DpaConnectionManager.CloseConnection(myCommand.Connection);
 
             return ds;
-        }        static internal void UpdateKala(Guid gKalaID, long shkalaId)
+        }
+        static internal void UpdateKala(Guid gKalaID, long shkalaId)
         {
          
             var sqlCommand = "Update tblKala Set WebShopID = @WebShopID Where GKalaID = @GKalaID ";
