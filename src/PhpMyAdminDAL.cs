@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
-using Vaset = WebShopSync.PreFactorMasterVasetModel;
 
 namespace WebShopSync
 {
@@ -142,14 +141,14 @@ WHERE PreFactorStatusCode IS NULL";
 	PreFactorStatusDesc, CustNo, CustName, CustMobile, CustAddress
 FROM PreFactorMasterVaset
 WHERE PreFactorStatusCode IS NULL";
-                var results = new List<Vaset>();
+                var results = new List<PreFactorMasterVasetModel>();
 
                 cmd.Connection.Open();
                 var Reader1 = cmd.ExecuteReader();
 
                 while (Reader1.Read())
                 {
-                    Vaset model = new Vaset();
+                    PreFactorMasterVasetModel model = new PreFactorMasterVasetModel();
                     if (Reader1["PreFactorMasterID"] != System.DBNull.Value)
                         model.PreFactorMasterID = int.Parse(Reader1["PreFactorMasterID"].ToString());
                     if (Reader1["AccYear"] != System.DBNull.Value)
