@@ -765,41 +765,41 @@ WHERE FinalStatusCode IS NULL";
                 var Reader1 = cmd.ExecuteReader();
                 while (Reader1.Read())
                 {
-                    ReceiptStockModel pardakht = new ReceiptStockModel();
+                    ReceiptStockModel receipt = new ReceiptStockModel();
                     if (Reader1["GTransferID"] != System.DBNull.Value)
-                        pardakht.GReceiptStockID = new Guid(Reader1["GTransferID"].ToString());
+                        receipt.GReceiptStockID = new Guid(Reader1["GTransferID"].ToString());
 
                     if (Reader1["FinancialYear"] != System.DBNull.Value)
-                        pardakht.FinancialYear = int.Parse(Reader1["FinancialYear"].ToString());
+                        receipt.FinancialYear = int.Parse(Reader1["FinancialYear"].ToString());
 
                     // The source account code becomes a customer Guid through GetGCustIDByCode.
                     // Any code other than the single mapped one gives Guid.Empty.
                     if (Reader1["GFromAccID"] != System.DBNull.Value)
-                        pardakht.GCustID = GetGCustIDByCode(Reader1["GFromAccID"].ToString());
+                        receipt.GCustID = GetGCustIDByCode(Reader1["GFromAccID"].ToString());
                  
-                    pardakht.ReceiptStockNo = Reader1["TransferNo"].ToString();
+                    receipt.ReceiptStockNo = Reader1["TransferNo"].ToString();
                     // TahvilDate is converted to a Shamsi date and cut to its first 10 characters,
                     // keeping only the date part of the formatted value. A null or unparsable
                     // TahvilDate throws and aborts the whole read.
-                    pardakht.ReceiptStockDate =   DPA.CommonLibrary.AHelper.ToShamsi(DateTime.Parse(Reader1["TahvilDate"].ToString())).Substring(0, 10);
-                    pardakht.CreatedDate = Reader1["CreatedDate"].ToString();
-                    pardakht.ReceiptStockDesc = Reader1["TahvilDesc"].ToString();
-                    pardakht.AtfNo = Reader1["AtfNo"].ToString();
-                    pardakht.FinalStatusCode =(byte) 1;
-                    pardakht.statusName ="موقت";
+                    receipt.ReceiptStockDate =   DPA.CommonLibrary.AHelper.ToShamsi(DateTime.Parse(Reader1["TahvilDate"].ToString())).Substring(0, 10);
+                    receipt.CreatedDate = Reader1["CreatedDate"].ToString();
+                    receipt.ReceiptStockDesc = Reader1["TahvilDesc"].ToString();
+                    receipt.AtfNo = Reader1["AtfNo"].ToString();
+                    receipt.FinalStatusCode =(byte) 1;
+                    receipt.statusName ="موقت";
                     // A null destination warehouse leaves GInvID empty, for the form's warehouse.
                     if (Reader1["GToInvID"] != System.DBNull.Value)
-                        pardakht.GInvID =new Guid(Reader1["GToInvID"].ToString());
-                    pardakht.ReciveKindCode = 1;
-                    pardakht.TahvilDahande = "";
-                    pardakht.TahvilGirande = "";
-                    pardakht.ReceiptStockTime = Reader1["TahvilTime"].ToString();
-                    pardakht.OtherCost = 0;
-                    pardakht.Tax = 0;
-                    pardakht.Discount = 0;
-                    pardakht.DiscountPercent = 0;
-                    pardakht.IsLegal = false;
-                    items.Add(pardakht);
+                        receipt.GInvID =new Guid(Reader1["GToInvID"].ToString());
+                    receipt.ReciveKindCode = 1;
+                    receipt.TahvilDahande = "";
+                    receipt.TahvilGirande = "";
+                    receipt.ReceiptStockTime = Reader1["TahvilTime"].ToString();
+                    receipt.OtherCost = 0;
+                    receipt.Tax = 0;
+                    receipt.Discount = 0;
+                    receipt.DiscountPercent = 0;
+                    receipt.IsLegal = false;
+                    items.Add(receipt);
                 }
                 Reader1.Close();
                 cmd.Connection.Close();
