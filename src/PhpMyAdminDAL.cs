@@ -785,7 +785,7 @@ WHERE FinalStatusCode IS NULL";
                     receipt.CreatedDate = Reader1["CreatedDate"].ToString();
                     receipt.ReceiptStockDesc = Reader1["TahvilDesc"].ToString();
                     receipt.AtfNo = Reader1["AtfNo"].ToString();
-                    receipt.FinalStatusCode =(byte) 1;
+                    receipt.FinalStatusCode = 1;
                     receipt.statusName ="موقت";
                     // A null destination warehouse leaves GInvID empty, for the form's warehouse.
                     if (Reader1["GToInvID"] != System.DBNull.Value)
