@@ -539,7 +539,7 @@ namespace WebShopSync
                 lblStatus.Text = "خواندن اطلاعات سفارشات";
                 Application.DoEvents();
 
-                var lstPreFactor = PhpMyAdminDAL.SelectPreFactorByDate();
+                var lstPreFactor = PhpMyAdminDAL.SelectPreFactor();
                 foreach (var PreFactor in lstPreFactor)
                 {
                     try
@@ -881,7 +881,7 @@ namespace WebShopSync
                 lblStatus.Text = "خواندن اطلاعات دریافت";
                 Application.DoEvents();
 
-                var lstDaryaft = PhpMyAdminDAL.SelectDaryaftByDate();
+                var lstDaryaft = PhpMyAdminDAL.SelectDaryaft();
                 foreach (var Daryaft in lstDaryaft)
                 {
                     // A stop request is honoured between records. The record already in progress
@@ -1239,7 +1239,7 @@ namespace WebShopSync
                 lblStatus.Text = "خواندن اطلاعات سفارشات";
                 Application.DoEvents();
 
-                var lstReceipStock = PhpMyAdminDAL.SelectReciveByDate();
+                var lstReceipStock = PhpMyAdminDAL.SelectRecive();
                 foreach (var ReceipStock in lstReceipStock)
                 {
                     if (!IsWorking) return;

@@ -36,10 +36,10 @@ namespace WebShopSync
 
           /// <summary>
           /// Reads every pre-invoice header in PreFactorMasterVaset whose PreFactorStatusCode is
-          /// still null, meaning it has not been marked by UpdateStatus. Despite the name, no date
-          /// filter is applied. Returns an empty list when nothing is pending.
+          /// still null, meaning it has not been marked by UpdateStatus. Returns an empty list when
+          /// nothing is pending.
           /// </summary>
-          public static List<PreFactorMasterModel> SelectPreFactorByDate()
+          public static List<PreFactorMasterModel> SelectPreFactor()
         {
             var cmd = new MySql.Data.MySqlClient.MySqlCommand();
         {
@@ -123,7 +123,7 @@ WHERE PreFactorStatusCode IS NULL";
             
         }
         /// <summary>
-        /// Same pending-header query as SelectPreFactorByDate, minus OtherCost and Discount, mapped
+        /// Same pending-header query as SelectPreFactor, minus OtherCost and Discount, mapped
         /// into the mirror model with the table's own column names. There is no per-row try/catch
         /// here, so one unparsable row aborts the whole read and leaves the reader and connection
         /// open.
@@ -332,7 +332,7 @@ WHERE GPreFactorMasterID = @GPreFactorMasterID";
         /// no matching pre-invoice header is never returned and so is never marked processed by
         /// this path.
         /// </summary>
-        public static List<ArgessAccModel.DaryaftModel> SelectDaryaftByDate()
+        public static List<ArgessAccModel.DaryaftModel> SelectDaryaft()
         {
             var cmd = new MySql.Data.MySqlClient.MySqlCommand();
             {
@@ -398,7 +398,7 @@ WHERE DV.DaryaftStatusCode IS NULL";
 
         /// <summary>
         /// Marks one payment as processed by setting status code 1. Rows with any non-null code are
-        /// excluded from SelectDaryaftByDate and SelectDaryaftVaset.
+        /// excluded from SelectDaryaft and SelectDaryaftVaset.
         /// </summary>
         public static void UpdateDaryaftStatus(Guid GDaryaftID)
         {
@@ -745,7 +745,7 @@ WHERE GTransferID = @GTransferID";
         /// Transfer-named columns carry the receipt data. Every receipt is built with status 1,
         /// receive kind 1, and zero cost, tax and discount.
         /// </summary>
-        public static List<ReceiptStockModel> SelectReciveByDate()
+        public static List<ReceiptStockModel> SelectRecive()
         {
             var cmd = new MySql.Data.MySqlClient.MySqlCommand();
             {
