@@ -778,7 +778,7 @@ namespace WebShopSync
                         }
                         // The site record is marked only after the local insert succeeded. This
                         // ordering is what stops an order from being lost if the insert fails.
-                        PhpMyAdminDAL.UpdateStatus(PreFactor.GPreFactorMasterID);
+                        PhpMyAdminDAL.UpdatePreFactorStatus(PreFactor.GPreFactorMasterID);
 
                         PreFactor.Descriptions = "با شماره " + PreFactor.PreFactorNo + " ذخیره شد.";
                         OrdersBS.Add(ConvertPreFactorLog(PreFactor));

@@ -36,8 +36,8 @@ namespace WebShopSync
 
           /// <summary>
           /// Reads every pre-invoice header in PreFactorMasterVaset whose PreFactorStatusCode is
-          /// still null, meaning it has not been marked by UpdateStatus. Returns an empty list when
-          /// nothing is pending.
+          /// still null, meaning it has not been marked by UpdatePreFactorStatus. Returns an empty
+          /// list when nothing is pending.
           /// </summary>
           public static List<PreFactorMasterModel> SelectPreFactor()
         {
@@ -308,7 +308,7 @@ WHERE Pfm.PreFactorStatusCode IS NULL";
         /// description. After this it no longer appears in the pending selects or in RemainCount.
         /// If no row matches the Guid, nothing changes and no error is raised.
         /// </summary>
-        public static void UpdateStatus(Guid GPreFactorMasterID)
+        public static void UpdatePreFactorStatus(Guid GPreFactorMasterID)
         {
             var cmd = new MySql.Data.MySqlClient.MySqlCommand();
             {
