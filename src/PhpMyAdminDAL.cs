@@ -893,14 +893,14 @@ WHERE GTransferID = @GTransferID";
         /// <summary>
         /// Inserts or updates a shop person keyed by torrevan_id, which is the customer's Guid. A
         /// select on the same open connection decides which one. The reader must be closed before
-        /// cmdChk runs on that connection, because a MySQL connection allows only one open reader.
+        /// cmdWrite runs on that connection, because a MySQL connection allows only one open reader.
         /// This is a check followed by a write, not an atomic operation, so two concurrent calls
         /// for a new Guid can both insert.
         /// </summary>
         internal static void UpsertCustomer(ArgessAccModel.TblCustomerModel customer, string gname)
         {
             var cmd = new MySql.Data.MySqlClient.MySqlCommand();
-            var cmdChk = new MySql.Data.MySqlClient.MySqlCommand();
+            var cmdWrite = new MySql.Data.MySqlClient.MySqlCommand();
             {
                 cmd.CommandTimeout = 1500;
                 cmd.Connection = GetConnection();
@@ -911,8 +911,8 @@ WHERE GTransferID = @GTransferID";
                 if (Reader1.Read())
                 {
                     Reader1.Close();
-                    cmdChk.Connection = cmd.Connection;
-                    cmdChk.CommandText = $@"UPDATE persons SET last_name=@last_name,company_name=@company_name,
+                    cmdWrite.Connection = cmd.Connection;
+                    cmdWrite.CommandText = $@"UPDATE persons SET last_name=@last_name,company_name=@company_name,
                                      customer_code=@customer_code, mobile=@mobile,phone=@phone,fax=@fax,address=@address, 
                                      postal_code=@postal_code, province=@province,state=@state,web_site=@web_site,
                                      email=@email, submit_date=@submit_date,customer_group=@customer_group,status_id=@status_id
@@ -921,8 +921,8 @@ WHERE GTransferID = @GTransferID";
                 else
                 {
                     Reader1.Close();
-                    cmdChk.Connection = cmd.Connection;
-                    cmdChk.CommandText = $@"INSERT INTO persons(torrevan_id, last_name, 
+                    cmdWrite.Connection = cmd.Connection;
+                    cmdWrite.CommandText = $@"INSERT INTO persons(torrevan_id, last_name, 
                                             company_name, customer_code, mobile, phone, fax, 
                                             address, postal_code, province, state, web_site, email, 
                                             submit_date, customer_group, status_id) 
@@ -935,24 +935,24 @@ WHERE GTransferID = @GTransferID";
                 // The same parameter set serves both UPDATE and INSERT, so every name used in
                 // either statement must be added here. status_id is always 1. submit_date is sent
                 // as a Shamsi string, not as a DateTime.
-                cmdChk.Parameters.AddWithValue("@torrevan_id", customer.GCustomerID);
-                cmdChk.Parameters.AddWithValue("@last_name", customer.CustName);
-                cmdChk.Parameters.AddWithValue("@company_name", customer.CompanyName);
-                cmdChk.Parameters.AddWithValue("@customer_code", customer.CustNo);
-                cmdChk.Parameters.AddWithValue("@mobile", customer.Mobile);
-                cmdChk.Parameters.AddWithValue("@phone", customer.Phone);
-                cmdChk.Parameters.AddWithValue("@fax", customer.FaxNo);
-                cmdChk.Parameters.AddWithValue("@address", customer.Address);
-                cmdChk.Parameters.AddWithValue("@postal_code", customer.PostCode);
-                cmdChk.Parameters.AddWithValue("@province", customer.ProvinceName);
-                cmdChk.Parameters.AddWithValue("@state", customer.Status);
-                cmdChk.Parameters.AddWithValue("@web_site", customer.WebSite);
-                cmdChk.Parameters.AddWithValue("@email", customer.Email);
-                cmdChk.Parameters.AddWithValue("@submit_date", DPA.CommonLibrary.AHelper.ToShamsi(customer.RegisterDate));
-                cmdChk.Parameters.AddWithValue("@customer_group", gname);
-                cmdChk.Parameters.AddWithValue("@status_id", 1);
-                cmdChk.ExecuteNonQuery();
-                cmdChk.Connection.Close();
+                cmdWrite.Parameters.AddWithValue("@torrevan_id", customer.GCustomerID);
+                cmdWrite.Parameters.AddWithValue("@last_name", customer.CustName);
+                cmdWrite.Parameters.AddWithValue("@company_name", customer.CompanyName);
+                cmdWrite.Parameters.AddWithValue("@customer_code", customer.CustNo);
+                cmdWrite.Parameters.AddWithValue("@mobile", customer.Mobile);
+                cmdWrite.Parameters.AddWithValue("@phone", customer.Phone);
+                cmdWrite.Parameters.AddWithValue("@fax", customer.FaxNo);
+                cmdWrite.Parameters.AddWithValue("@address", customer.Address);
+                cmdWrite.Parameters.AddWithValue("@postal_code", customer.PostCode);
+                cmdWrite.Parameters.AddWithValue("@province", customer.ProvinceName);
+                cmdWrite.Parameters.AddWithValue("@state", customer.Status);
+                cmdWrite.Parameters.AddWithValue("@web_site", customer.WebSite);
+                cmdWrite.Parameters.AddWithValue("@email", customer.Email);
+                cmdWrite.Parameters.AddWithValue("@submit_date", DPA.CommonLibrary.AHelper.ToShamsi(customer.RegisterDate));
+                cmdWrite.Parameters.AddWithValue("@customer_group", gname);
+                cmdWrite.Parameters.AddWithValue("@status_id", 1);
+                cmdWrite.ExecuteNonQuery();
+                cmdWrite.Connection.Close();
             }
         }
 
@@ -963,7 +963,7 @@ WHERE GTransferID = @GTransferID";
         internal static void UpsertKala(Inventory.Entity.KalaModel kala)
         {
             var cmd = new MySql.Data.MySqlClient.MySqlCommand();
-            var cmdChk = new MySql.Data.MySqlClient.MySqlCommand();
+            var cmdWrite = new MySql.Data.MySqlClient.MySqlCommand();
             {
                 cmd.CommandTimeout = 1500;
                 cmd.Connection = GetConnection();
@@ -974,8 +974,8 @@ WHERE GTransferID = @GTransferID";
                 if (Reader1.Read())
                 {
                     Reader1.Close();
-                    cmdChk.Connection = cmd.Connection;
-                    cmdChk.CommandText = $@"UPDATE products SET name=@name,brand=@brand,
+                    cmdWrite.Connection = cmd.Connection;
+                    cmdWrite.CommandText = $@"UPDATE products SET name=@name,brand=@brand,
                                      code=@code, buyable=@buyable,sellable=@sellable,description=@description,inventory=@inventory, 
                                      order_point=@order_point, made_in=@made_in,tech_info=@tech_info,unit_buy_price=@unit_buy_price,
                                      unit_price=@unit_price, updated_at=@updated_at, 
@@ -984,8 +984,8 @@ WHERE GTransferID = @GTransferID";
                 else
                 {
                     Reader1.Close();
-                    cmdChk.Connection = cmd.Connection;
-                    cmdChk.CommandText = $@"INSERT INTO products(torrevan_id, name, brand, code, buyable, sellable, 
+                    cmdWrite.Connection = cmd.Connection;
+                    cmdWrite.CommandText = $@"INSERT INTO products(torrevan_id, name, brand, code, buyable, sellable, 
                                         description, inventory, order_point, made_in, tech_info, unit_buy_price, unit_price, 
                                         status_id, created_at, updated_at, synced_at) 
                                     VALUES (@torrevan_id, @name, @brand, @code, @buyable, @sellable, 
@@ -995,25 +995,25 @@ WHERE GTransferID = @GTransferID";
                 // Brand, inventory, order point and origin are always sent as empty strings and
                 // both prices as "0". On update this overwrites whatever the shop had. status_id
                 // and created_at are set only by the INSERT.
-                cmdChk.Parameters.AddWithValue("@torrevan_id", kala.GKalaID);
-                cmdChk.Parameters.AddWithValue("@name", kala.KalaName);
-                cmdChk.Parameters.AddWithValue("@brand", "");
-                cmdChk.Parameters.AddWithValue("@code", kala.KalaNo);
-                cmdChk.Parameters.AddWithValue("@buyable", 1);
-                cmdChk.Parameters.AddWithValue("@sellable", 1);
-                cmdChk.Parameters.AddWithValue("@description", kala.KalaDesc);
-                cmdChk.Parameters.AddWithValue("@inventory", "");
-                cmdChk.Parameters.AddWithValue("@order_point", "");
-                cmdChk.Parameters.AddWithValue("@made_in", "");
-                cmdChk.Parameters.AddWithValue("@tech_info", kala.FaniNo);
-                cmdChk.Parameters.AddWithValue("@unit_buy_price", "0");
-                cmdChk.Parameters.AddWithValue("@unit_price", "0");
-                cmdChk.Parameters.AddWithValue("@status_id", 1);
-                cmdChk.Parameters.AddWithValue("@created_at", DateTime.Now);
-                cmdChk.Parameters.AddWithValue("@updated_at", DateTime.Now);
-                cmdChk.Parameters.AddWithValue("@synced_at", DateTime.Now);
-                cmdChk.ExecuteNonQuery();
-                cmdChk.Connection.Close();
+                cmdWrite.Parameters.AddWithValue("@torrevan_id", kala.GKalaID);
+                cmdWrite.Parameters.AddWithValue("@name", kala.KalaName);
+                cmdWrite.Parameters.AddWithValue("@brand", "");
+                cmdWrite.Parameters.AddWithValue("@code", kala.KalaNo);
+                cmdWrite.Parameters.AddWithValue("@buyable", 1);
+                cmdWrite.Parameters.AddWithValue("@sellable", 1);
+                cmdWrite.Parameters.AddWithValue("@description", kala.KalaDesc);
+                cmdWrite.Parameters.AddWithValue("@inventory", "");
+                cmdWrite.Parameters.AddWithValue("@order_point", "");
+                cmdWrite.Parameters.AddWithValue("@made_in", "");
+                cmdWrite.Parameters.AddWithValue("@tech_info", kala.FaniNo);
+                cmdWrite.Parameters.AddWithValue("@unit_buy_price", "0");
+                cmdWrite.Parameters.AddWithValue("@unit_price", "0");
+                cmdWrite.Parameters.AddWithValue("@status_id", 1);
+                cmdWrite.Parameters.AddWithValue("@created_at", DateTime.Now);
+                cmdWrite.Parameters.AddWithValue("@updated_at", DateTime.Now);
+                cmdWrite.Parameters.AddWithValue("@synced_at", DateTime.Now);
+                cmdWrite.ExecuteNonQuery();
+                cmdWrite.Connection.Close();
             }
         }
 
@@ -1113,16 +1113,16 @@ SELECT 5 AS OperationTypeCode, 'انتقال بین انبار' AS OperationType
         /// </summary>
         internal static void UpsertCustomerViz(VisitorToCustomerModel model)
         {
-            var cmdChk = new MySql.Data.MySqlClient.MySqlCommand();
+            var cmdWrite = new MySql.Data.MySqlClient.MySqlCommand();
             {
-                cmdChk.CommandTimeout  = 1500;
-                cmdChk.Connection = GetConnection();
-                cmdChk.Connection.Open();
-                cmdChk.CommandText = @"UPDATE persons SET marketer_name = @marketer_name WHERE torrevan_id=@torrevan_id";
-                cmdChk.Parameters.AddWithValue("@torrevan_id", model.GCustomerID);
-                cmdChk.Parameters.AddWithValue("@marketer_name", model.VisitorName);
-                cmdChk.ExecuteNonQuery();
-                cmdChk.Connection.Close();
+                cmdWrite.CommandTimeout  = 1500;
+                cmdWrite.Connection = GetConnection();
+                cmdWrite.Connection.Open();
+                cmdWrite.CommandText = @"UPDATE persons SET marketer_name = @marketer_name WHERE torrevan_id=@torrevan_id";
+                cmdWrite.Parameters.AddWithValue("@torrevan_id", model.GCustomerID);
+                cmdWrite.Parameters.AddWithValue("@marketer_name", model.VisitorName);
+                cmdWrite.ExecuteNonQuery();
+                cmdWrite.Connection.Close();
             }
         }
     }
