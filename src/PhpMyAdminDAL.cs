@@ -897,7 +897,7 @@ WHERE GTransferID = @GTransferID";
         /// This is a check followed by a write, not an atomic operation, so two concurrent calls
         /// for a new Guid can both insert.
         /// </summary>
-        internal static void UpsertCustomer(ArgessAccModel.TblCustomerModel customer, string gname)
+        internal static void UpsertCustomer(ArgessAccModel.TblCustomerModel customer, string groupName)
         {
             var cmd = new MySql.Data.MySqlClient.MySqlCommand();
             var cmdWrite = new MySql.Data.MySqlClient.MySqlCommand();
@@ -949,7 +949,7 @@ WHERE GTransferID = @GTransferID";
                 cmdWrite.Parameters.AddWithValue("@web_site", customer.WebSite);
                 cmdWrite.Parameters.AddWithValue("@email", customer.Email);
                 cmdWrite.Parameters.AddWithValue("@submit_date", DPA.CommonLibrary.AHelper.ToShamsi(customer.RegisterDate));
-                cmdWrite.Parameters.AddWithValue("@customer_group", gname);
+                cmdWrite.Parameters.AddWithValue("@customer_group", groupName);
                 cmdWrite.Parameters.AddWithValue("@status_id", 1);
                 cmdWrite.ExecuteNonQuery();
                 cmdWrite.Connection.Close();
