@@ -221,7 +221,7 @@ namespace WebShopSync
         {
             CGlobalValue.Log("کلیک بر روی دکمه انتخاب تخفیف سطری  -  فرم بروزرسانی اتوماتیک");
             if (IsWorking) return;
-            FormSaleElementSelect dlg = new FormSaleElementSelect(Guid.Empty, 0, 0, "", 4, new List<PreFactorDetailElementModel>(), 1);
+            FormSaleElementSelect dlg = new FormSaleElementSelect(Guid.Empty, 0, 0, "", (byte)ElementKind.discount, new List<PreFactorDetailElementModel>(), (int)ElementReturn.OneElement);
             if (dlg.ShowDialog() == DialogResult.OK)
             {
                 txtDiscount.Text = dlg.drv["SaleElementsID"].ToString();
@@ -233,7 +233,7 @@ namespace WebShopSync
         {
             CGlobalValue.Log("کلیک بر روی دکمه انتخاب مالیات و عوارض  -  فرم بروزرسانی اتوماتیک");
             if (IsWorking) return;
-            FormSaleElementSelect dlg = new FormSaleElementSelect(Guid.Empty, 0, 0, "", 3, new List<PreFactorDetailElementModel>(), 1);
+            FormSaleElementSelect dlg = new FormSaleElementSelect(Guid.Empty, 0, 0, "", (byte)ElementKind.tax, new List<PreFactorDetailElementModel>(), (int)ElementReturn.OneElement);
             if (dlg.ShowDialog() == DialogResult.OK)
             {
                 txtTax.Text = dlg.drv["SaleElementsID"].ToString();
@@ -658,7 +658,7 @@ namespace WebShopSync
                                 if (i.Discount > 0 && i.UnitPrice * i.Quantity > 0)
                                 {
                                     PreFactorDetailElementModel pfDetailElementModel = new PreFactorDetailElementModel();
-                                    pfDetailElementModel.CalcKindCode = 4;
+                                    pfDetailElementModel.CalcKindCode = (int)ElementKind.discount;
                                     // The percentage is relative to the undiscounted line total. A
                                     // discount of 300 on 3 * 1000 gives 10 percent.
                                     pfDetailElementModel.ElementPercent = 100 * i.Discount / (i.UnitPrice * i.Quantity);
@@ -674,7 +674,7 @@ namespace WebShopSync
                                 if (i.OtherCost > 0 && (i.UnitPrice * i.Quantity - i.Discount) > 0)
                                 {
                                     PreFactorDetailElementModel pfDetailElementModel = new PreFactorDetailElementModel();
-                                    pfDetailElementModel.CalcKindCode = 3;
+                                    pfDetailElementModel.CalcKindCode = (int)ElementKind.tax;
                                     pfDetailElementModel.ElementPercent = 100 * i.OtherCost / (i.UnitPrice * i.Quantity - i.Discount);
                                     pfDetailElementModel.ElementPrice = i.OtherCost;
                                     pfDetailElementModel.GElementID = gElementIDOtherCost;
