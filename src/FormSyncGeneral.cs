@@ -576,8 +576,8 @@ namespace WebShopSync
                         foreach (var iDetail in lstPreFactorDetails)
                             Sumprice += iDetail.QFPrice;
 
-                        decimal tmpDisProduct = 0;
-                        decimal tmpDis = 0;
+                        decimal sumLineDiscount = 0;
+                        decimal lineDiscount = 0;
                         decimal Discount = PreFactor.Discount;
 
                         for (int i = 0; i < lstPreFactorDetails.Count; i++)
@@ -587,9 +587,9 @@ namespace WebShopSync
                             // of 100 over lines priced 300, 300 and 400 (sum 1000) gives 30, 30
                             // and 40. A zero sum is replaced by 1 so the division cannot throw,
                             // and then every share is 0.
-                            tmpDis = Math.Round(lstPreFactorDetails[i].QFPrice * Discount / (Sumprice == 0 ? 1 : Sumprice));
-                            tmpDisProduct += tmpDis;
-                            lstPreFactorDetails[i].Discount = tmpDis;
+                            lineDiscount = Math.Round(lstPreFactorDetails[i].QFPrice * Discount / (Sumprice == 0 ? 1 : Sumprice));
+                            sumLineDiscount += lineDiscount;
+                            lstPreFactorDetails[i].Discount = lineDiscount;
                         }
                         // Rounding can leave the shares summing to more or less than the order
                         // discount. Discount 100 over three lines of 100 each gives 33 + 33 + 33 =
@@ -602,7 +602,7 @@ namespace WebShopSync
 
                             // The remainder may be negative when rounding overshoots. The discount
                             // of this one line is then reduced.
-                            iDetail.Discount += Discount - tmpDisProduct;
+                            iDetail.Discount += Discount - sumLineDiscount;
                             break;
                         }
 
