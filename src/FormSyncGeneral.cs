@@ -1571,8 +1571,8 @@ namespace WebShopSync
             // The first query fills the site-side total, remaining and duplicate counts for each
             // operation code. The second fills the local totals. The codes map 1 receipt, 2
             // pre-invoice, 3 payment, 4 invoice, 5 transfer.
-            var maxCount = PhpMyAdminDAL.SelectAllDataCount();
-            foreach (var i in maxCount)
+            var siteCounts = PhpMyAdminDAL.SelectAllDataCount();
+            foreach (var i in siteCounts)
             {
                 switch (i.OperationTypeCode)
                 {
@@ -1607,8 +1607,8 @@ namespace WebShopSync
             }
 
 
-            var maxCount2 = PhpMyAdminDAL.SelectTorrevanDataCount(BuyAndSale.CGolobalValue.GuCode);
-            foreach (var i in maxCount2)
+            var torrevanCounts = PhpMyAdminDAL.SelectTorrevanDataCount(BuyAndSale.CGolobalValue.GuCode);
+            foreach (var i in torrevanCounts)
             {
                 switch (i.OperationTypeCode)
                 {
