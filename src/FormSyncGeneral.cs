@@ -618,15 +618,15 @@ namespace WebShopSync
                                 // One unmatched technical number aborts the whole order. Nothing
                                 // is booked, and the name of the first missing product goes into
                                 // the log.
-                                var gKalaId = GetGKalaID(i.FaniNo);
-                                if (gKalaId == null)
+                                var kala = GetKala(i.FaniNo);
+                                if (kala == null)
                                 {
                                     kalaName = (i.KalaName + " شماره فنی : [" + i.FaniNo + "]");
                                     erorKala = true;
                                     break;
                                 }
                                 i.RowId = rowId++;
-                                i.GKalaID = gKalaId.GKalaID;
+                                i.GKalaID = kala.GKalaID;
                                 i.GInvId = gInvID;
                                 // The unit price, discount and other cost are scaled here, after
                                 // the discount split. QFPrice is not scaled, which keeps the split
@@ -1120,14 +1120,14 @@ namespace WebShopSync
                             lblStatus.Text = "در حال بررسی اطلاعات کالای سایت";
                             Application.DoEvents();
 
-                            var gKalaId = GetGKalaID(i.FaniNo);
-                            if (gKalaId == null)
+                            var kala = GetKala(i.FaniNo);
+                            if (kala == null)
                             {
                                 kalaName = (i.TransferItemsDesc + " شماره فنی : [" + i.FaniNo + "]");
                                 erorKala = true;
                                 break;
                             }
-                            i.GKalaId = gKalaId.GKalaID;
+                            i.GKalaId = kala.GKalaID;
                         }
                     }
                     catch (Exception)
@@ -1266,14 +1266,14 @@ namespace WebShopSync
                             lblStatus.Text = "در حال بررسی اطلاعات کالای سایت";
                             Application.DoEvents();
 
-                            var gKalaId = GetGKalaID(i.FaniNo);
-                            if (gKalaId == null)
+                            var kala = GetKala(i.FaniNo);
+                            if (kala == null)
                             {
                                 kalaName = (i.KalaName + " شماره فنی : [" + i.FaniNo + "]");
                                 erorKala = true;
                                 break;
                             }
-                            i.GKalaID = gKalaId.GKalaID;
+                            i.GKalaID = kala.GKalaID;
                             // Items take the receipt's own warehouse, or the form's when the site
                             // sent none, as the header does further down.
                             i.GInvId = ReceipStock.GInvID == Guid.Empty ? gInvID : ReceipStock.GInvID;
@@ -1554,7 +1554,7 @@ namespace WebShopSync
         /// Matches by technical number first and falls back to the service number. Null means
         /// neither matched, and every caller treats that as an unrecognised product.
         /// </summary>
-        private Inventory.Entity.KalaModel GetGKalaID(string FaniNo)
+        private Inventory.Entity.KalaModel GetKala(string FaniNo)
         {
             var Kala = KalaDAL.SelectByFaniNo(FaniNo);
             if (Kala == null)
