@@ -1413,13 +1413,13 @@ namespace WebShopSync
             string FromInvName = "";
             // Warehouse names come from the list cached at Load. A warehouse added later shows an
             // empty name.
-            var LstInv2 = LstInv.Where(t => t.GInvID == trns.GFromInvID).ToList();
-            if (LstInv2.Count > 0)
-                FromInvName = LstInv2[0].InvName;
+            var matchingInvs = LstInv.Where(t => t.GInvID == trns.GFromInvID).ToList();
+            if (matchingInvs.Count > 0)
+                FromInvName = matchingInvs[0].InvName;
             string ToInvName = "";
-            LstInv2 = LstInv.Where(t => t.GInvID == trns.GToInvID).ToList();
-            if (LstInv2.Count > 0)
-                ToInvName = LstInv2[0].InvName;
+            matchingInvs = LstInv.Where(t => t.GInvID == trns.GToInvID).ToList();
+            if (matchingInvs.Count > 0)
+                ToInvName = matchingInvs[0].InvName;
 
             WebShopSync.Model.LogSyncGeneralModel m = new WebShopSync.Model.LogSyncGeneralModel();
             m.OperTypeCode = 4;
