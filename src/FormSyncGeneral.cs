@@ -392,47 +392,47 @@ namespace WebShopSync
         {
             if (File.Exists(Application.StartupPath + "\\SyncGeneral.mas"))
             {
-                string[] txtReader = File.ReadAllLines(Application.StartupPath + "\\SyncGeneral.mas", System.Text.Encoding.UTF8);
+                string[] lines = File.ReadAllLines(Application.StartupPath + "\\SyncGeneral.mas", System.Text.Encoding.UTF8);
                 // Files with fewer than 17 lines are ignored for the core fields. Lines 17 and 18
                 // to 20 are read only when present, so files saved before those fields existed
                 // still load.
-                if (txtReader.Length >= 17)
+                if (lines.Length >= 17)
                 {
-                    txtDiscount.Tag = CGlobalValue.Decript(txtReader[0]);
-                    txtDiscount.Text = CGlobalValue.Decript(txtReader[1]);
-                    lblDiscount.Text = CGlobalValue.Decript(txtReader[2]);
+                    txtDiscount.Tag = CGlobalValue.Decript(lines[0]);
+                    txtDiscount.Text = CGlobalValue.Decript(lines[1]);
+                    lblDiscount.Text = CGlobalValue.Decript(lines[2]);
 
-                    txtTax.Tag = CGlobalValue.Decript(txtReader[3]);
-                    txtTax.Text = CGlobalValue.Decript(txtReader[4]);
-                    lblTax.Text = CGlobalValue.Decript(txtReader[5]);
+                    txtTax.Tag = CGlobalValue.Decript(lines[3]);
+                    txtTax.Text = CGlobalValue.Decript(lines[4]);
+                    lblTax.Text = CGlobalValue.Decript(lines[5]);
 
                     // This throws if the decrypted text is not a Guid. Nothing here catches it,
                     // and the call also runs from Load.
-                    cmbInv.SelectedValue = new Guid(CGlobalValue.Decript(txtReader[6]));
+                    cmbInv.SelectedValue = new Guid(CGlobalValue.Decript(lines[6]));
 
-                    txtDaryaftAccCode.Tag = CGlobalValue.Decript(txtReader[7]);
-                    txtDaryaftAccCode.Text = CGlobalValue.Decript(txtReader[8]);
-                    txtDaryaftAccName.Text = CGlobalValue.Decript(txtReader[9]);
+                    txtDaryaftAccCode.Tag = CGlobalValue.Decript(lines[7]);
+                    txtDaryaftAccCode.Text = CGlobalValue.Decript(lines[8]);
+                    txtDaryaftAccName.Text = CGlobalValue.Decript(lines[9]);
 
-                    txtTafzilCode.Tag = CGlobalValue.Decript(txtReader[10]);
-                    txtTafzilCode.Text = CGlobalValue.Decript(txtReader[11]);
-                    txtTafzilName.Text = CGlobalValue.Decript(txtReader[12]);
+                    txtTafzilCode.Tag = CGlobalValue.Decript(lines[10]);
+                    txtTafzilCode.Text = CGlobalValue.Decript(lines[11]);
+                    txtTafzilName.Text = CGlobalValue.Decript(lines[12]);
 
-                    txtTaxPercent.Text = CGlobalValue.Decript(txtReader[13]);
-                    txtMinute.Text = CGlobalValue.Decript(txtReader[14]);
+                    txtTaxPercent.Text = CGlobalValue.Decript(lines[13]);
+                    txtMinute.Text = CGlobalValue.Decript(lines[14]);
                     // bool.Parse accepts only "True" or "False" in any case, which matches what
                     // bool.ToString wrote.
-                    ChkTax.Checked = bool.Parse(CGlobalValue.Decript(txtReader[15]));
-                    ChkTooman.Checked = bool.Parse(CGlobalValue.Decript(txtReader[16]));
+                    ChkTax.Checked = bool.Parse(CGlobalValue.Decript(lines[15]));
+                    ChkTooman.Checked = bool.Parse(CGlobalValue.Decript(lines[16]));
                 }
-                if (txtReader.Length > 17)
-                    ChkPishDaryaft.Checked = bool.Parse(CGlobalValue.Decript(txtReader[17]));
+                if (lines.Length > 17)
+                    ChkPishDaryaft.Checked = bool.Parse(CGlobalValue.Decript(lines[17]));
 
-                if (txtReader.Length > 20)
+                if (lines.Length > 20)
                 {
-                    txtServiceCode.Tag = CGlobalValue.Decript(txtReader[18]);
-                    txtServiceCode.Text = CGlobalValue.Decript(txtReader[19]);
-                    txtServiceName.Text = CGlobalValue.Decript(txtReader[20]);
+                    txtServiceCode.Tag = CGlobalValue.Decript(lines[18]);
+                    txtServiceCode.Text = CGlobalValue.Decript(lines[19]);
+                    txtServiceName.Text = CGlobalValue.Decript(lines[20]);
                 }
             }
         }
