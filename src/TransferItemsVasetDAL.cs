@@ -33,20 +33,20 @@ BEGIN
 END";
 
             Exception error = null;
-            foreach (TransferItemsVasetModel Transfer in LstTransferItems)
+            foreach (TransferItemsVasetModel transferItem in LstTransferItems)
             {
                 // Parameters are cleared because one command is shared across all lines.
                 cmd.Parameters.Clear();
-                cmd.Parameters.AddWithValue("@CreateAt", Transfer.CreateAt == DateTime.MinValue ? (object)DBNull.Value : Transfer.CreateAt);
-                cmd.Parameters.AddWithValue("@FaniNo", Transfer.FaniNo);
-                cmd.Parameters.AddWithValue("@GTransferID", Transfer.GTransferID);
-                cmd.Parameters.AddWithValue("@GTransferItemID", Transfer.GTransferItemID);
-                cmd.Parameters.AddWithValue("@KalaNo", Transfer.KalaNo);
-                cmd.Parameters.AddWithValue("@Quantity", Transfer.Quantity);
-                cmd.Parameters.AddWithValue("@RadyabiNo", Transfer.RadyabiNo);
-                cmd.Parameters.AddWithValue("@SefareshNo", Transfer.SefareshNo);
-                cmd.Parameters.AddWithValue("@TransferItemID", Transfer.TransferItemID);
-                cmd.Parameters.AddWithValue("@TransferItemsDesc", Transfer.TransferItemsDesc);
+                cmd.Parameters.AddWithValue("@CreateAt", transferItem.CreateAt == DateTime.MinValue ? (object)DBNull.Value : transferItem.CreateAt);
+                cmd.Parameters.AddWithValue("@FaniNo", transferItem.FaniNo);
+                cmd.Parameters.AddWithValue("@GTransferID", transferItem.GTransferID);
+                cmd.Parameters.AddWithValue("@GTransferItemID", transferItem.GTransferItemID);
+                cmd.Parameters.AddWithValue("@KalaNo", transferItem.KalaNo);
+                cmd.Parameters.AddWithValue("@Quantity", transferItem.Quantity);
+                cmd.Parameters.AddWithValue("@RadyabiNo", transferItem.RadyabiNo);
+                cmd.Parameters.AddWithValue("@SefareshNo", transferItem.SefareshNo);
+                cmd.Parameters.AddWithValue("@TransferItemID", transferItem.TransferItemID);
+                cmd.Parameters.AddWithValue("@TransferItemsDesc", transferItem.TransferItemsDesc);
                 // A failing line does not stop the loop; the first error is thrown to the caller
                 // once the connection is closed.
                 try
