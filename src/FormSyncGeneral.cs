@@ -221,7 +221,7 @@ namespace WebShopSync
         {
             CGlobalValue.Log("کلیک بر روی دکمه انتخاب تخفیف سطری  -  فرم بروزرسانی اتوماتیک");
             if (IsWorking) return;
-            FormSaleElementSelect dlg = new FormSaleElementSelect(Guid.Empty, 0, 0, "", 4, new List<PreFactorDetailElementModel>(), 1);
+            FormSaleElementSelect dlg = new FormSaleElementSelect(Guid.Empty, 0, 0, "", (byte)ElementKind.discount, new List<PreFactorDetailElementModel>(), (int)ElementReturn.OneElement);
             if (dlg.ShowDialog() == DialogResult.OK)
             {
                 txtDiscount.Text = dlg.drv["SaleElementsID"].ToString();
@@ -233,7 +233,7 @@ namespace WebShopSync
         {
             CGlobalValue.Log("کلیک بر روی دکمه انتخاب مالیات و عوارض  -  فرم بروزرسانی اتوماتیک");
             if (IsWorking) return;
-            FormSaleElementSelect dlg = new FormSaleElementSelect(Guid.Empty, 0, 0, "", 3, new List<PreFactorDetailElementModel>(), 1);
+            FormSaleElementSelect dlg = new FormSaleElementSelect(Guid.Empty, 0, 0, "", (byte)ElementKind.tax, new List<PreFactorDetailElementModel>(), (int)ElementReturn.OneElement);
             if (dlg.ShowDialog() == DialogResult.OK)
             {
                 txtTax.Text = dlg.drv["SaleElementsID"].ToString();
@@ -392,47 +392,47 @@ namespace WebShopSync
         {
             if (File.Exists(Application.StartupPath + "\\SyncGeneral.mas"))
             {
-                string[] txtReader = File.ReadAllLines(Application.StartupPath + "\\SyncGeneral.mas", System.Text.Encoding.UTF8);
+                string[] lines = File.ReadAllLines(Application.StartupPath + "\\SyncGeneral.mas", System.Text.Encoding.UTF8);
                 // Files with fewer than 17 lines are ignored for the core fields. Lines 17 and 18
                 // to 20 are read only when present, so files saved before those fields existed
                 // still load.
-                if (txtReader.Length >= 17)
+                if (lines.Length >= 17)
                 {
-                    txtDiscount.Tag = CGlobalValue.Decript(txtReader[0]);
-                    txtDiscount.Text = CGlobalValue.Decript(txtReader[1]);
-                    lblDiscount.Text = CGlobalValue.Decript(txtReader[2]);
+                    txtDiscount.Tag = CGlobalValue.Decript(lines[0]);
+                    txtDiscount.Text = CGlobalValue.Decript(lines[1]);
+                    lblDiscount.Text = CGlobalValue.Decript(lines[2]);
 
-                    txtTax.Tag = CGlobalValue.Decript(txtReader[3]);
-                    txtTax.Text = CGlobalValue.Decript(txtReader[4]);
-                    lblTax.Text = CGlobalValue.Decript(txtReader[5]);
+                    txtTax.Tag = CGlobalValue.Decript(lines[3]);
+                    txtTax.Text = CGlobalValue.Decript(lines[4]);
+                    lblTax.Text = CGlobalValue.Decript(lines[5]);
 
                     // This throws if the decrypted text is not a Guid. Nothing here catches it,
                     // and the call also runs from Load.
-                    cmbInv.SelectedValue = new Guid(CGlobalValue.Decript(txtReader[6]));
+                    cmbInv.SelectedValue = new Guid(CGlobalValue.Decript(lines[6]));
 
-                    txtDaryaftAccCode.Tag = CGlobalValue.Decript(txtReader[7]);
-                    txtDaryaftAccCode.Text = CGlobalValue.Decript(txtReader[8]);
-                    txtDaryaftAccName.Text = CGlobalValue.Decript(txtReader[9]);
+                    txtDaryaftAccCode.Tag = CGlobalValue.Decript(lines[7]);
+                    txtDaryaftAccCode.Text = CGlobalValue.Decript(lines[8]);
+                    txtDaryaftAccName.Text = CGlobalValue.Decript(lines[9]);
 
-                    txtTafzilCode.Tag = CGlobalValue.Decript(txtReader[10]);
-                    txtTafzilCode.Text = CGlobalValue.Decript(txtReader[11]);
-                    txtTafzilName.Text = CGlobalValue.Decript(txtReader[12]);
+                    txtTafzilCode.Tag = CGlobalValue.Decript(lines[10]);
+                    txtTafzilCode.Text = CGlobalValue.Decript(lines[11]);
+                    txtTafzilName.Text = CGlobalValue.Decript(lines[12]);
 
-                    txtTaxPercent.Text = CGlobalValue.Decript(txtReader[13]);
-                    txtMinute.Text = CGlobalValue.Decript(txtReader[14]);
+                    txtTaxPercent.Text = CGlobalValue.Decript(lines[13]);
+                    txtMinute.Text = CGlobalValue.Decript(lines[14]);
                     // bool.Parse accepts only "True" or "False" in any case, which matches what
                     // bool.ToString wrote.
-                    ChkTax.Checked = bool.Parse(CGlobalValue.Decript(txtReader[15]));
-                    ChkTooman.Checked = bool.Parse(CGlobalValue.Decript(txtReader[16]));
+                    ChkTax.Checked = bool.Parse(CGlobalValue.Decript(lines[15]));
+                    ChkTooman.Checked = bool.Parse(CGlobalValue.Decript(lines[16]));
                 }
-                if (txtReader.Length > 17)
-                    ChkPishDaryaft.Checked = bool.Parse(CGlobalValue.Decript(txtReader[17]));
+                if (lines.Length > 17)
+                    ChkPishDaryaft.Checked = bool.Parse(CGlobalValue.Decript(lines[17]));
 
-                if (txtReader.Length > 20)
+                if (lines.Length > 20)
                 {
-                    txtServiceCode.Tag = CGlobalValue.Decript(txtReader[18]);
-                    txtServiceCode.Text = CGlobalValue.Decript(txtReader[19]);
-                    txtServiceName.Text = CGlobalValue.Decript(txtReader[20]);
+                    txtServiceCode.Tag = CGlobalValue.Decript(lines[18]);
+                    txtServiceCode.Text = CGlobalValue.Decript(lines[19]);
+                    txtServiceName.Text = CGlobalValue.Decript(lines[20]);
                 }
             }
         }
@@ -539,7 +539,7 @@ namespace WebShopSync
                 lblStatus.Text = "خواندن اطلاعات سفارشات";
                 Application.DoEvents();
 
-                var lstPreFactor = PhpMyAdminDAL.SelectPreFactorByDate();
+                var lstPreFactor = PhpMyAdminDAL.SelectPreFactor();
                 foreach (var PreFactor in lstPreFactor)
                 {
                     try
@@ -576,8 +576,8 @@ namespace WebShopSync
                         foreach (var iDetail in lstPreFactorDetails)
                             Sumprice += iDetail.QFPrice;
 
-                        decimal tmpDisProduct = 0;
-                        decimal tmpDis = 0;
+                        decimal sumLineDiscount = 0;
+                        decimal lineDiscount = 0;
                         decimal Discount = PreFactor.Discount;
 
                         for (int i = 0; i < lstPreFactorDetails.Count; i++)
@@ -587,9 +587,9 @@ namespace WebShopSync
                             // of 100 over lines priced 300, 300 and 400 (sum 1000) gives 30, 30
                             // and 40. A zero sum is replaced by 1 so the division cannot throw,
                             // and then every share is 0.
-                            tmpDis = Math.Round(lstPreFactorDetails[i].QFPrice * Discount / (Sumprice == 0 ? 1 : Sumprice));
-                            tmpDisProduct += tmpDis;
-                            lstPreFactorDetails[i].Discount = tmpDis;
+                            lineDiscount = Math.Round(lstPreFactorDetails[i].QFPrice * Discount / (Sumprice == 0 ? 1 : Sumprice));
+                            sumLineDiscount += lineDiscount;
+                            lstPreFactorDetails[i].Discount = lineDiscount;
                         }
                         // Rounding can leave the shares summing to more or less than the order
                         // discount. Discount 100 over three lines of 100 each gives 33 + 33 + 33 =
@@ -602,7 +602,7 @@ namespace WebShopSync
 
                             // The remainder may be negative when rounding overshoots. The discount
                             // of this one line is then reduced.
-                            iDetail.Discount += Discount - tmpDisProduct;
+                            iDetail.Discount += Discount - sumLineDiscount;
                             break;
                         }
 
@@ -618,15 +618,15 @@ namespace WebShopSync
                                 // One unmatched technical number aborts the whole order. Nothing
                                 // is booked, and the name of the first missing product goes into
                                 // the log.
-                                var gKalaId = GetGKalaID(i.FaniNo);
-                                if (gKalaId == null)
+                                var kala = GetKala(i.FaniNo);
+                                if (kala == null)
                                 {
                                     kalaName = (i.KalaName + " شماره فنی : [" + i.FaniNo + "]");
                                     erorKala = true;
                                     break;
                                 }
                                 i.RowId = rowId++;
-                                i.GKalaID = gKalaId.GKalaID;
+                                i.GKalaID = kala.GKalaID;
                                 i.GInvId = gInvID;
                                 // The unit price, discount and other cost are scaled here, after
                                 // the discount split. QFPrice is not scaled, which keeps the split
@@ -658,7 +658,7 @@ namespace WebShopSync
                                 if (i.Discount > 0 && i.UnitPrice * i.Quantity > 0)
                                 {
                                     PreFactorDetailElementModel pfDetailElementModel = new PreFactorDetailElementModel();
-                                    pfDetailElementModel.CalcKindCode = 4;
+                                    pfDetailElementModel.CalcKindCode = (int)ElementKind.discount;
                                     // The percentage is relative to the undiscounted line total. A
                                     // discount of 300 on 3 * 1000 gives 10 percent.
                                     pfDetailElementModel.ElementPercent = 100 * i.Discount / (i.UnitPrice * i.Quantity);
@@ -674,7 +674,7 @@ namespace WebShopSync
                                 if (i.OtherCost > 0 && (i.UnitPrice * i.Quantity - i.Discount) > 0)
                                 {
                                     PreFactorDetailElementModel pfDetailElementModel = new PreFactorDetailElementModel();
-                                    pfDetailElementModel.CalcKindCode = 3;
+                                    pfDetailElementModel.CalcKindCode = (int)ElementKind.tax;
                                     pfDetailElementModel.ElementPercent = 100 * i.OtherCost / (i.UnitPrice * i.Quantity - i.Discount);
                                     pfDetailElementModel.ElementPrice = i.OtherCost;
                                     pfDetailElementModel.GElementID = gElementIDOtherCost;
@@ -778,7 +778,7 @@ namespace WebShopSync
                         }
                         // The site record is marked only after the local insert succeeded. This
                         // ordering is what stops an order from being lost if the insert fails.
-                        PhpMyAdminDAL.UpdateStatus(PreFactor.GPreFactorMasterID);
+                        PhpMyAdminDAL.UpdatePreFactorStatus(PreFactor.GPreFactorMasterID);
 
                         PreFactor.Descriptions = "با شماره " + PreFactor.PreFactorNo + " ذخیره شد.";
                         OrdersBS.Add(ConvertPreFactorLog(PreFactor));
@@ -881,7 +881,7 @@ namespace WebShopSync
                 lblStatus.Text = "خواندن اطلاعات دریافت";
                 Application.DoEvents();
 
-                var lstDaryaft = PhpMyAdminDAL.SelectDaryaftByDate();
+                var lstDaryaft = PhpMyAdminDAL.SelectDaryaft();
                 foreach (var Daryaft in lstDaryaft)
                 {
                     // A stop request is honoured between records. The record already in progress
@@ -1120,14 +1120,14 @@ namespace WebShopSync
                             lblStatus.Text = "در حال بررسی اطلاعات کالای سایت";
                             Application.DoEvents();
 
-                            var gKalaId = GetGKalaID(i.FaniNo);
-                            if (gKalaId == null)
+                            var kala = GetKala(i.FaniNo);
+                            if (kala == null)
                             {
                                 kalaName = (i.TransferItemsDesc + " شماره فنی : [" + i.FaniNo + "]");
                                 erorKala = true;
                                 break;
                             }
-                            i.GKalaId = gKalaId.GKalaID;
+                            i.GKalaId = kala.GKalaID;
                         }
                     }
                     catch (Exception)
@@ -1239,7 +1239,7 @@ namespace WebShopSync
                 lblStatus.Text = "خواندن اطلاعات سفارشات";
                 Application.DoEvents();
 
-                var lstReceipStock = PhpMyAdminDAL.SelectReciveByDate();
+                var lstReceipStock = PhpMyAdminDAL.SelectRecive();
                 foreach (var ReceipStock in lstReceipStock)
                 {
                     if (!IsWorking) return;
@@ -1266,14 +1266,14 @@ namespace WebShopSync
                             lblStatus.Text = "در حال بررسی اطلاعات کالای سایت";
                             Application.DoEvents();
 
-                            var gKalaId = GetGKalaID(i.FaniNo);
-                            if (gKalaId == null)
+                            var kala = GetKala(i.FaniNo);
+                            if (kala == null)
                             {
                                 kalaName = (i.KalaName + " شماره فنی : [" + i.FaniNo + "]");
                                 erorKala = true;
                                 break;
                             }
-                            i.GKalaID = gKalaId.GKalaID;
+                            i.GKalaID = kala.GKalaID;
                             // Items take the receipt's own warehouse, or the form's when the site
                             // sent none, as the header does further down.
                             i.GInvId = ReceipStock.GInvID == Guid.Empty ? gInvID : ReceipStock.GInvID;
@@ -1413,13 +1413,13 @@ namespace WebShopSync
             string FromInvName = "";
             // Warehouse names come from the list cached at Load. A warehouse added later shows an
             // empty name.
-            var LstInv2 = LstInv.Where(t => t.GInvID == trns.GFromInvID).ToList();
-            if (LstInv2.Count > 0)
-                FromInvName = LstInv2[0].InvName;
+            var matchingInvs = LstInv.Where(t => t.GInvID == trns.GFromInvID).ToList();
+            if (matchingInvs.Count > 0)
+                FromInvName = matchingInvs[0].InvName;
             string ToInvName = "";
-            LstInv2 = LstInv.Where(t => t.GInvID == trns.GToInvID).ToList();
-            if (LstInv2.Count > 0)
-                ToInvName = LstInv2[0].InvName;
+            matchingInvs = LstInv.Where(t => t.GInvID == trns.GToInvID).ToList();
+            if (matchingInvs.Count > 0)
+                ToInvName = matchingInvs[0].InvName;
 
             WebShopSync.Model.LogSyncGeneralModel m = new WebShopSync.Model.LogSyncGeneralModel();
             m.OperTypeCode = 4;
@@ -1554,7 +1554,7 @@ namespace WebShopSync
         /// Matches by technical number first and falls back to the service number. Null means
         /// neither matched, and every caller treats that as an unrecognised product.
         /// </summary>
-        private Inventory.Entity.KalaModel GetGKalaID(string FaniNo)
+        private Inventory.Entity.KalaModel GetKala(string FaniNo)
         {
             var Kala = KalaDAL.SelectByFaniNo(FaniNo);
             if (Kala == null)
@@ -1571,8 +1571,8 @@ namespace WebShopSync
             // The first query fills the site-side total, remaining and duplicate counts for each
             // operation code. The second fills the local totals. The codes map 1 receipt, 2
             // pre-invoice, 3 payment, 4 invoice, 5 transfer.
-            var maxCount = PhpMyAdminDAL.SelectAllDataCount();
-            foreach (var i in maxCount)
+            var siteCounts = PhpMyAdminDAL.SelectAllDataCount();
+            foreach (var i in siteCounts)
             {
                 switch (i.OperationTypeCode)
                 {
@@ -1607,8 +1607,8 @@ namespace WebShopSync
             }
 
 
-            var maxCount2 = PhpMyAdminDAL.SelectTorrevanDataCount(BuyAndSale.CGolobalValue.GuCode);
-            foreach (var i in maxCount2)
+            var torrevanCounts = PhpMyAdminDAL.SelectTorrevanDataCount(BuyAndSale.CGolobalValue.GuCode);
+            foreach (var i in torrevanCounts)
             {
                 switch (i.OperationTypeCode)
                 {
