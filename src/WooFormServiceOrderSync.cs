@@ -2004,36 +2004,36 @@ namespace WebShopSync
             // 
             // grdOrders
             // 
-            this.grdOrders.AllowEdit = (Janus.Windows.GridEX.InheritableBoolean)2;
+            this.grdOrders.AllowEdit = Janus.Windows.GridEX.InheritableBoolean.False;
             this.grdOrders.AlternatingColors = true;
             this.grdOrders.DataSource = this.bsOrders;
-            this.grdOrders.DefaultFilterRowComparison = (Janus.Windows.GridEX.FilterConditionOperator)7;
+            this.grdOrders.DefaultFilterRowComparison = Janus.Windows.GridEX.FilterConditionOperator.Contains;
             grdOrders_DesignTimeLayout.LayoutString = resources.GetString("grdOrders_DesignTimeLayout.LayoutString");
             this.grdOrders.DesignTimeLayout = grdOrders_DesignTimeLayout;
             this.grdOrders.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.grdOrders.FilterMode = (Janus.Windows.GridEX.FilterMode)2;
-            this.grdOrders.FilterRowUpdateMode = (Janus.Windows.GridEX.FilterRowUpdateMode)2;
+            this.grdOrders.FilterMode = Janus.Windows.GridEX.FilterMode.Automatic;
+            this.grdOrders.FilterRowUpdateMode = Janus.Windows.GridEX.FilterRowUpdateMode.WhenValueChanges;
             this.grdOrders.Font = new System.Drawing.Font("Tahoma", 9.75F);
             this.grdOrders.GroupByBoxVisible = false;
-            this.grdOrders.HeaderFormatStyle.TextAlignment = (Janus.Windows.GridEX.TextAlignment)2;
+            this.grdOrders.HeaderFormatStyle.TextAlignment = Janus.Windows.GridEX.TextAlignment.Center;
             this.grdOrders.Location = new System.Drawing.Point(0, 260);
             this.grdOrders.Margin = new System.Windows.Forms.Padding(3, 5, 3, 5);
             this.grdOrders.Name = "grdOrders";
             this.grdOrders.RecordNavigator = true;
             this.grdOrders.RowFormatStyle.BackColor = System.Drawing.SystemColors.Menu;
             this.grdOrders.RowFormatStyle.BackColorGradient = System.Drawing.Color.White;
-            this.grdOrders.RowHeaderContent = (Janus.Windows.GridEX.RowHeaderContent)3;
-            this.grdOrders.RowHeaders = (Janus.Windows.GridEX.InheritableBoolean)1;
+            this.grdOrders.RowHeaderContent = Janus.Windows.GridEX.RowHeaderContent.RowPosition;
+            this.grdOrders.RowHeaders = Janus.Windows.GridEX.InheritableBoolean.True;
             this.grdOrders.Size = new System.Drawing.Size(1006, 340);
             this.grdOrders.TabIndex = 25;
             this.grdOrders.TableHeaderFormatStyle.BackColor = System.Drawing.Color.White;
             this.grdOrders.TableHeaderFormatStyle.BackColorGradient = System.Drawing.Color.White;
-            this.grdOrders.TableHeaders = (Janus.Windows.GridEX.InheritableBoolean)0;
-            this.grdOrders.TotalRow = (Janus.Windows.GridEX.InheritableBoolean)1;
-            this.grdOrders.TotalRowPosition = (Janus.Windows.GridEX.TotalRowPosition)1;
-            this.grdOrders.VisualStyle = (Janus.Windows.GridEX.VisualStyle)2;
-            this.grdOrders.VisualStyleAreas.HeadersStyle = (Janus.Windows.GridEX.VisualStyle)2;
-            this.grdOrders.VisualStyleAreas.ScrollBarsStyle = (Janus.Windows.GridEX.VisualStyle)2;
+            this.grdOrders.TableHeaders = Janus.Windows.GridEX.InheritableBoolean.Default;
+            this.grdOrders.TotalRow = Janus.Windows.GridEX.InheritableBoolean.True;
+            this.grdOrders.TotalRowPosition = Janus.Windows.GridEX.TotalRowPosition.BottomFixed;
+            this.grdOrders.VisualStyle = Janus.Windows.GridEX.VisualStyle.Office2007;
+            this.grdOrders.VisualStyleAreas.HeadersStyle = Janus.Windows.GridEX.VisualStyle.Office2007;
+            this.grdOrders.VisualStyleAreas.ScrollBarsStyle = Janus.Windows.GridEX.VisualStyle.Office2007;
             // 
             // InvBS
             // 
