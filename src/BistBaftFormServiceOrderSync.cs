@@ -499,7 +499,7 @@ namespace WebShopSync
 
             m_CurrentSaleRequestMaster.GBranchID = new Guid(txtBranchCode.Tag.ToString());
             m_CurrentSaleRequestMaster.ReceiptTypeCode = 1;
-            m_CurrentSaleRequestMaster.SaleRequestStatusCode = 1;
+            m_CurrentSaleRequestMaster.SaleRequestStatusCode = (int)BuyAndSale.Tools.SaleRequestStatusEnum.Sabt_Shodeh;
             m_CurrentSaleRequestMaster.SaleRequestStatusName = "ثبت شده";
             m_CurrentSaleRequestMaster.TypeSaleCode = 1;
             m_CurrentSaleRequestMaster.TransferLocationCode = 3;
@@ -545,7 +545,7 @@ namespace WebShopSync
                 m_CurrentSaleRequestDetail.RadyabiNo = "";
                 m_CurrentSaleRequestDetail.SecUnitPrice = 0;
                 m_CurrentSaleRequestDetail.SecUnitQuantity = 0;
-                m_CurrentSaleRequestDetail.SaleRequestDetailStatusCode = 1;
+                m_CurrentSaleRequestDetail.SaleRequestDetailStatusCode = (int)BuyAndSale.Tools.SaleRequestDetailStatusEnum.Sabt_Shode;
                 m_CurrentSaleRequestDetail.SefareshNo = "";
                 if (chkTaxes.Checked)
                     m_CurrentSaleRequestDetail.UnitPrice = (int)(orderdetail.price * Coef * 100 / 110);
@@ -558,7 +558,7 @@ namespace WebShopSync
                 if (orderdetail.discount > 0 && txtDiscount.Text != "")
                 {
                     SaleRequestDetailElementModel discountElement = new SaleRequestDetailElementModel();
-                    discountElement.CalcKindCode = 4; //ROWElementType.SUBTRACT;
+                    discountElement.CalcKindCode = (int)ElementKind.discount;
                     discountElement.ElementPrice = (long)(orderdetail.discount * Coef);
                     // Percent of the line's QFPrice; a zero QFPrice makes this division throw.
                     discountElement.ElementPercent = 100 * (orderdetail.discount * Coef) / m_CurrentSaleRequestDetail.QFPrice;
@@ -572,7 +572,7 @@ namespace WebShopSync
                 if (chkTax.Checked)
                 {
                     SaleRequestDetailElementModel taxElement = new SaleRequestDetailElementModel();
-                    taxElement.CalcKindCode = 3;//ROWElementType.ADD;
+                    taxElement.CalcKindCode = (int)ElementKind.tax;
                     // Tax is 10% of the price after discount: (100,000 - 5,000) * 10 / 100 =
                     // 9,500.
                     taxElement.ElementPrice = (long)((m_CurrentSaleRequestDetail.QFPrice - m_CurrentSaleRequestDetail.Discount) * 10 / 100);
@@ -691,7 +691,7 @@ namespace WebShopSync
                 if (orderdetail.discount > 0 && txtDiscount.Text != "")
                 {
                     SaleFactorDetailElementModel discountElement = new SaleFactorDetailElementModel();
-                    discountElement.CalcKindCode = 4; //ROWElementType.SUBTRACT;
+                    discountElement.CalcKindCode = (int)ElementKind.discount;
                     discountElement.ElementPrice = (long)(orderdetail.discount * Coef);
                     discountElement.ElementPercent = 100 * (orderdetail.discount * Coef) / m_CurrentSaleFactorDetail.QFPrice;
                     discountElement.GElementID = new Guid(txtDiscount.Tag.ToString());
@@ -703,7 +703,7 @@ namespace WebShopSync
                 if (chkTax.Checked)
                 {
                     SaleFactorDetailElementModel taxElement = new SaleFactorDetailElementModel();
-                    taxElement.CalcKindCode = 3;//ROWElementType.ADD;
+                    taxElement.CalcKindCode = (int)ElementKind.tax;
                     taxElement.ElementPrice = (long)((m_CurrentSaleFactorDetail.QFPrice - m_CurrentSaleFactorDetail.Discount) * 10 / 100);
                     taxElement.ElementPercent = 10;
                     taxElement.GElementID = new Guid(txtTax.Tag.ToString());
@@ -761,7 +761,7 @@ namespace WebShopSync
 
                 // Saved without an accounting voucher first; the voucher is made only when status
                 // is true.
-                m_CurrentSaleFactorMaster = objBLL.Insert_Update_WithoutSanad(m_CurrentSaleFactorMaster, 1, "");
+                m_CurrentSaleFactorMaster = objBLL.Insert_Update_WithoutSanad(m_CurrentSaleFactorMaster, (byte)CFormTools.FormStatus.New, "");
 
                 if (status)
                 {
@@ -857,7 +857,7 @@ namespace WebShopSync
                 if (orderdetail.discount > 0 && txtDiscount.Text != "")
                 {
                     PreFactorDetailElementModel discountElement = new PreFactorDetailElementModel();
-                    discountElement.CalcKindCode = 4; //ROWElementType.SUBTRACT;
+                    discountElement.CalcKindCode = (int)ElementKind.discount;
                     discountElement.ElementPrice = (long)(orderdetail.discount * Coef);
                     discountElement.ElementPercent = 100 * (orderdetail.discount * Coef) / m_CurrentSaleFactorDetail.QFPrice;
                     discountElement.GElementID = new Guid(txtDiscount.Tag.ToString());
@@ -869,7 +869,7 @@ namespace WebShopSync
                 if (chkTax.Checked)
                 {
                     PreFactorDetailElementModel taxElement = new PreFactorDetailElementModel();
-                    taxElement.CalcKindCode = 3;//ROWElementType.ADD;
+                    taxElement.CalcKindCode = (int)ElementKind.tax;
                     taxElement.ElementPrice = (long)((m_CurrentSaleFactorDetail.QFPrice - m_CurrentSaleFactorDetail.Discount) * 10 / 100);
                     taxElement.ElementPercent = 10;
                     taxElement.GElementID = new Guid(txtTax.Tag.ToString());
@@ -1327,7 +1327,7 @@ namespace WebShopSync
             if (this.IsWorking || txtBranchCode.Text == "") return;
 
             Guid GBranchID = new Guid(txtBranchCode.Tag.ToString());
-            FormSaleElementSelect objForm = new FormSaleElementSelect(GBranchID, 0, 0, "", 4, new List<PreFactorDetailElementModel>(), 1);
+            FormSaleElementSelect objForm = new FormSaleElementSelect(GBranchID, 0, 0, "", (byte)ElementKind.discount, new List<PreFactorDetailElementModel>(), (int)ElementReturn.OneElement);
             if (objForm.ShowDialog() == DialogResult.OK)
             {
                 txtDiscount.Text = objForm.drv["SaleElementsID"].ToString();
@@ -1342,7 +1342,7 @@ namespace WebShopSync
             if (this.IsWorking || txtBranchCode.Text == "") return;
 
             Guid GBranchID = new Guid(txtBranchCode.Tag.ToString());
-            FormSaleElementSelect objForm = new FormSaleElementSelect(GBranchID, 0, 0, "", 3, new List<PreFactorDetailElementModel>(), 1);
+            FormSaleElementSelect objForm = new FormSaleElementSelect(GBranchID, 0, 0, "", (byte)ElementKind.tax, new List<PreFactorDetailElementModel>(), (int)ElementReturn.OneElement);
             if (objForm.ShowDialog() == DialogResult.OK)
             {
                 txtTax.Text = objForm.drv["SaleElementsID"].ToString();

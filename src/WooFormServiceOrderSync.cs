@@ -622,7 +622,7 @@ namespace WebShopSync
 
 
             m_CurrentSaleRequestMaster.ReceiptTypeCode = 1;
-            m_CurrentSaleRequestMaster.SaleRequestStatusCode = 1;
+            m_CurrentSaleRequestMaster.SaleRequestStatusCode = (int)BuyAndSale.Tools.SaleRequestStatusEnum.Sabt_Shodeh;
             m_CurrentSaleRequestMaster.SaleRequestStatusName = "ثبت شده";
             m_CurrentSaleRequestMaster.TypeSaleCode = 1;
             m_CurrentSaleRequestMaster.TransferLocationCode = 3;
@@ -676,7 +676,7 @@ namespace WebShopSync
                 mdl.RadyabiNo = "";
                 mdl.SecUnitPrice = 0;
                 mdl.SecUnitQuantity = 0;
-                mdl.SaleRequestDetailStatusCode = 1;
+                mdl.SaleRequestDetailStatusCode = (int)BuyAndSale.Tools.SaleRequestDetailStatusEnum.Sabt_Shode;
                 mdl.SefareshNo = "";
                 // With the tax option on, site prices are taken as including 10 percent tax, and net
                 // is gross * 100 / 110. For example, 11,000 toman * 10 = 110,000 rial becomes a net
@@ -691,7 +691,7 @@ namespace WebShopSync
                 if (orderDetail.Discount > 0 && txtDiscount.Text != "")
                 {
                     var elm3 = new SaleRequestDetailElementModel();
-                    elm3.CalcKindCode = 4; //for discount            
+                    elm3.CalcKindCode = (int)ElementKind.discount;
                     elm3.ElementPrice = (long)(orderDetail.Discount * orderDetail.quantity.Value * RialZarib);
                     elm3.ElementPercent = 100 * (orderDetail.Discount * orderDetail.quantity.Value * RialZarib) / (decimal)mdl.QFPrice;
                     elm3.GElementID = new Guid(txtDiscount.Tag.ToString());
@@ -703,7 +703,7 @@ namespace WebShopSync
                 if (chkTax.Checked)
                 {
                     var elm3 = new SaleRequestDetailElementModel();
-                    elm3.CalcKindCode = 3; //for tax and avarez
+                    elm3.CalcKindCode = (int)ElementKind.tax;
                     // Tax is 10 percent of the discounted amount, truncated by the cast to long.
                     // For example, QFPrice 100,000 minus discount 5,000 gives 9,500.
                     elm3.ElementPrice = (long)(((decimal)mdl.QFPrice - (decimal)mdl.Discount) * 10 / 100);
@@ -738,11 +738,11 @@ namespace WebShopSync
                 // Shipping is also treated as tax-inclusive when the tax option is on. For example,
                 // 3,300 toman * 10 = 33,000 rial gives a net of 30,000.
                 mdl.UnitPrice = (int)(order.shipping_total.Value * RialZarib * (chkTax.Checked ? 100 : 110) / 110);
-                mdl.SaleRequestDetailStatusCode = 1;
+                mdl.SaleRequestDetailStatusCode = (int)BuyAndSale.Tools.SaleRequestDetailStatusEnum.Sabt_Shode;
                 if (chkTax.Checked)
                 {
                     var elm3 = new SaleRequestDetailElementModel();
-                    elm3.CalcKindCode = 3; //for tax and avarez
+                    elm3.CalcKindCode = (int)ElementKind.tax;
                     // Shipping tax is taken as gross minus net rather than 10 percent of net, so
                     // the two always add back to the site shipping amount. In the 33,000 example
                     // the tax is 3,000.
@@ -872,7 +872,7 @@ namespace WebShopSync
                 if (orderDetail.Discount > 0 && txtDiscount.Text != "")
                 {
                     var elm3 = new SaleFactorDetailElementModel();
-                    elm3.CalcKindCode = 4; //for discount            
+                    elm3.CalcKindCode = (int)ElementKind.discount;
                     // The invoice discount is per row (unit discount * quantity), as in RegOrder.
                     // For example, 1,000 * 3 * 10 = 30,000 rial.
                     elm3.ElementPrice = (long)(orderDetail.Discount * orderDetail.quantity.Value * RialZarib);
@@ -885,7 +885,7 @@ namespace WebShopSync
                 if (chkTax.Checked)
                 {
                     var elm3 = new SaleFactorDetailElementModel();
-                    elm3.CalcKindCode = 3; //for tax and avarez
+                    elm3.CalcKindCode = (int)ElementKind.tax;
                     elm3.ElementPrice = (long)(((decimal)mo.QFPrice - mo.Discount) * 10 / 100);
                     elm3.ElementPercent = 10;
                     elm3.GElementID = new Guid(txtTax.Tag.ToString());
