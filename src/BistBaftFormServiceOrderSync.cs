@@ -639,7 +639,7 @@ namespace WebShopSync
             m_CurrentSaleFactorMaster.ShowCustomerDebit = false;
             m_CurrentSaleFactorMaster.CustomerDebit = 0;
 
-            m_CurrentSaleFactorMaster.SendWaysCode = (byte)1;
+            m_CurrentSaleFactorMaster.SendWaysCode = 1;
             m_CurrentSaleFactorMaster.SumTotalPrice = (long)orderdetailToSaveInTorrevan.Sum(p => p.price * p.quantity) * Coef;
             m_CurrentSaleFactorMaster.SaleFactorDescript1 = order.user.name + order.user.family + Environment.NewLine + order.user.phone + Environment.NewLine + order.user.address;
             if (m_CurrentSaleFactorMaster.SaleFactorDescript2 == null) m_CurrentSaleFactorMaster.SaleFactorDescript2 = "";
@@ -698,7 +698,7 @@ namespace WebShopSync
                     m_CurrentSaleFactorDetail.ListSaleFactorElementModel4.Add(discountElement);
                 }
 
-                m_CurrentSaleFactorDetail.Discount = (decimal)m_CurrentSaleFactorDetail.ListSaleFactorElementModel4.Sum(p => p.ElementPrice);
+                m_CurrentSaleFactorDetail.Discount = m_CurrentSaleFactorDetail.ListSaleFactorElementModel4.Sum(p => p.ElementPrice);
 
                 if (chkTax.Checked)
                 {
@@ -711,7 +711,7 @@ namespace WebShopSync
                 }
 
 
-                m_CurrentSaleFactorDetail.OtherCost = (decimal)m_CurrentSaleFactorDetail.ListSaleFactorElementModel3.Sum(p => p.ElementPrice);
+                m_CurrentSaleFactorDetail.OtherCost = m_CurrentSaleFactorDetail.ListSaleFactorElementModel3.Sum(p => p.ElementPrice);
 
                 m_CurrentSaleFactorDetail.GInvID = new Guid(cmbInv.SelectedValue.ToString());
                 m_CurrentSaleFactorDetail.SefareshNo = "";
@@ -733,10 +733,10 @@ namespace WebShopSync
             {
                 // pkTotalPrice and PayedTotalPrice are always 0 here, so every share is 0; a zero
                 // PayedValue would make this divide by zero.
-                OtherCostValue = (decimal)row.TotalPrice * pkTotalPrice / PayedValue;
+                OtherCostValue = row.TotalPrice * pkTotalPrice / PayedValue;
                 OtherCost += (long)OtherCostValue;
                 row.OtherCost_Koli = (long)OtherCostValue;
-                DiscountValue = (decimal)row.TotalPrice * PayedTotalPrice / PayedValue;//تخفیف
+                DiscountValue = row.TotalPrice * PayedTotalPrice / PayedValue;//تخفیف
                 Discount += (long)DiscountValue;
                 row.Discount_Koli = (long)DiscountValue;
             }
@@ -892,7 +892,7 @@ namespace WebShopSync
             if (order.shipping_cost > 0)
             {
                 PreFactorElementModel m_CurrentSaleFactorDetail_2 = new PreFactorElementModel();
-                m_CurrentSaleFactorDetail_2.ElementPrice = (decimal)(order.shipping_cost * Coef);
+                m_CurrentSaleFactorDetail_2.ElementPrice = order.shipping_cost * Coef;
                 m_CurrentSaleFactorDetail_2.GSaleElementID = new Guid("5A606086-DFC0-4F29-8699-4F471531D5A2");//foroushe internetie
                 lstPreFactorElementModel.Add(m_CurrentSaleFactorDetail_2);
 
@@ -993,9 +993,9 @@ namespace WebShopSync
             m_CurrentDaryaft.OtherGTafzilID = new Guid(txtCreditTafzil.Tag.ToString());
             m_CurrentDaryaft.FishPrice = 0;
             m_CurrentDaryaft.CashPrice = 0;
-            m_CurrentDaryaft.OtherPrice = (decimal)m_CurrentSaleFactorMaster.SumTotalPrice;
-            m_CurrentDaryaft.TotalPrice = (decimal)m_CurrentSaleFactorMaster.SumTotalPrice;
-            m_CurrentDaryaft.TotPrice = (decimal)m_CurrentSaleFactorMaster.SumTotalPrice;
+            m_CurrentDaryaft.OtherPrice = m_CurrentSaleFactorMaster.SumTotalPrice;
+            m_CurrentDaryaft.TotalPrice = m_CurrentSaleFactorMaster.SumTotalPrice;
+            m_CurrentDaryaft.TotPrice = m_CurrentSaleFactorMaster.SumTotalPrice;
             m_CurrentDaryaft.CreatedBy = CGlobalValue.GuCode;
             m_CurrentDaryaft.CreatedDate = AHelper.ToShamsi(DateTime.Now);
             m_CurrentDaryaft.LastUpdatedDate = "";

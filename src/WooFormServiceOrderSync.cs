@@ -693,7 +693,7 @@ namespace WebShopSync
                     var elm3 = new SaleRequestDetailElementModel();
                     elm3.CalcKindCode = (int)ElementKind.discount;
                     elm3.ElementPrice = (long)(orderDetail.Discount * orderDetail.quantity.Value * RialZarib);
-                    elm3.ElementPercent = 100 * (orderDetail.Discount * orderDetail.quantity.Value * RialZarib) / (decimal)mdl.QFPrice;
+                    elm3.ElementPercent = 100 * (orderDetail.Discount * orderDetail.quantity.Value * RialZarib) / mdl.QFPrice;
                     elm3.GElementID = new Guid(txtDiscount.Tag.ToString());
                     mdl.ListSaleRequestElementModel4.Add(elm3);
                 }
@@ -706,7 +706,7 @@ namespace WebShopSync
                     elm3.CalcKindCode = (int)ElementKind.tax;
                     // Tax is 10 percent of the discounted amount, truncated by the cast to long.
                     // For example, QFPrice 100,000 minus discount 5,000 gives 9,500.
-                    elm3.ElementPrice = (long)(((decimal)mdl.QFPrice - (decimal)mdl.Discount) * 10 / 100);
+                    elm3.ElementPrice = (long)((mdl.QFPrice - mdl.Discount) * 10 / 100);
                     elm3.ElementPercent = 10;
                     elm3.GElementID = new Guid(txtTax.Tag.ToString());
                     mdl.ListSaleRequestElementModel3.Add(elm3);
@@ -809,7 +809,7 @@ namespace WebShopSync
             m_CurrentSaleFactorMaster.TotPrice = (long)order.total.Value * RialZarib;
             m_CurrentSaleFactorMaster.ShowCustomerDebit = false;
             m_CurrentSaleFactorMaster.CustomerDebit = 0;
-            m_CurrentSaleFactorMaster.SendWaysCode = (byte) 1;
+            m_CurrentSaleFactorMaster.SendWaysCode = 1;
             m_CurrentSaleFactorMaster.SumTotalPrice = (long)order.total.Value * RialZarib;
             m_CurrentSaleFactorMaster.SaleFactorDescript1 = order.billing.first_name + order.billing.last_name + Environment.NewLine +
                                                     order.billing.phone + Environment.NewLine + order.billing.address_1;
@@ -824,8 +824,8 @@ namespace WebShopSync
             m_CurrentSaleFactorMaster.OkDate = "";
             // The status set earlier is overwritten here with the waiting status, and the amount
             // basis is marked as pre-invoice.
-            m_CurrentSaleFactorMaster.SaleFactorStatusCode = (byte)(int)DocumentStatus.Waiting;
-            m_CurrentSaleFactorMaster.MabnaKind = (byte)(int)FactorMablagh.PreFactor;
+            m_CurrentSaleFactorMaster.SaleFactorStatusCode = (byte)DocumentStatus.Waiting;
+            m_CurrentSaleFactorMaster.MabnaKind = (byte)FactorMablagh.PreFactor;
             m_CurrentSaleFactorMaster.GMabnaOperID = new Guid();
             m_CurrentSaleFactorMaster.HaveActivity = false;
             m_CurrentSaleFactorMaster.LstSaleFactorDetail = new List<SaleFactorDetailModel>();
@@ -876,32 +876,32 @@ namespace WebShopSync
                     // The invoice discount is per row (unit discount * quantity), as in RegOrder.
                     // For example, 1,000 * 3 * 10 = 30,000 rial.
                     elm3.ElementPrice = (long)(orderDetail.Discount * orderDetail.quantity.Value * RialZarib);
-                    elm3.ElementPercent = 100 * (orderDetail.Discount * orderDetail.quantity.Value * RialZarib) / (decimal)mo.QFPrice;
+                    elm3.ElementPercent = 100 * (orderDetail.Discount * orderDetail.quantity.Value * RialZarib) / mo.QFPrice;
                     elm3.GElementID = new Guid(txtDiscount.Tag.ToString());
                     mo.ListSaleFactorElementModel4.Add(elm3);
                 }
-                mo.Discount = (decimal) mo.ListSaleFactorElementModel4.Sum(p => p.ElementPrice);
+                mo.Discount = mo.ListSaleFactorElementModel4.Sum(p => p.ElementPrice);
 
                 if (chkTax.Checked)
                 {
                     var elm3 = new SaleFactorDetailElementModel();
                     elm3.CalcKindCode = (int)ElementKind.tax;
-                    elm3.ElementPrice = (long)(((decimal)mo.QFPrice - mo.Discount) * 10 / 100);
+                    elm3.ElementPrice = (long)((mo.QFPrice - mo.Discount) * 10 / 100);
                     elm3.ElementPercent = 10;
                     elm3.GElementID = new Guid(txtTax.Tag.ToString());
                     mo.ListSaleFactorElementModel3.Add(elm3);
                 }
                 // OtherCost is taken from the tax elements so the row total below can be compared
                 // with the site total.
-                mo.OtherCost = (decimal) mo.ListSaleFactorElementModel3.Sum(p => p.ElementPrice);
+                mo.OtherCost = mo.ListSaleFactorElementModel3.Sum(p => p.ElementPrice);
                 // When the computed row total differs from the site amount, the difference is
                 // spread over the quantity and added to the unit price. For example, a site total
                 // with tax of 220,000 rial against a computed 219,997 for quantity 3 adds 1 to
                 // each unit.
-                if (((decimal)mo.QFPrice - mo.Discount + mo.OtherCost) != 
-                    ((mo.Quantity * (decimal)orderDetail.subtotal + (decimal)orderDetail.total_tax - (decimal)orderDetail.Discount) * RialZarib))
+                if ((mo.QFPrice - mo.Discount + mo.OtherCost) != 
+                    ((mo.Quantity * (decimal)orderDetail.subtotal + (decimal)orderDetail.total_tax - orderDetail.Discount) * RialZarib))
                 {
-                    decimal kol = (((decimal)orderDetail.total + (decimal)orderDetail.total_tax) * RialZarib) - ((decimal)mo.QFPrice - mo.Discount + mo.OtherCost);
+                    decimal kol = (((decimal)orderDetail.total + (decimal)orderDetail.total_tax) * RialZarib) - (mo.QFPrice - mo.Discount + mo.OtherCost);
                     // Dividing by quantity can leave a fraction, so the adjusted unit price need
                     // not be a whole number.
                     decimal op = kol / mo.Quantity;
@@ -958,11 +958,11 @@ namespace WebShopSync
 
             foreach (SaleFactorDetailModel it in m_CurrentSaleFactorMaster.LstSaleFactorDetail)
             {
-                itotalsumsitepriceWithOthercost = ((decimal)it.TotalPrice * totalsumrialpriceWithOthercost / UnitPriceShipping);
+                itotalsumsitepriceWithOthercost = (it.TotalPrice * totalsumrialpriceWithOthercost / UnitPriceShipping);
                 totalsumsitepriceWithOthercost += (long)itotalsumsitepriceWithOthercost;
                 it.OtherCost_Koli = (long)itotalsumsitepriceWithOthercost;
                 //
-                itotalsumsitepriceWithDiscount = ((decimal)it.TotalPrice * totalsumrialpriceWithDiscount / UnitPriceShipping);
+                itotalsumsitepriceWithDiscount = (it.TotalPrice * totalsumrialpriceWithDiscount / UnitPriceShipping);
                 totalsumsitepriceWithDiscount += (long)itotalsumsitepriceWithDiscount;
                 it.Discount_Koli = (long)itotalsumsitepriceWithDiscount;
             }
@@ -1095,9 +1095,9 @@ namespace WebShopSync
             newDaryaft.OtherGTafzilID = new Guid(txtCreditTafzil.Tag.ToString());
             newDaryaft.FishPrice = 0;
             newDaryaft.CashPrice = 0;
-            newDaryaft.OtherPrice = (decimal)m_CurrentSaleFactorMaster.SumTotalPrice;
-            newDaryaft.TotalPrice = (decimal)m_CurrentSaleFactorMaster.SumTotalPrice;
-            newDaryaft.TotPrice = (decimal)m_CurrentSaleFactorMaster.SumTotalPrice;
+            newDaryaft.OtherPrice = m_CurrentSaleFactorMaster.SumTotalPrice;
+            newDaryaft.TotalPrice = m_CurrentSaleFactorMaster.SumTotalPrice;
+            newDaryaft.TotPrice = m_CurrentSaleFactorMaster.SumTotalPrice;
             newDaryaft.CreatedBy = CGlobalValue.GuCode;
             newDaryaft.CreatedDate = AHelper.ToShamsi(DateTime.Now);
             newDaryaft.LastUpdatedDate = "";
