@@ -170,9 +170,8 @@ namespace WebShopSync
                     myDictionary.Add("from", fromDate.Trim().Replace("/", "-"));
                     myDictionary.Add("to", toDate.Trim().Replace("/", "-"));
                     Guid GBranchID = new Guid(txtBranchCode.Tag.ToString());
-                    string OrderIdList = "";
                     //فیلتر لیست سفارشات
-                    OrderIdList = WebShopDAL.FilterIds(txtFromDate.Text, txtToDate.Text, GBranchID);
+                    string OrderIdList = WebShopDAL.FilterIds(txtFromDate.Text, txtToDate.Text, GBranchID);
                     lblStatus.Text = $"خواندن اطلاعات سفارشات";
                     Application.DoEvents();
                     List<string> idlist = OrderIdList.Split(',').ToList();
@@ -530,7 +529,6 @@ namespace WebShopSync
             m_CurrentSaleRequestMaster.GVisitorID = default(Guid);
 
             //ثبت کالاها
-            m_CurrentSaleRequestDetail = new SaleRequestDetailModel();
             m_CurrentSaleRequestMaster.LstSaleRequestDetail = new List<SaleRequestDetailModel>();
             foreach (var orderdetail in orderdetailToSaveInTorrevan)
             {
@@ -587,14 +585,11 @@ namespace WebShopSync
                 m_CurrentSaleRequestMaster.LstSaleRequestDetail.Add(m_CurrentSaleRequestDetail);
             }
 
-            string ShortDescr = "";
             SaleRequestMasterBLL m_BL = new SaleRequestMasterBLL();
             lblStatus.Text = $"در حال ذخیره سفارش شماره :{order.id.ToString()}";
             Application.DoEvents();
 
-            Guid id = m_BL.Insert(m_CurrentSaleRequestMaster, ShortDescr);
-
-            return id;
+            return m_BL.Insert(m_CurrentSaleRequestMaster, "");
         }
 
         /// <param name="status"> وضعیت فاکتور نهایی قطعی یا غیر قطعی</param>
@@ -907,7 +902,7 @@ namespace WebShopSync
                 // saving fails.
                 m_CurrentSaleFactorMaster.PreFactorNo = SaleRequestNo = PreFactorMasterDAL.SelectNextNo(m_CurrentSaleFactorMaster.AccYear, false);
                 m_CurrentSaleFactorMaster.GPreFactorMasterID = Guid.NewGuid();
-                Guid id = object1.InsertWithId(m_CurrentSaleFactorMaster, "");
+                object1.InsertWithId(m_CurrentSaleFactorMaster, "");
                 m_CurrentSaleFactorMaster = object1.Select(m_CurrentSaleFactorMaster, "");
             }
             catch (Exception Ex)
@@ -928,8 +923,7 @@ namespace WebShopSync
         Guid RegDaryaft(SaleFactorMasterModel m_CurrentSaleFactorMaster,
             Guid GSubDetailID)
         {
-            List<SaleFactorGhestModel> GhestList = new List<SaleFactorGhestModel>();
-            GhestList = SaleFactorGhestDAL.SelectAllBySaleFactorMasterID(m_CurrentSaleFactorMaster.GSaleFactorMasterID);
+            List<SaleFactorGhestModel> GhestList = SaleFactorGhestDAL.SelectAllBySaleFactorMasterID(m_CurrentSaleFactorMaster.GSaleFactorMasterID);
             DaryaftModel m_CurrentDaryaft = new DaryaftModel();
             m_CurrentDaryaft.GDaryaftID = GhestList.Select(p => p.GDaryaftID).FirstOrDefault();
             lblStatus.Text = "در حال بارگیری دریافت شماره : ";
@@ -1029,8 +1023,7 @@ namespace WebShopSync
         /// </summary>
         public void CreateGhest(SaleFactorMasterModel m_CurrentSaleFactorMaster)
         {
-            Guid GDaryaftID;
-            GDaryaftID = default(Guid);
+            Guid GDaryaftID = default(Guid);
             // Old installments are deleted first so running this again does not duplicate them.
             SaleFactorGhestDAL.DeleteBySaleFactorMasterID(m_CurrentSaleFactorMaster.GSaleFactorMasterID);
             List<SanadradModel> LstSanadrad = SanadradData.SelectAll(m_CurrentSaleFactorMaster.GSanadID, "PriceKind, SanadradId");
@@ -1065,8 +1058,7 @@ namespace WebShopSync
 
         Guid GetGKalaID(Product item)
         {
-            Guid GKalaID = WebShopDAL.SelectGKalaIDByWebShopID20Baf(item);
-            return GKalaID;
+            return WebShopDAL.SelectGKalaIDByWebShopID20Baf(item);
         }
 
         /// <summary>
@@ -1296,9 +1288,8 @@ namespace WebShopSync
             }
             else
             {
-                Guid GCustomerID = WebShopDAL.SelectGCustomerByWebShopID20Baft(orderModel,
+                return WebShopDAL.SelectGCustomerByWebShopID20Baft(orderModel,
                     GCustGroupID, GDetailID);
-                return GCustomerID;
             }
         }
 

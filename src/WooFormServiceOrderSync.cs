@@ -231,10 +231,9 @@ namespace WebShopSync
 				dicFilter.Add("status", "completed,on-hold");
 
 				Guid gBranchID = new Guid(txtBranchCode.Tag.ToString());
-				string ids = "";
 				// Ids of orders already registered for this branch in the same date range, as a
 				// comma-separated string. An empty string means nothing is recorded yet.
-				ids = WebShopDAL.FilterIds(txtFromDate.Text, txtToDate.Text, gBranchID);
+				string ids = WebShopDAL.FilterIds(txtFromDate.Text, txtToDate.Text, gBranchID);
 
 				lblStatus.Text = "واکشی اطلاعات سفارشات";
 				Application.DoEvents();
@@ -659,7 +658,6 @@ namespace WebShopSync
 
             #region Detail Section
 
-            mdl = new SaleRequestDetailModel();
 
             m_CurrentSaleRequestMaster.LstSaleRequestDetail = new List<SaleRequestDetailModel>();
 
@@ -717,8 +715,7 @@ namespace WebShopSync
                 m_CurrentSaleRequestMaster.LstSaleRequestDetail.Add(mdl);
             }
             #region حمل و نقل
-            string srService = "";
-            srService = order.shipping.address_1;
+            string srService = order.shipping.address_1;
             // Shipping becomes its own service row only when the order has a positive shipping
             // total and the shipping option is on.
             if (order.shipping_total.HasValue && order.shipping_total.Value > 0 && chkHaml.Checked)
@@ -759,8 +756,7 @@ namespace WebShopSync
             lblStatus.Text = "در حال ذخیره سفارش شماره :" + order.id.ToString();
             Application.DoEvents();
 
-            Guid result = smBLL.Insert(m_CurrentSaleRequestMaster);
-            return result;
+            return smBLL.Insert(m_CurrentSaleRequestMaster);
             #endregion
             #endregion
         }
@@ -918,8 +914,7 @@ namespace WebShopSync
             }
             #region حمل و نقل
 
-            string srService = "";
-            srService = order.billing.address_1;
+            string srService = order.billing.address_1;
             // Named for shipping but holds the whole order total in rial. It is the divisor when
             // shares are spread over rows below.
             decimal UnitPriceShipping = order.total.Value * RialZarib;
@@ -1017,8 +1012,7 @@ namespace WebShopSync
         /// </summary>
         private Guid RegDaryaft(SaleFactorMasterModel m_CurrentSaleFactorMaster, Guid GSubDetailID)
         {
-            var m_SaleFactorGhestList = new List<SaleFactorGhestModel>();
-            m_SaleFactorGhestList = SaleFactorGhestDAL.SelectAllBySaleFactorMasterID(m_CurrentSaleFactorMaster.GSaleFactorMasterID);
+            var m_SaleFactorGhestList = SaleFactorGhestDAL.SelectAllBySaleFactorMasterID(m_CurrentSaleFactorMaster.GSaleFactorMasterID);
             // An invoice without instalment rows gets no receipt; this is logged, and the invoice
             // stays registered and recorded.
             if (m_SaleFactorGhestList.Count == 0)
@@ -1177,8 +1171,7 @@ namespace WebShopSync
         }
         private Guid GetGKalaID(OrderLineItems item)
         {
-            var GKalaID = WebShopDAL.SelectGKalaIDByWebShopIDWoo(item, wc);
-            return GKalaID;
+            return WebShopDAL.SelectGKalaIDByWebShopIDWoo(item, wc);
         }
         /// <summary>
         /// Validates every setting the cycle depends on before saving settings and starting the
@@ -1626,8 +1619,7 @@ namespace WebShopSync
             }
             else
             {
-                var GCustomerID = WebShopDAL.SelectGCustomerByWebShopIDWoo(id_customer.Value, GCustGroupID, GDetailID, wc);
-                return GCustomerID;
+                return WebShopDAL.SelectGCustomerByWebShopIDWoo(id_customer.Value, GCustGroupID, GDetailID, wc);
             }
         }
         #endregion
