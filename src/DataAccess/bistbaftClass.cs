@@ -11,9 +11,7 @@ namespace WebShopSync.DataAccess
         /// </summary>
         internal static void CreateTableBistBaft()
         {
-            string ssql = string.Empty;
-
-            ssql = @"
+            string ssql = @"
 IF NOT EXISTS (SELECT * FROM sysobjects WHERE name='BistBaft' and xtype='U')
 
 Create Table BistBaft(
@@ -22,8 +20,7 @@ Create Table BistBaft(
                                 preFactorDate nvarchar(50)
                               )";
 
-            System.Data.SqlClient.SqlCommand oSqlCommand = new System.Data.SqlClient.SqlCommand();
-            oSqlCommand = DpaConnectionManager.ConfigureCommand(null, null, "");
+            System.Data.SqlClient.SqlCommand oSqlCommand = DpaConnectionManager.ConfigureCommand(null, null, "");
             oSqlCommand.CommandText = ssql;
             // Any failure is swallowed, so a missing table shows up later as empty selects or
             // failed inserts.
@@ -47,9 +44,7 @@ Create Table BistBaft(
         /// </summary>
         internal static void AlterTableBistBaft()
         {
-            string ssql = string.Empty;
-
-            ssql = @"
+            string ssql = @"
 IF NOT EXISTS (
   SELECT * 
   FROM   sys.columns 
@@ -78,8 +73,7 @@ ALTER TABLE BistBaft ADD [lock] bit default(0) not null
 
 ";
 
-            System.Data.SqlClient.SqlCommand oSqlCommand = new System.Data.SqlClient.SqlCommand();
-            oSqlCommand = DpaConnectionManager.ConfigureCommand(null, null, "");
+            System.Data.SqlClient.SqlCommand oSqlCommand = DpaConnectionManager.ConfigureCommand(null, null, "");
             oSqlCommand.CommandText = ssql;
             try
             {
@@ -101,12 +95,9 @@ ALTER TABLE BistBaft ADD [lock] bit default(0) not null
         /// </summary>
         internal static void InsertBistBaft(long Id, int shippingCost, string preFactorDate)
         {
-            string ssql = string.Empty;
+            string ssql = @"Insert INTO  BistBaft (Id, shippingCost,preFactorDate) VALUES (@Id, @shippingCost ,@preFactorDate)";
 
-            ssql = @"Insert INTO  BistBaft (Id, shippingCost,preFactorDate) VALUES (@Id, @shippingCost ,@preFactorDate)";
-
-            System.Data.SqlClient.SqlCommand oSqlCommand = new System.Data.SqlClient.SqlCommand();
-            oSqlCommand = DpaConnectionManager.ConfigureCommand(null, null, "");
+            System.Data.SqlClient.SqlCommand oSqlCommand = DpaConnectionManager.ConfigureCommand(null, null, "");
             oSqlCommand.CommandText = ssql;
             oSqlCommand.Parameters.AddWithValue("Id", Id);
             oSqlCommand.Parameters.AddWithValue("shippingCost", shippingCost);
@@ -128,12 +119,9 @@ ALTER TABLE BistBaft ADD [lock] bit default(0) not null
         }
         internal static void UpdateBistBaftStatus(long Id, string errorLog)
         {
-            string ssql = string.Empty;
+            string ssql = @"Update BistBaft SET [Status] = 1 , ErrorLog = @ErrorLog WHERE Id = @ID";
 
-            ssql = @"Update BistBaft SET [Status] = 1 , ErrorLog = @ErrorLog WHERE Id = @ID";
-
-            System.Data.SqlClient.SqlCommand oSqlCommand = new System.Data.SqlClient.SqlCommand();
-            oSqlCommand = DpaConnectionManager.ConfigureCommand(null, null, "");
+            System.Data.SqlClient.SqlCommand oSqlCommand = DpaConnectionManager.ConfigureCommand(null, null, "");
             oSqlCommand.CommandText = ssql;
             oSqlCommand.Parameters.AddWithValue("Id", Id);
             oSqlCommand.Parameters.AddWithValue("ErrorLog", (object)errorLog ?? System.DBNull.Value);
@@ -157,12 +145,9 @@ ALTER TABLE BistBaft ADD [lock] bit default(0) not null
         /// </summary>
         internal static void DeleteBistBaft(long Id)
         {
-            string ssql = string.Empty;
+            string ssql = @"DELETE FROM BistBaft WHERE Id = @ID";
 
-            ssql = @"DELETE FROM BistBaft WHERE Id = @ID";
-
-            System.Data.SqlClient.SqlCommand oSqlCommand = new System.Data.SqlClient.SqlCommand();
-            oSqlCommand = DpaConnectionManager.ConfigureCommand(null, null, "");
+            System.Data.SqlClient.SqlCommand oSqlCommand = DpaConnectionManager.ConfigureCommand(null, null, "");
             oSqlCommand.CommandText = ssql;
             oSqlCommand.Parameters.AddWithValue("Id", Id);
 
@@ -187,11 +172,9 @@ ALTER TABLE BistBaft ADD [lock] bit default(0) not null
         /// </summary>
         internal static List<bistbaftModel> SelectAllBistBaftTop()
         {
-            string ssql = string.Empty;
-
             // The temp table keeps the set that is locked identical to the set that is returned.
             // Without it, a second TOP 10 could pick different rows.
-            ssql = @"
+            string ssql = @"
                         Select Top 10 * 
                         INTO #tmp
                         FROM BistBaft 
@@ -203,8 +186,7 @@ ALTER TABLE BistBaft ADD [lock] bit default(0) not null
                         
                         Drop Table #tmp";
 
-            System.Data.SqlClient.SqlCommand oSqlCommand = new System.Data.SqlClient.SqlCommand();
-            oSqlCommand = DpaConnectionManager.ConfigureCommand(null, null, "");
+            System.Data.SqlClient.SqlCommand oSqlCommand = DpaConnectionManager.ConfigureCommand(null, null, "");
             oSqlCommand.CommandText = ssql;
             System.Data.IDataReader oReader;
             List<bistbaftModel> bistbafts = new List<bistbaftModel>();
@@ -240,12 +222,9 @@ ALTER TABLE BistBaft ADD [lock] bit default(0) not null
         /// </summary>
         internal static List<bistbaftModel> SelectAllBistBaft()
         {
-            string ssql = string.Empty;
+            string ssql = @"Select * FROM BistBaft WHERE [Status] = 1";
 
-            ssql = @"Select * FROM BistBaft WHERE [Status] = 1";
-
-            System.Data.SqlClient.SqlCommand oSqlCommand = new System.Data.SqlClient.SqlCommand();
-            oSqlCommand = DpaConnectionManager.ConfigureCommand(null, null, "");
+            System.Data.SqlClient.SqlCommand oSqlCommand = DpaConnectionManager.ConfigureCommand(null, null, "");
             oSqlCommand.CommandText = ssql;
             System.Data.IDataReader oReader;
             List<bistbaftModel> bistbafts = new List<bistbaftModel>();
