@@ -177,8 +177,8 @@ namespace WebShopSync
                     List<string> idlist = OrderIdList.Split(',').ToList();
                     // The queue table is only refilled from the site when it is empty, so a run
                     // first finishes leftover queued orders before fetching a new date range.
-                    var datas = bistbaftClass.SelectAllBistBaftTop();
-                    if (datas.Count == 0)
+                    var queuedOrders = bistbaftClass.SelectAllBistBaftTop();
+                    if (queuedOrders.Count == 0)
                     {
                         // Every order in the range is queued with its id, shipping cost and
                         // pre-invoice date; details are fetched one by one later.
@@ -188,10 +188,10 @@ namespace WebShopSync
                         {
                             bistbaftClass.InsertBistBaft(item.id, item.shipping_cost, item.pre_factor_date);
                         }
-                        datas = bistbaftClass.SelectAllBistBaftTop();
+                        queuedOrders = bistbaftClass.SelectAllBistBaftTop();
                         // Nothing came back for the range, so both timers are restarted here
                         // (unless Stop was clicked) because this return skips the code after the try block.
-                        if (datas.Count == 0)
+                        if (queuedOrders.Count == 0)
                         {
                             lblStatus.Text = $"خواندن اطلاعات به پایان رسید لطفا منتظر مرحله بعد بمانید...";
                             Application.DoEvents();
@@ -204,16 +204,16 @@ namespace WebShopSync
 
 
                     // بروز سانی تمام سفارشات
-                    foreach (var orderMaster in datas)
+                    foreach (var orderMaster in queuedOrders)
                     {
                         //شماره سفارشات فاکتورهای ثبت شده
-                        TorrevanSaleRequestModel b = new TorrevanSaleRequestModel();
+                        TorrevanSaleRequestModel gridRow = new TorrevanSaleRequestModel();
                         //ثبت سفارش
-                        b.delivery_date = orderMaster.preFactorDate;
-                        b.InvoiceDate = orderMaster.preFactorDate;
-                        b.orderDate = orderMaster.preFactorDate;
-                        b.OrderId = orderMaster.Id;
-                        b.Payment = "";
+                        gridRow.delivery_date = orderMaster.preFactorDate;
+                        gridRow.InvoiceDate = orderMaster.preFactorDate;
+                        gridRow.orderDate = orderMaster.preFactorDate;
+                        gridRow.OrderId = orderMaster.Id;
+                        gridRow.Payment = "";
                         if (orderMaster == null)
                         {
                         }
@@ -222,26 +222,26 @@ namespace WebShopSync
                         else if (idlist.Exists(x => x.Trim() == orderMaster.Id.ToString().Trim()))
                         {
                             bistbaftClass.DeleteBistBaft(orderMaster.Id);
-                            b.SaleReqDesc = $"سفارش شماره {b.OrderId} قبلا ثبت شده است";
-                            bsOrders.Add(b);
+                            gridRow.SaleReqDesc = $"سفارش شماره {gridRow.OrderId} قبلا ثبت شده است";
+                            bsOrders.Add(gridRow);
                             grdOrders.Refetch();
                         }
                         else if (WebShopDAL.ExistBistBaft(orderMaster.Id))
                         {
                             bistbaftClass.DeleteBistBaft(orderMaster.Id);
-                            b.SaleReqDesc = $"سفارش شماره {b.OrderId} قبلا ثبت شده است";
-                            bsOrders.Add(b);
+                            gridRow.SaleReqDesc = $"سفارش شماره {gridRow.OrderId} قبلا ثبت شده است";
+                            bsOrders.Add(gridRow);
                             grdOrders.Refetch();
                         }
                         else
                         {
                             //واکشی جزئیات سفارش
-                            OrderModel or = new OrderModel();
+                            OrderModel siteOrder = new OrderModel();
                             try
                             {
                                 // A failed detail request leaves the order in the queue with its
                                 // error as status, so it is retried on a later run.
-                                or = factory.GetOrder(orderMaster.Id);
+                                siteOrder = factory.GetOrder(orderMaster.Id);
                             }
                             catch (Exception ex)
                             {
@@ -253,17 +253,17 @@ namespace WebShopSync
                                 continue;
                             }
                             //فاکتور پیدا نشده
-                            if (or == null)
+                            if (siteOrder == null)
                             {
-                                b.SaleReqDesc = $"امکان دریافت جزئیات سفارش شماره {b.OrderId} نیست";
-                                bistbaftClass.UpdateBistBaftStatus(orderMaster.Id, b.SaleReqDesc);
-                                bsOrders.Add(b);
+                                gridRow.SaleReqDesc = $"امکان دریافت جزئیات سفارش شماره {gridRow.OrderId} نیست";
+                                bistbaftClass.UpdateBistBaftStatus(orderMaster.Id, gridRow.SaleReqDesc);
+                                bsOrders.Add(gridRow);
                                 grdOrders.Refetch();
                                 continue;
                             }
                             // The shipping cost stored when the order was queued replaces the one
                             // in the detail response.
-                            or.data.shipping_cost = orderMaster.shippingCost;
+                            siteOrder.data.shipping_cost = orderMaster.shippingCost;
                             //بدست آوردن شناسه مشتریان
                             //گروه تفضیل
                             Guid GDetailID = new Guid();
@@ -271,43 +271,43 @@ namespace WebShopSync
                             if (txtDetailGroup.Text != "") GDetailID = new Guid(txtDetailGroup.Tag.ToString());
 
                             //گروه مشتریان
-                            lblStatus.Text = "در حال بررسی اطلاعات مشتری فاکتور شماره :" + or.data.user.id.ToString();
+                            lblStatus.Text = "در حال بررسی اطلاعات مشتری فاکتور شماره :" + siteOrder.data.user.id.ToString();
                             Application.DoEvents();
                             // Throws if no customer group is selected; the outer catch then logs
                             // it and the rest of the queue waits for the next run.
                             Guid GCustGroupID = new Guid(cmbCustomerGroup.SelectedValue.ToString());
-                            Guid GCustomerID = GetGCustomerID(or, GCustGroupID, GDetailID);
+                            Guid GCustomerID = GetGCustomerID(siteOrder, GCustGroupID, GDetailID);
                             if (GCustomerID == Guid.Empty)
                             {
-                                b.SaleReqDesc = "مشتری این فاکتور در باتیز شناسایی نشد.";
-                                bistbaftClass.UpdateBistBaftStatus(orderMaster.Id, b.SaleReqDesc);
-                                bsOrders.Add(b);
+                                gridRow.SaleReqDesc = "مشتری این فاکتور در باتیز شناسایی نشد.";
+                                bistbaftClass.UpdateBistBaftStatus(orderMaster.Id, gridRow.SaleReqDesc);
+                                bsOrders.Add(gridRow);
                                 continue;
                             }
                             List<Product> order_Items = new List<Product>();
-                            foreach (Product item1 in or.data.products)
+                            foreach (Product siteProduct in siteOrder.data.products)
                             {
                                 Product item = new Product();
                                 // Lines without a SKU or with a zero or negative price are
                                 // skipped; if every line is skipped the order is rejected as empty
                                 // below.
-                                if (string.IsNullOrEmpty(item1.sku) || item1.price <= 0) continue;
+                                if (string.IsNullOrEmpty(siteProduct.sku) || siteProduct.price <= 0) continue;
                                 //خواندن اطلاعات سبد خرید
-                                item.id = item1.id;
-                                item.quantity = item1.quantity;
-                                item.price = item1.price;
-                                item.discount = item1.discount;
-                                item.part_id = item1.part_id;
-                                item.sku = item1.sku;
-                                item.order_id = item1.order_id;
-                                item.description = item1.description;
+                                item.id = siteProduct.id;
+                                item.quantity = siteProduct.quantity;
+                                item.price = siteProduct.price;
+                                item.discount = siteProduct.discount;
+                                item.part_id = siteProduct.part_id;
+                                item.sku = siteProduct.sku;
+                                item.order_id = siteProduct.order_id;
+                                item.description = siteProduct.description;
                                 order_Items.Add(item);
                             }
                             if (order_Items.Count == 0)
                             {
-                                b.SaleReqDesc = "سبد خرید خالی است یا مبلغ سفارش صفر است";
-                                bistbaftClass.UpdateBistBaftStatus(orderMaster.Id, b.SaleReqDesc);
-                                bsOrders.Add(b);
+                                gridRow.SaleReqDesc = "سبد خرید خالی است یا مبلغ سفارش صفر است";
+                                bistbaftClass.UpdateBistBaftStatus(orderMaster.Id, gridRow.SaleReqDesc);
+                                bsOrders.Add(gridRow);
                                 continue;
                             }
                             bool Err = false;
@@ -339,9 +339,9 @@ namespace WebShopSync
 
                             if (Err)
                             {
-                                b.SaleReqDesc = "محصولات این سبد در سایت شناسایی نشد" + NoKala;
+                                gridRow.SaleReqDesc = "محصولات این سبد در سایت شناسایی نشد" + NoKala;
                                 bistbaftClass.UpdateBistBaftStatus(orderMaster.Id, "محصولات این سبد در سایت شناسایی نشد" + NoKala);
-                                bsOrders.Add(b);
+                                bsOrders.Add(gridRow);
                                 continue;
                             }
                             string Date = "";
@@ -358,9 +358,9 @@ namespace WebShopSync
                             // with this status and are never registered.
                             if (!BuyAndSale.CGolobalValue.CheckYearDate(Date))
                             {
-                                b.SaleReqDesc = "تاریخ فاکتور برای این سال مالی نیست";
-                                bistbaftClass.UpdateBistBaftStatus(orderMaster.Id, b.SaleReqDesc);
-                                bsOrders.Add(b);
+                                gridRow.SaleReqDesc = "تاریخ فاکتور برای این سال مالی نیست";
+                                bistbaftClass.UpdateBistBaftStatus(orderMaster.Id, gridRow.SaleReqDesc);
+                                bsOrders.Add(gridRow);
 
                                 continue;
                             }
@@ -377,14 +377,14 @@ namespace WebShopSync
                                 // each one removes the order from the queue afterward.
                                 if (CGlobalValue.RegType == REGType.SaleRequest)
                                 {
-                                    GSaleRequestMasterID = RegOrder(or.data, order_Items, GCustomerID, GSubDetailID, out SaleRequestNo, out SaleRequestDate);
+                                    GSaleRequestMasterID = RegOrder(siteOrder.data, order_Items, GCustomerID, GSubDetailID, out SaleRequestNo, out SaleRequestDate);
 
                                     bistbaftClass.DeleteBistBaft(orderMaster.Id);
                                 }
                                 else if (CGlobalValue.RegType == REGType.SaleFactor)
                                 {
                                     //ثبت فاکتور فروش
-                                    SaleFactorMasterModel m_CurrentSaleFactorMaster = RegFactor(or.data, order_Items, GCustomerID, GSubDetailID, IsSuccess, out SaleRequestNo, out SaleRequestDate);
+                                    SaleFactorMasterModel m_CurrentSaleFactorMaster = RegFactor(siteOrder.data, order_Items, GCustomerID, GSubDetailID, IsSuccess, out SaleRequestNo, out SaleRequestDate);
                                     GSaleRequestMasterID = m_CurrentSaleFactorMaster.GSaleFactorMasterID;
                                     //ثبت دریافت و ثبت اقساط
                                     if (chkDaryaft.Checked && m_CurrentSaleFactorMaster != null)
@@ -399,7 +399,7 @@ namespace WebShopSync
                                 }
                                 else if (CGlobalValue.RegType == REGType.PreFactor)
                                 {
-                                    PreFactorMasterModel m_CurrentSaleFactorMaster = RegPreFactor(or.data, order_Items, GCustomerID, out SaleRequestNo, out SaleRequestDate);
+                                    PreFactorMasterModel m_CurrentSaleFactorMaster = RegPreFactor(siteOrder.data, order_Items, GCustomerID, out SaleRequestNo, out SaleRequestDate);
                                     GSaleRequestMasterID = m_CurrentSaleFactorMaster.GPreFactorMasterID;
                                     bistbaftClass.DeleteBistBaft(orderMaster.Id);
 
@@ -414,25 +414,25 @@ namespace WebShopSync
                                 continue;
                             }
 
-                            b.SaleReqDesc = "با شماره " + SaleRequestNo + " ذخیره شد.";
-                            bsOrders.Add(b);
+                            gridRow.SaleReqDesc = "با شماره " + SaleRequestNo + " ذخیره شد.";
+                            bsOrders.Add(gridRow);
 
 
                             //بروزرسانی سفارشات
                             {
-                                TorrevanSaleRequestModel up = new TorrevanSaleRequestModel();
-                                up.OrderId = orderMaster.Id;
-                                up.orderDate = SaleRequestDate;
-                                up.total_paid = 0;
-                                up.Payment = "";
-                                up.GSaleRequestMasterID = GSaleRequestMasterID;
-                                up.GBranchID = GBranchID;
+                                TorrevanSaleRequestModel recordedOrder = new TorrevanSaleRequestModel();
+                                recordedOrder.OrderId = orderMaster.Id;
+                                recordedOrder.orderDate = SaleRequestDate;
+                                recordedOrder.total_paid = 0;
+                                recordedOrder.Payment = "";
+                                recordedOrder.GSaleRequestMasterID = GSaleRequestMasterID;
+                                recordedOrder.GBranchID = GBranchID;
                                 // The full site order is stored as JSON with the recorded document
                                 // so it can be looked at later.
-                                up.DataFromSite = JsonConvert.SerializeObject(or.data);
+                                recordedOrder.DataFromSite = JsonConvert.SerializeObject(siteOrder.data);
                                 try
                                 {
-                                    WebShopDAL.UpdateOrderAsOld(up);
+                                    WebShopDAL.UpdateOrderAsOld(recordedOrder);
                                     bistbaftClass.DeleteBistBaft(orderMaster.Id);
                                 }
                                 catch (Exception ex)
@@ -721,17 +721,17 @@ namespace WebShopSync
             decimal Discount = 0;
             decimal OtherCostValue = 0;
             decimal DiscountValue = 0;
-            decimal pkTotalPrice = 0;
-            decimal PayedTotalPrice = 0;
+            decimal totalOtherCost = 0;
+            decimal totalDiscount = 0;
             //قیمت نهایی
             foreach (SaleFactorDetailModel row in m_CurrentSaleFactorMaster.LstSaleFactorDetail)
             {
-                // pkTotalPrice and PayedTotalPrice are always 0 here, so every share is 0; a zero
+                // totalOtherCost and totalDiscount are always 0 here, so every share is 0; a zero
                 // PayedValue would make this divide by zero.
-                OtherCostValue = row.TotalPrice * pkTotalPrice / PayedValue;
+                OtherCostValue = row.TotalPrice * totalOtherCost / PayedValue;
                 OtherCost += (long)OtherCostValue;
                 row.OtherCost_Koli = (long)OtherCostValue;
-                DiscountValue = row.TotalPrice * PayedTotalPrice / PayedValue;//تخفیف
+                DiscountValue = row.TotalPrice * totalDiscount / PayedValue;//تخفیف
                 Discount += (long)DiscountValue;
                 row.Discount_Koli = (long)DiscountValue;
             }
@@ -744,8 +744,8 @@ namespace WebShopSync
                 {
                     continue;
                 }
-                row.OtherCost_Koli += pkTotalPrice - OtherCost;
-                row.Discount_Koli += PayedTotalPrice - Discount;
+                row.OtherCost_Koli += totalOtherCost - OtherCost;
+                row.Discount_Koli += totalDiscount - Discount;
                 break;
             }
 
@@ -886,10 +886,10 @@ namespace WebShopSync
             //-----------------هزینه ارسال----------------
             if (order.shipping_cost > 0)
             {
-                PreFactorElementModel m_CurrentSaleFactorDetail_2 = new PreFactorElementModel();
-                m_CurrentSaleFactorDetail_2.ElementPrice = order.shipping_cost * Coef;
-                m_CurrentSaleFactorDetail_2.GSaleElementID = new Guid("5A606086-DFC0-4F29-8699-4F471531D5A2");//foroushe internetie
-                lstPreFactorElementModel.Add(m_CurrentSaleFactorDetail_2);
+                PreFactorElementModel shippingElement = new PreFactorElementModel();
+                shippingElement.ElementPrice = order.shipping_cost * Coef;
+                shippingElement.GSaleElementID = new Guid("5A606086-DFC0-4F29-8699-4F471531D5A2");//foroushe internetie
+                lstPreFactorElementModel.Add(shippingElement);
 
             }
             m_CurrentSaleFactorMaster.LstPreFactorElement = lstPreFactorElementModel;
@@ -960,15 +960,15 @@ namespace WebShopSync
                 m_CurrentDaryaft.lstDaryaftDetail = lstDaryaftDetail;
             }
 
-            FormsModel objEnity = new FormsModel();
-            objEnity.FormsID = 1;
+            FormsModel formsModel = new FormsModel();
+            formsModel.FormsID = 1;
             FormsBLL objBLL = new FormsBLL();
-            objEnity = objBLL.Select(objEnity);
+            formsModel = objBLL.Select(formsModel);
             string m_NextNo;
-            if (objEnity.FormsID == 0)
+            if (formsModel.FormsID == 0)
                 m_NextNo = "000000";
             else
-                m_NextNo = objEnity.FirstNo;
+                m_NextNo = formsModel.FirstNo;
 
 
             DaryaftBLL objDaryaftBLL = new DaryaftBLL();
