@@ -248,12 +248,12 @@ namespace WebShopSync
 
 					// .Result blocks the UI thread until the page arrives. DoEvents calls around
 					// it are what keep the window repainting.
-					var tmp = wc.Order.GetAll(dicFilter).Result;
+					var page = wc.Order.GetAll(dicFilter).Result;
 
-					orders.AddRange(tmp);
+					orders.AddRange(page);
 
 					// cut the loop if no more orders needed
-					if (tmp.Count < 100)
+					if (page.Count < 100)
 						break;
 				}
 
@@ -688,26 +688,26 @@ namespace WebShopSync
                 // element is configured. Its percent is taken against QFPrice of this row.
                 if (orderDetail.Discount > 0 && txtDiscount.Text != "")
                 {
-                    var elm3 = new SaleRequestDetailElementModel();
-                    elm3.CalcKindCode = (int)ElementKind.discount;
-                    elm3.ElementPrice = (long)(orderDetail.Discount * orderDetail.quantity.Value * RialZarib);
-                    elm3.ElementPercent = 100 * (orderDetail.Discount * orderDetail.quantity.Value * RialZarib) / mdl.QFPrice;
-                    elm3.GElementID = new Guid(txtDiscount.Tag.ToString());
-                    mdl.ListSaleRequestElementModel4.Add(elm3);
+                    var discountElement = new SaleRequestDetailElementModel();
+                    discountElement.CalcKindCode = (int)ElementKind.discount;
+                    discountElement.ElementPrice = (long)(orderDetail.Discount * orderDetail.quantity.Value * RialZarib);
+                    discountElement.ElementPercent = 100 * (orderDetail.Discount * orderDetail.quantity.Value * RialZarib) / mdl.QFPrice;
+                    discountElement.GElementID = new Guid(txtDiscount.Tag.ToString());
+                    mdl.ListSaleRequestElementModel4.Add(discountElement);
                 }
                 // mdl.Discount is summed before the tax element is built, because tax is charged
                 // on QFPrice minus discount.
                 mdl.Discount = mdl.ListSaleRequestElementModel4.Sum(p => p.ElementPrice);
                 if (chkTax.Checked)
                 {
-                    var elm3 = new SaleRequestDetailElementModel();
-                    elm3.CalcKindCode = (int)ElementKind.tax;
+                    var taxElement = new SaleRequestDetailElementModel();
+                    taxElement.CalcKindCode = (int)ElementKind.tax;
                     // Tax is 10 percent of the discounted amount, truncated by the cast to long.
                     // For example, QFPrice 100,000 minus discount 5,000 gives 9,500.
-                    elm3.ElementPrice = (long)((mdl.QFPrice - mdl.Discount) * 10 / 100);
-                    elm3.ElementPercent = 10;
-                    elm3.GElementID = new Guid(txtTax.Tag.ToString());
-                    mdl.ListSaleRequestElementModel3.Add(elm3);
+                    taxElement.ElementPrice = (long)((mdl.QFPrice - mdl.Discount) * 10 / 100);
+                    taxElement.ElementPercent = 10;
+                    taxElement.GElementID = new Guid(txtTax.Tag.ToString());
+                    mdl.ListSaleRequestElementModel3.Add(taxElement);
                 }
                 // The discount element list is replaced with an empty one after its total is
                 // copied to mdl.Discount, so only Discount carries the amount into the insert.
@@ -738,15 +738,15 @@ namespace WebShopSync
                 mdl.SaleRequestDetailStatusCode = (int)BuyAndSale.Tools.SaleRequestDetailStatusEnum.Sabt_Shode;
                 if (chkTax.Checked)
                 {
-                    var elm3 = new SaleRequestDetailElementModel();
-                    elm3.CalcKindCode = (int)ElementKind.tax;
+                    var taxElement = new SaleRequestDetailElementModel();
+                    taxElement.CalcKindCode = (int)ElementKind.tax;
                     // Shipping tax is taken as gross minus net rather than 10 percent of net, so
                     // the two always add back to the site shipping amount. In the 33,000 example
                     // the tax is 3,000.
-                    elm3.ElementPrice = order.shipping_total.Value * RialZarib - mdl.UnitPrice;
-                    elm3.ElementPercent = 10;
-                    elm3.GElementID = new Guid(txtTax.Tag.ToString());
-                    mdl.ListSaleRequestElementModel3.Add(elm3);
+                    taxElement.ElementPrice = order.shipping_total.Value * RialZarib - mdl.UnitPrice;
+                    taxElement.ElementPercent = 10;
+                    taxElement.GElementID = new Guid(txtTax.Tag.ToString());
+                    mdl.ListSaleRequestElementModel3.Add(taxElement);
                 }
                 mdl.ListSaleRequestElementModel4 = new List<SaleRequestDetailElementModel>();
                 m_CurrentSaleRequestMaster.LstSaleRequestDetail.Add(mdl);
@@ -867,25 +867,25 @@ namespace WebShopSync
 
                 if (orderDetail.Discount > 0 && txtDiscount.Text != "")
                 {
-                    var elm3 = new SaleFactorDetailElementModel();
-                    elm3.CalcKindCode = (int)ElementKind.discount;
+                    var discountElement = new SaleFactorDetailElementModel();
+                    discountElement.CalcKindCode = (int)ElementKind.discount;
                     // The invoice discount is per row (unit discount * quantity), as in RegOrder.
                     // For example, 1,000 * 3 * 10 = 30,000 rial.
-                    elm3.ElementPrice = (long)(orderDetail.Discount * orderDetail.quantity.Value * RialZarib);
-                    elm3.ElementPercent = 100 * (orderDetail.Discount * orderDetail.quantity.Value * RialZarib) / mo.QFPrice;
-                    elm3.GElementID = new Guid(txtDiscount.Tag.ToString());
-                    mo.ListSaleFactorElementModel4.Add(elm3);
+                    discountElement.ElementPrice = (long)(orderDetail.Discount * orderDetail.quantity.Value * RialZarib);
+                    discountElement.ElementPercent = 100 * (orderDetail.Discount * orderDetail.quantity.Value * RialZarib) / mo.QFPrice;
+                    discountElement.GElementID = new Guid(txtDiscount.Tag.ToString());
+                    mo.ListSaleFactorElementModel4.Add(discountElement);
                 }
                 mo.Discount = mo.ListSaleFactorElementModel4.Sum(p => p.ElementPrice);
 
                 if (chkTax.Checked)
                 {
-                    var elm3 = new SaleFactorDetailElementModel();
-                    elm3.CalcKindCode = (int)ElementKind.tax;
-                    elm3.ElementPrice = (long)((mo.QFPrice - mo.Discount) * 10 / 100);
-                    elm3.ElementPercent = 10;
-                    elm3.GElementID = new Guid(txtTax.Tag.ToString());
-                    mo.ListSaleFactorElementModel3.Add(elm3);
+                    var taxElement = new SaleFactorDetailElementModel();
+                    taxElement.CalcKindCode = (int)ElementKind.tax;
+                    taxElement.ElementPrice = (long)((mo.QFPrice - mo.Discount) * 10 / 100);
+                    taxElement.ElementPercent = 10;
+                    taxElement.GElementID = new Guid(txtTax.Tag.ToString());
+                    mo.ListSaleFactorElementModel3.Add(taxElement);
                 }
                 // OtherCost is taken from the tax elements so the row total below can be compared
                 // with the site total.
@@ -897,11 +897,11 @@ namespace WebShopSync
                 if ((mo.QFPrice - mo.Discount + mo.OtherCost) != 
                     ((mo.Quantity * (decimal)orderDetail.subtotal + (decimal)orderDetail.total_tax - orderDetail.Discount) * RialZarib))
                 {
-                    decimal kol = (((decimal)orderDetail.total + (decimal)orderDetail.total_tax) * RialZarib) - (mo.QFPrice - mo.Discount + mo.OtherCost);
+                    decimal difference = (((decimal)orderDetail.total + (decimal)orderDetail.total_tax) * RialZarib) - (mo.QFPrice - mo.Discount + mo.OtherCost);
                     // Dividing by quantity can leave a fraction, so the adjusted unit price need
                     // not be a whole number.
-                    decimal op = kol / mo.Quantity;
-                    mo.UnitPrice = mo.UnitPrice + op;
+                    decimal unitAdjustment = difference / mo.Quantity;
+                    mo.UnitPrice = mo.UnitPrice + unitAdjustment;
                 }
 
                 mo.GInvID = new Guid(cmbInv.SelectedValue.ToString());
@@ -915,9 +915,9 @@ namespace WebShopSync
             #region حمل و نقل
 
             string srService = order.billing.address_1;
-            // Named for shipping but holds the whole order total in rial. It is the divisor when
+            // The whole order total in rial. It is the divisor when
             // shares are spread over rows below.
-            decimal UnitPriceShipping = order.total.Value * RialZarib;
+            decimal orderTotalRial = order.total.Value * RialZarib;
             if (order.shipping_total > 0 && chkHaml.Checked)
             {
                 SaleFactorDetailModel mo = new SaleFactorDetailModel();
@@ -953,11 +953,11 @@ namespace WebShopSync
 
             foreach (SaleFactorDetailModel it in m_CurrentSaleFactorMaster.LstSaleFactorDetail)
             {
-                itotalsumsitepriceWithOthercost = (it.TotalPrice * totalsumrialpriceWithOthercost / UnitPriceShipping);
+                itotalsumsitepriceWithOthercost = (it.TotalPrice * totalsumrialpriceWithOthercost / orderTotalRial);
                 totalsumsitepriceWithOthercost += (long)itotalsumsitepriceWithOthercost;
                 it.OtherCost_Koli = (long)itotalsumsitepriceWithOthercost;
                 //
-                itotalsumsitepriceWithDiscount = (it.TotalPrice * totalsumrialpriceWithDiscount / UnitPriceShipping);
+                itotalsumsitepriceWithDiscount = (it.TotalPrice * totalsumrialpriceWithDiscount / orderTotalRial);
                 totalsumsitepriceWithDiscount += (long)itotalsumsitepriceWithDiscount;
                 it.Discount_Koli = (long)itotalsumsitepriceWithDiscount;
             }
