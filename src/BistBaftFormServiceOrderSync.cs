@@ -1431,7 +1431,7 @@ namespace WebShopSync
             btnSelectCust.Enabled = txtCustNo.Enabled = chkCutomerNaghd.Checked;
         }
 
-        private void checkBox1_CheckedChanged(object sender, EventArgs e)
+        private void chkTax_CheckedChanged(object sender, EventArgs e)
         {
             txtTax.Enabled = btnTax.Enabled = chkTax.Checked;
         }
@@ -2093,7 +2093,7 @@ namespace WebShopSync
             this.chkTax.TabIndex = 48;
             this.chkTax.Text = "مالیات و عوارض";
             this.chkTax.UseVisualStyleBackColor = true;
-            this.chkTax.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
+            this.chkTax.CheckedChanged += new System.EventHandler(this.chkTax_CheckedChanged);
             // 
             // label11
             // 

@@ -1782,7 +1782,7 @@ namespace WebShopSync
             txtCustNo.Enabled = btnSelectCust.Enabled = chkCutomerNaghd.Checked;
         }
 
-        private void checkBox1_CheckedChanged(object sender, EventArgs e)
+        private void chkTax_CheckedChanged(object sender, EventArgs e)
         {
             txtTax.Enabled = btnTax.Enabled = chkTax.Checked;
         }
@@ -1831,7 +1831,7 @@ namespace WebShopSync
             txtGkalaServiceId.Enabled = btnHaml.Enabled = chkHaml.Checked;
             txtCreditAccCode.Enabled = btnCreditAcc.Enabled = btnCredit.Enabled = txtCreditTafzil.Enabled = chkDaryaft.Checked;
             // The tax fields' enabled state follows the cash-customer box here, while
-            // checkBox1_CheckedChanged ties them to the tax box.
+            // chkTax_CheckedChanged ties them to the tax box.
             txtTax.Enabled = btnTax.Enabled = chkCutomerNaghd.Checked;
             txtCustNo.Enabled = btnSelectCust.Enabled = chkCutomerNaghd.Checked;
             cmbInv.Enabled = chkInv.Checked;
@@ -2499,7 +2499,7 @@ namespace WebShopSync
             this.chkTax.TabIndex = 48;
             this.chkTax.Text = "مالیات و عوارض";
             this.chkTax.UseVisualStyleBackColor = true;
-            this.chkTax.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
+            this.chkTax.CheckedChanged += new System.EventHandler(this.chkTax_CheckedChanged);
             // 
             // label11
             // 
