@@ -306,9 +306,6 @@ namespace WebShopSync
 					TorrevanSaleRequest.Payment = order.payment_method_title;
 					TorrevanSaleRequest.total_paid = order.total.Value;
 
-					var dicFilterDetail = new Dictionary<string, string>();
-					dicFilterDetail.Add("id_order", order.id.ToString());
-
 
 					lblStatus.Text = "در حال بارگیری جزئیات فاکتور شماره : " + order.id.ToString();
 					Application.DoEvents();
