@@ -399,8 +399,8 @@ namespace WebShopSync
                                 }
                                 else if (CGlobalValue.RegType == REGType.PreFactor)
                                 {
-                                    PreFactorMasterModel m_CurrentSaleFactorMaster = RegPreFactor(siteOrder.data, order_Items, GCustomerID, out SaleRequestNo, out SaleRequestDate);
-                                    GSaleRequestMasterID = m_CurrentSaleFactorMaster.GPreFactorMasterID;
+                                    PreFactorMasterModel m_CurrentPreFactorMaster = RegPreFactor(siteOrder.data, order_Items, GCustomerID, out SaleRequestNo, out SaleRequestDate);
+                                    GSaleRequestMasterID = m_CurrentPreFactorMaster.GPreFactorMasterID;
                                     bistbaftClass.DeleteBistBaft(orderMaster.Id);
 
                                 }
@@ -782,104 +782,104 @@ namespace WebShopSync
             Guid GCustomerID, out string SaleRequestNo, out string SaleRequestDate)
         {
             int Coef = ChkTooman.Checked ? 10 : 1;
-            PreFactorMasterModel m_CurrentSaleFactorMaster = new PreFactorMasterModel();
+            PreFactorMasterModel m_CurrentPreFactorMaster = new PreFactorMasterModel();
             SaleRequestNo = "";
-            m_CurrentSaleFactorMaster.CreatedByName = BuyAndSale.CGolobalValue.User_Name;
+            m_CurrentPreFactorMaster.CreatedByName = BuyAndSale.CGolobalValue.User_Name;
             // Dates from the site use dashes; the pre-invoice stores them with slashes.
-            m_CurrentSaleFactorMaster.PreFactorDate = SaleRequestDate = order.pre_factor_date.Replace("-", "/");
-            m_CurrentSaleFactorMaster.GBranchID = new Guid(txtBranchCode.Tag.ToString());
-            m_CurrentSaleFactorMaster.GCustomerID = GCustomerID;
+            m_CurrentPreFactorMaster.PreFactorDate = SaleRequestDate = order.pre_factor_date.Replace("-", "/");
+            m_CurrentPreFactorMaster.GBranchID = new Guid(txtBranchCode.Tag.ToString());
+            m_CurrentPreFactorMaster.GCustomerID = GCustomerID;
 
-            m_CurrentSaleFactorMaster.GReceiptTypeID = new Guid("C3A47157-E9D6-4769-B375-FF10DF0CD8C6");
-            m_CurrentSaleFactorMaster.PreFactorStatusCode = 1;
-            m_CurrentSaleFactorMaster.PreFactorStatusName = "ثبت شده";
-            m_CurrentSaleFactorMaster.TypeSaleCode = 1; //فروش غیر اشانتیون
-            m_CurrentSaleFactorMaster.TransferLocationCode = 3;
-            m_CurrentSaleFactorMaster.Descriptions = "فروش سایت";
-            m_CurrentSaleFactorMaster.CreditDuration = 0;
-            m_CurrentSaleFactorMaster.AtfNo = order.id.ToString() ?? "";
-            m_CurrentSaleFactorMaster.IsPersonal = false;
-            m_CurrentSaleFactorMaster.VisitorName = "";
-            m_CurrentSaleFactorMaster.GInvID = new Guid(cmbInv.SelectedValue.ToString());
-            m_CurrentSaleFactorMaster.InvName = cmbInv.Text;
-            m_CurrentSaleFactorMaster.CustomerNo = txtCustNo.Text;
-            m_CurrentSaleFactorMaster.CustomerName = txtCustName.Text;
-            m_CurrentSaleFactorMaster.RequestMan = "";
-            m_CurrentSaleFactorMaster.AccYear = BuyAndSale.CGolobalValue.year;
-            m_CurrentSaleFactorMaster.BranchName = lblBranchName.Text;
-            m_CurrentSaleFactorMaster.PreFactorDescript1 = order.user.name + " " + order.user.family + Environment.NewLine + order.user.phone + Environment.NewLine + order.user.address;
-            if (m_CurrentSaleFactorMaster.PreFactorDescript2 == null) m_CurrentSaleFactorMaster.PreFactorDescript2 = "";
-            if (m_CurrentSaleFactorMaster.PreFactorDescript3 == null) m_CurrentSaleFactorMaster.PreFactorDescript3 = "";
-            if (m_CurrentSaleFactorMaster.PreFactorDescript4 == null) m_CurrentSaleFactorMaster.PreFactorDescript4 = "";
-            if (m_CurrentSaleFactorMaster.PreFactorDescript5 == null) m_CurrentSaleFactorMaster.PreFactorDescript5 = "";
-            m_CurrentSaleFactorMaster.CreatedTime = CGlobalValue.GetCurrentTime();
-            m_CurrentSaleFactorMaster.GCreatedBy = BuyAndSale.CGolobalValue.GuCode;
-            m_CurrentSaleFactorMaster.CreatedDate = CGlobalValue.GetCurrentDate();
-            m_CurrentSaleFactorMaster.LastUpdatedDate = "";
-            m_CurrentSaleFactorMaster.OkDate = "";
-            m_CurrentSaleFactorMaster.PreFactorStatusCode = 9;
+            m_CurrentPreFactorMaster.GReceiptTypeID = new Guid("C3A47157-E9D6-4769-B375-FF10DF0CD8C6");
+            m_CurrentPreFactorMaster.PreFactorStatusCode = 1;
+            m_CurrentPreFactorMaster.PreFactorStatusName = "ثبت شده";
+            m_CurrentPreFactorMaster.TypeSaleCode = 1; //فروش غیر اشانتیون
+            m_CurrentPreFactorMaster.TransferLocationCode = 3;
+            m_CurrentPreFactorMaster.Descriptions = "فروش سایت";
+            m_CurrentPreFactorMaster.CreditDuration = 0;
+            m_CurrentPreFactorMaster.AtfNo = order.id.ToString() ?? "";
+            m_CurrentPreFactorMaster.IsPersonal = false;
+            m_CurrentPreFactorMaster.VisitorName = "";
+            m_CurrentPreFactorMaster.GInvID = new Guid(cmbInv.SelectedValue.ToString());
+            m_CurrentPreFactorMaster.InvName = cmbInv.Text;
+            m_CurrentPreFactorMaster.CustomerNo = txtCustNo.Text;
+            m_CurrentPreFactorMaster.CustomerName = txtCustName.Text;
+            m_CurrentPreFactorMaster.RequestMan = "";
+            m_CurrentPreFactorMaster.AccYear = BuyAndSale.CGolobalValue.year;
+            m_CurrentPreFactorMaster.BranchName = lblBranchName.Text;
+            m_CurrentPreFactorMaster.PreFactorDescript1 = order.user.name + " " + order.user.family + Environment.NewLine + order.user.phone + Environment.NewLine + order.user.address;
+            if (m_CurrentPreFactorMaster.PreFactorDescript2 == null) m_CurrentPreFactorMaster.PreFactorDescript2 = "";
+            if (m_CurrentPreFactorMaster.PreFactorDescript3 == null) m_CurrentPreFactorMaster.PreFactorDescript3 = "";
+            if (m_CurrentPreFactorMaster.PreFactorDescript4 == null) m_CurrentPreFactorMaster.PreFactorDescript4 = "";
+            if (m_CurrentPreFactorMaster.PreFactorDescript5 == null) m_CurrentPreFactorMaster.PreFactorDescript5 = "";
+            m_CurrentPreFactorMaster.CreatedTime = CGlobalValue.GetCurrentTime();
+            m_CurrentPreFactorMaster.GCreatedBy = BuyAndSale.CGolobalValue.GuCode;
+            m_CurrentPreFactorMaster.CreatedDate = CGlobalValue.GetCurrentDate();
+            m_CurrentPreFactorMaster.LastUpdatedDate = "";
+            m_CurrentPreFactorMaster.OkDate = "";
+            m_CurrentPreFactorMaster.PreFactorStatusCode = 9;
 
             //ثبت کالاها
-            m_CurrentSaleFactorMaster.LstPreFactorDetail = new List<PreFactorDetailModel>();
-            m_CurrentSaleFactorMaster.LstPreFactorToVisitor = new List<PreFactorToVisitorModel>();
+            m_CurrentPreFactorMaster.LstPreFactorDetail = new List<PreFactorDetailModel>();
+            m_CurrentPreFactorMaster.LstPreFactorToVisitor = new List<PreFactorToVisitorModel>();
             List<PreFactorElementModel> lstPreFactorElementModel = new List<PreFactorElementModel>();
-            PreFactorDetailModel m_CurrentSaleFactorDetail = new PreFactorDetailModel();
+            PreFactorDetailModel m_CurrentPreFactorDetail = new PreFactorDetailModel();
             //ثبت کالاهای داخل فاکتور
             int rowId = 1;
             foreach (var orderdetail in orderdetailToSaveInTorrevan)
             {
-                m_CurrentSaleFactorDetail = new PreFactorDetailModel();
-                m_CurrentSaleFactorDetail.AwardAmount = 0;
-                m_CurrentSaleFactorDetail.Descript = "شماره محصول : " + orderdetail.sku + " " + rowId.ToString();
-                m_CurrentSaleFactorDetail.GAwardKalaID = default(Guid);
-                m_CurrentSaleFactorDetail.GCompanyID = default(Guid);
-                m_CurrentSaleFactorDetail.GKalaID = orderdetail.GKalaId;
-                m_CurrentSaleFactorDetail.GKalaSecUnitID = default(Guid);
-                m_CurrentSaleFactorDetail.Quantity = orderdetail.quantity;
-                m_CurrentSaleFactorDetail.RadyabiNo = "";
-                m_CurrentSaleFactorDetail.SecUnitPrice = 0;
-                m_CurrentSaleFactorDetail.SecUnitQuantity = 0;
-                m_CurrentSaleFactorDetail.RowId = rowId;
-                m_CurrentSaleFactorDetail.SefareshNo = "";
+                m_CurrentPreFactorDetail = new PreFactorDetailModel();
+                m_CurrentPreFactorDetail.AwardAmount = 0;
+                m_CurrentPreFactorDetail.Descript = "شماره محصول : " + orderdetail.sku + " " + rowId.ToString();
+                m_CurrentPreFactorDetail.GAwardKalaID = default(Guid);
+                m_CurrentPreFactorDetail.GCompanyID = default(Guid);
+                m_CurrentPreFactorDetail.GKalaID = orderdetail.GKalaId;
+                m_CurrentPreFactorDetail.GKalaSecUnitID = default(Guid);
+                m_CurrentPreFactorDetail.Quantity = orderdetail.quantity;
+                m_CurrentPreFactorDetail.RadyabiNo = "";
+                m_CurrentPreFactorDetail.SecUnitPrice = 0;
+                m_CurrentPreFactorDetail.SecUnitQuantity = 0;
+                m_CurrentPreFactorDetail.RowId = rowId;
+                m_CurrentPreFactorDetail.SefareshNo = "";
 
                 if (chkTaxes.Checked)
-                    m_CurrentSaleFactorDetail.UnitPrice = (int)(orderdetail.price * Coef * 100 / 110);
+                    m_CurrentPreFactorDetail.UnitPrice = (int)(orderdetail.price * Coef * 100 / 110);
                 else
-                    m_CurrentSaleFactorDetail.UnitPrice = (int)(orderdetail.price * Coef);
+                    m_CurrentPreFactorDetail.UnitPrice = (int)(orderdetail.price * Coef);
 
-                m_CurrentSaleFactorDetail.ListPreFactorElementModel3 = new List<PreFactorDetailElementModel>();
-                m_CurrentSaleFactorDetail.ListPreFactorElementModel4 = new List<PreFactorDetailElementModel>();
+                m_CurrentPreFactorDetail.ListPreFactorElementModel3 = new List<PreFactorDetailElementModel>();
+                m_CurrentPreFactorDetail.ListPreFactorElementModel4 = new List<PreFactorDetailElementModel>();
                 if (orderdetail.discount > 0 && txtDiscount.Text != "")
                 {
                     PreFactorDetailElementModel discountElement = new PreFactorDetailElementModel();
                     discountElement.CalcKindCode = (int)ElementKind.discount;
                     discountElement.ElementPrice = (long)(orderdetail.discount * Coef);
-                    discountElement.ElementPercent = 100 * (orderdetail.discount * Coef) / m_CurrentSaleFactorDetail.QFPrice;
+                    discountElement.ElementPercent = 100 * (orderdetail.discount * Coef) / m_CurrentPreFactorDetail.QFPrice;
                     discountElement.GElementID = new Guid(txtDiscount.Tag.ToString());
-                    m_CurrentSaleFactorDetail.ListPreFactorElementModel4.Add(discountElement);
+                    m_CurrentPreFactorDetail.ListPreFactorElementModel4.Add(discountElement);
                 }
 
-                m_CurrentSaleFactorDetail.Discount = m_CurrentSaleFactorDetail.ListPreFactorElementModel4.Sum(p => p.ElementPrice);
+                m_CurrentPreFactorDetail.Discount = m_CurrentPreFactorDetail.ListPreFactorElementModel4.Sum(p => p.ElementPrice);
 
                 if (chkTax.Checked)
                 {
                     PreFactorDetailElementModel taxElement = new PreFactorDetailElementModel();
                     taxElement.CalcKindCode = (int)ElementKind.tax;
-                    taxElement.ElementPrice = (long)((m_CurrentSaleFactorDetail.QFPrice - m_CurrentSaleFactorDetail.Discount) * 10 / 100);
+                    taxElement.ElementPrice = (long)((m_CurrentPreFactorDetail.QFPrice - m_CurrentPreFactorDetail.Discount) * 10 / 100);
                     taxElement.ElementPercent = 10;
                     taxElement.GElementID = new Guid(txtTax.Tag.ToString());
-                    m_CurrentSaleFactorDetail.ListPreFactorElementModel3.Add(taxElement);
+                    m_CurrentPreFactorDetail.ListPreFactorElementModel3.Add(taxElement);
                 }
 
 
-                m_CurrentSaleFactorDetail.OtherCost = m_CurrentSaleFactorDetail.ListPreFactorElementModel3.Sum(p => p.ElementPrice);
+                m_CurrentPreFactorDetail.OtherCost = m_CurrentPreFactorDetail.ListPreFactorElementModel3.Sum(p => p.ElementPrice);
 
 
-                m_CurrentSaleFactorDetail.GInvId = new Guid(cmbInv.SelectedValue.ToString());
-                m_CurrentSaleFactorDetail.SefareshNo = "";
-                m_CurrentSaleFactorDetail.RadyabiNo = "";
-                if (m_CurrentSaleFactorDetail.Descript == null) m_CurrentSaleFactorDetail.Descript = "";
-                m_CurrentSaleFactorMaster.LstPreFactorDetail.Add(m_CurrentSaleFactorDetail);
+                m_CurrentPreFactorDetail.GInvId = new Guid(cmbInv.SelectedValue.ToString());
+                m_CurrentPreFactorDetail.SefareshNo = "";
+                m_CurrentPreFactorDetail.RadyabiNo = "";
+                if (m_CurrentPreFactorDetail.Descript == null) m_CurrentPreFactorDetail.Descript = "";
+                m_CurrentPreFactorMaster.LstPreFactorDetail.Add(m_CurrentPreFactorDetail);
                 rowId++;
             }
 
@@ -892,18 +892,18 @@ namespace WebShopSync
                 lstPreFactorElementModel.Add(shippingElement);
 
             }
-            m_CurrentSaleFactorMaster.LstPreFactorElement = lstPreFactorElementModel;
+            m_CurrentPreFactorMaster.LstPreFactorElement = lstPreFactorElementModel;
 
             try
             {
                 var object1 = new PreFactorMasterBLL();
-                MyExtensions.ConvertNullToEmpty<PreFactorMasterModel>(m_CurrentSaleFactorMaster);
+                MyExtensions.ConvertNullToEmpty<PreFactorMasterModel>(m_CurrentPreFactorMaster);
                 // The number is taken inside the try, just before the insert, and is left empty if
                 // saving fails.
-                m_CurrentSaleFactorMaster.PreFactorNo = SaleRequestNo = PreFactorMasterDAL.SelectNextNo(m_CurrentSaleFactorMaster.AccYear, false);
-                m_CurrentSaleFactorMaster.GPreFactorMasterID = Guid.NewGuid();
-                object1.InsertWithId(m_CurrentSaleFactorMaster, "");
-                m_CurrentSaleFactorMaster = object1.Select(m_CurrentSaleFactorMaster, "");
+                m_CurrentPreFactorMaster.PreFactorNo = SaleRequestNo = PreFactorMasterDAL.SelectNextNo(m_CurrentPreFactorMaster.AccYear, false);
+                m_CurrentPreFactorMaster.GPreFactorMasterID = Guid.NewGuid();
+                object1.InsertWithId(m_CurrentPreFactorMaster, "");
+                m_CurrentPreFactorMaster = object1.Select(m_CurrentPreFactorMaster, "");
             }
             catch (Exception Ex)
             {
@@ -914,7 +914,7 @@ namespace WebShopSync
                 throw;
             }
 
-            return m_CurrentSaleFactorMaster;
+            return m_CurrentPreFactorMaster;
         }
         /// <summary>
         /// Builds a receipt for the invoice's installments and saves it; a save error is logged
