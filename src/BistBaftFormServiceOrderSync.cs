@@ -170,16 +170,15 @@ namespace WebShopSync
                     myDictionary.Add("from", fromDate.Trim().Replace("/", "-"));
                     myDictionary.Add("to", toDate.Trim().Replace("/", "-"));
                     Guid GBranchID = new Guid(txtBranchCode.Tag.ToString());
-                    string OrderIdList = "";
                     //فیلتر لیست سفارشات
-                    OrderIdList = WebShopDAL.FilterIds(txtFromDate.Text, txtToDate.Text, GBranchID);
+                    string OrderIdList = WebShopDAL.FilterIds(txtFromDate.Text, txtToDate.Text, GBranchID);
                     lblStatus.Text = $"خواندن اطلاعات سفارشات";
                     Application.DoEvents();
                     List<string> idlist = OrderIdList.Split(',').ToList();
                     // The queue table is only refilled from the site when it is empty, so a run
                     // first finishes leftover queued orders before fetching a new date range.
-                    var datas = bistbaftClass.SelectAllBistBaftTop();
-                    if (datas.Count == 0)
+                    var queuedOrders = bistbaftClass.SelectAllBistBaftTop();
+                    if (queuedOrders.Count == 0)
                     {
                         // Every order in the range is queued with its id, shipping cost and
                         // pre-invoice date; details are fetched one by one later.
@@ -189,10 +188,10 @@ namespace WebShopSync
                         {
                             bistbaftClass.InsertBistBaft(item.id, item.shipping_cost, item.pre_factor_date);
                         }
-                        datas = bistbaftClass.SelectAllBistBaftTop();
+                        queuedOrders = bistbaftClass.SelectAllBistBaftTop();
                         // Nothing came back for the range, so both timers are restarted here
                         // (unless Stop was clicked) because this return skips the code after the try block.
-                        if (datas.Count == 0)
+                        if (queuedOrders.Count == 0)
                         {
                             lblStatus.Text = $"خواندن اطلاعات به پایان رسید لطفا منتظر مرحله بعد بمانید...";
                             Application.DoEvents();
@@ -205,16 +204,16 @@ namespace WebShopSync
 
 
                     // بروز سانی تمام سفارشات
-                    foreach (var orderMaster in datas)
+                    foreach (var orderMaster in queuedOrders)
                     {
                         //شماره سفارشات فاکتورهای ثبت شده
-                        TorrevanSaleRequestModel b = new TorrevanSaleRequestModel();
+                        TorrevanSaleRequestModel gridRow = new TorrevanSaleRequestModel();
                         //ثبت سفارش
-                        b.delivery_date = orderMaster.preFactorDate;
-                        b.InvoiceDate = orderMaster.preFactorDate;
-                        b.orderDate = orderMaster.preFactorDate;
-                        b.OrderId = orderMaster.Id;
-                        b.Payment = "";
+                        gridRow.delivery_date = orderMaster.preFactorDate;
+                        gridRow.InvoiceDate = orderMaster.preFactorDate;
+                        gridRow.orderDate = orderMaster.preFactorDate;
+                        gridRow.OrderId = orderMaster.Id;
+                        gridRow.Payment = "";
                         if (orderMaster == null)
                         {
                         }
@@ -223,26 +222,26 @@ namespace WebShopSync
                         else if (idlist.Exists(x => x.Trim() == orderMaster.Id.ToString().Trim()))
                         {
                             bistbaftClass.DeleteBistBaft(orderMaster.Id);
-                            b.SaleReqDesc = $"سفارش شماره {b.OrderId} قبلا ثبت شده است";
-                            bsOrders.Add(b);
+                            gridRow.SaleReqDesc = $"سفارش شماره {gridRow.OrderId} قبلا ثبت شده است";
+                            bsOrders.Add(gridRow);
                             grdOrders.Refetch();
                         }
                         else if (WebShopDAL.ExistBistBaft(orderMaster.Id))
                         {
                             bistbaftClass.DeleteBistBaft(orderMaster.Id);
-                            b.SaleReqDesc = $"سفارش شماره {b.OrderId} قبلا ثبت شده است";
-                            bsOrders.Add(b);
+                            gridRow.SaleReqDesc = $"سفارش شماره {gridRow.OrderId} قبلا ثبت شده است";
+                            bsOrders.Add(gridRow);
                             grdOrders.Refetch();
                         }
                         else
                         {
                             //واکشی جزئیات سفارش
-                            OrderModel or = new OrderModel();
+                            OrderModel siteOrder = new OrderModel();
                             try
                             {
                                 // A failed detail request leaves the order in the queue with its
                                 // error as status, so it is retried on a later run.
-                                or = factory.GetOrder(orderMaster.Id);
+                                siteOrder = factory.GetOrder(orderMaster.Id);
                             }
                             catch (Exception ex)
                             {
@@ -254,17 +253,17 @@ namespace WebShopSync
                                 continue;
                             }
                             //فاکتور پیدا نشده
-                            if (or == null)
+                            if (siteOrder == null)
                             {
-                                b.SaleReqDesc = $"امکان دریافت جزئیات سفارش شماره {b.OrderId} نیست";
-                                bistbaftClass.UpdateBistBaftStatus(orderMaster.Id, b.SaleReqDesc);
-                                bsOrders.Add(b);
+                                gridRow.SaleReqDesc = $"امکان دریافت جزئیات سفارش شماره {gridRow.OrderId} نیست";
+                                bistbaftClass.UpdateBistBaftStatus(orderMaster.Id, gridRow.SaleReqDesc);
+                                bsOrders.Add(gridRow);
                                 grdOrders.Refetch();
                                 continue;
                             }
                             // The shipping cost stored when the order was queued replaces the one
                             // in the detail response.
-                            or.data.shipping_cost = orderMaster.shippingCost;
+                            siteOrder.data.shipping_cost = orderMaster.shippingCost;
                             //بدست آوردن شناسه مشتریان
                             //گروه تفضیل
                             Guid GDetailID = new Guid();
@@ -272,43 +271,43 @@ namespace WebShopSync
                             if (txtDetailGroup.Text != "") GDetailID = new Guid(txtDetailGroup.Tag.ToString());
 
                             //گروه مشتریان
-                            lblStatus.Text = "در حال بررسی اطلاعات مشتری فاکتور شماره :" + or.data.user.id.ToString();
+                            lblStatus.Text = "در حال بررسی اطلاعات مشتری فاکتور شماره :" + siteOrder.data.user.id.ToString();
                             Application.DoEvents();
                             // Throws if no customer group is selected; the outer catch then logs
                             // it and the rest of the queue waits for the next run.
                             Guid GCustGroupID = new Guid(cmbCustomerGroup.SelectedValue.ToString());
-                            Guid GCustomerID = GetGCustomerID(or, GCustGroupID, GDetailID);
+                            Guid GCustomerID = GetGCustomerID(siteOrder, GCustGroupID, GDetailID);
                             if (GCustomerID == Guid.Empty)
                             {
-                                b.SaleReqDesc = "مشتری این فاکتور در باتیز شناسایی نشد.";
-                                bistbaftClass.UpdateBistBaftStatus(orderMaster.Id, b.SaleReqDesc);
-                                bsOrders.Add(b);
+                                gridRow.SaleReqDesc = "مشتری این فاکتور در باتیز شناسایی نشد.";
+                                bistbaftClass.UpdateBistBaftStatus(orderMaster.Id, gridRow.SaleReqDesc);
+                                bsOrders.Add(gridRow);
                                 continue;
                             }
                             List<Product> order_Items = new List<Product>();
-                            foreach (Product item1 in or.data.products)
+                            foreach (Product siteProduct in siteOrder.data.products)
                             {
                                 Product item = new Product();
                                 // Lines without a SKU or with a zero or negative price are
                                 // skipped; if every line is skipped the order is rejected as empty
                                 // below.
-                                if (string.IsNullOrEmpty(item1.sku) || item1.price <= 0) continue;
+                                if (string.IsNullOrEmpty(siteProduct.sku) || siteProduct.price <= 0) continue;
                                 //خواندن اطلاعات سبد خرید
-                                item.id = item1.id;
-                                item.quantity = item1.quantity;
-                                item.price = item1.price;
-                                item.discount = item1.discount;
-                                item.part_id = item1.part_id;
-                                item.sku = item1.sku;
-                                item.order_id = item1.order_id;
-                                item.description = item1.description;
+                                item.id = siteProduct.id;
+                                item.quantity = siteProduct.quantity;
+                                item.price = siteProduct.price;
+                                item.discount = siteProduct.discount;
+                                item.part_id = siteProduct.part_id;
+                                item.sku = siteProduct.sku;
+                                item.order_id = siteProduct.order_id;
+                                item.description = siteProduct.description;
                                 order_Items.Add(item);
                             }
                             if (order_Items.Count == 0)
                             {
-                                b.SaleReqDesc = "سبد خرید خالی است یا مبلغ سفارش صفر است";
-                                bistbaftClass.UpdateBistBaftStatus(orderMaster.Id, b.SaleReqDesc);
-                                bsOrders.Add(b);
+                                gridRow.SaleReqDesc = "سبد خرید خالی است یا مبلغ سفارش صفر است";
+                                bistbaftClass.UpdateBistBaftStatus(orderMaster.Id, gridRow.SaleReqDesc);
+                                bsOrders.Add(gridRow);
                                 continue;
                             }
                             bool Err = false;
@@ -340,9 +339,9 @@ namespace WebShopSync
 
                             if (Err)
                             {
-                                b.SaleReqDesc = "محصولات این سبد در سایت شناسایی نشد" + NoKala;
+                                gridRow.SaleReqDesc = "محصولات این سبد در سایت شناسایی نشد" + NoKala;
                                 bistbaftClass.UpdateBistBaftStatus(orderMaster.Id, "محصولات این سبد در سایت شناسایی نشد" + NoKala);
-                                bsOrders.Add(b);
+                                bsOrders.Add(gridRow);
                                 continue;
                             }
                             string Date = "";
@@ -359,9 +358,9 @@ namespace WebShopSync
                             // with this status and are never registered.
                             if (!BuyAndSale.CGolobalValue.CheckYearDate(Date))
                             {
-                                b.SaleReqDesc = "تاریخ فاکتور برای این سال مالی نیست";
-                                bistbaftClass.UpdateBistBaftStatus(orderMaster.Id, b.SaleReqDesc);
-                                bsOrders.Add(b);
+                                gridRow.SaleReqDesc = "تاریخ فاکتور برای این سال مالی نیست";
+                                bistbaftClass.UpdateBistBaftStatus(orderMaster.Id, gridRow.SaleReqDesc);
+                                bsOrders.Add(gridRow);
 
                                 continue;
                             }
@@ -378,14 +377,14 @@ namespace WebShopSync
                                 // each one removes the order from the queue afterward.
                                 if (CGlobalValue.RegType == REGType.SaleRequest)
                                 {
-                                    GSaleRequestMasterID = RegOrder(or.data, order_Items, GCustomerID, GSubDetailID, out SaleRequestNo, out SaleRequestDate);
+                                    GSaleRequestMasterID = RegOrder(siteOrder.data, order_Items, GCustomerID, GSubDetailID, out SaleRequestNo, out SaleRequestDate);
 
                                     bistbaftClass.DeleteBistBaft(orderMaster.Id);
                                 }
                                 else if (CGlobalValue.RegType == REGType.SaleFactor)
                                 {
                                     //ثبت فاکتور فروش
-                                    SaleFactorMasterModel m_CurrentSaleFactorMaster = RegFactor(or.data, order_Items, GCustomerID, GSubDetailID, IsSuccess, out SaleRequestNo, out SaleRequestDate);
+                                    SaleFactorMasterModel m_CurrentSaleFactorMaster = RegFactor(siteOrder.data, order_Items, GCustomerID, GSubDetailID, IsSuccess, out SaleRequestNo, out SaleRequestDate);
                                     GSaleRequestMasterID = m_CurrentSaleFactorMaster.GSaleFactorMasterID;
                                     //ثبت دریافت و ثبت اقساط
                                     if (chkDaryaft.Checked && m_CurrentSaleFactorMaster != null)
@@ -400,8 +399,8 @@ namespace WebShopSync
                                 }
                                 else if (CGlobalValue.RegType == REGType.PreFactor)
                                 {
-                                    PreFactorMasterModel m_CurrentSaleFactorMaster = RegPreFactor(or.data, order_Items, GCustomerID, out SaleRequestNo, out SaleRequestDate);
-                                    GSaleRequestMasterID = m_CurrentSaleFactorMaster.GPreFactorMasterID;
+                                    PreFactorMasterModel m_CurrentPreFactorMaster = RegPreFactor(siteOrder.data, order_Items, GCustomerID, out SaleRequestNo, out SaleRequestDate);
+                                    GSaleRequestMasterID = m_CurrentPreFactorMaster.GPreFactorMasterID;
                                     bistbaftClass.DeleteBistBaft(orderMaster.Id);
 
                                 }
@@ -415,25 +414,25 @@ namespace WebShopSync
                                 continue;
                             }
 
-                            b.SaleReqDesc = "با شماره " + SaleRequestNo + " ذخیره شد.";
-                            bsOrders.Add(b);
+                            gridRow.SaleReqDesc = "با شماره " + SaleRequestNo + " ذخیره شد.";
+                            bsOrders.Add(gridRow);
 
 
                             //بروزرسانی سفارشات
                             {
-                                TorrevanSaleRequestModel up = new TorrevanSaleRequestModel();
-                                up.OrderId = orderMaster.Id;
-                                up.orderDate = SaleRequestDate;
-                                up.total_paid = 0;
-                                up.Payment = "";
-                                up.GSaleRequestMasterID = GSaleRequestMasterID;
-                                up.GBranchID = GBranchID;
+                                TorrevanSaleRequestModel recordedOrder = new TorrevanSaleRequestModel();
+                                recordedOrder.OrderId = orderMaster.Id;
+                                recordedOrder.orderDate = SaleRequestDate;
+                                recordedOrder.total_paid = 0;
+                                recordedOrder.Payment = "";
+                                recordedOrder.GSaleRequestMasterID = GSaleRequestMasterID;
+                                recordedOrder.GBranchID = GBranchID;
                                 // The full site order is stored as JSON with the recorded document
                                 // so it can be looked at later.
-                                up.DataFromSite = JsonConvert.SerializeObject(or.data);
+                                recordedOrder.DataFromSite = JsonConvert.SerializeObject(siteOrder.data);
                                 try
                                 {
-                                    WebShopDAL.UpdateOrderAsOld(up);
+                                    WebShopDAL.UpdateOrderAsOld(recordedOrder);
                                     bistbaftClass.DeleteBistBaft(orderMaster.Id);
                                 }
                                 catch (Exception ex)
@@ -499,7 +498,7 @@ namespace WebShopSync
 
             m_CurrentSaleRequestMaster.GBranchID = new Guid(txtBranchCode.Tag.ToString());
             m_CurrentSaleRequestMaster.ReceiptTypeCode = 1;
-            m_CurrentSaleRequestMaster.SaleRequestStatusCode = 1;
+            m_CurrentSaleRequestMaster.SaleRequestStatusCode = (int)BuyAndSale.Tools.SaleRequestStatusEnum.Sabt_Shodeh;
             m_CurrentSaleRequestMaster.SaleRequestStatusName = "ثبت شده";
             m_CurrentSaleRequestMaster.TypeSaleCode = 1;
             m_CurrentSaleRequestMaster.TransferLocationCode = 3;
@@ -530,7 +529,6 @@ namespace WebShopSync
             m_CurrentSaleRequestMaster.GVisitorID = default(Guid);
 
             //ثبت کالاها
-            m_CurrentSaleRequestDetail = new SaleRequestDetailModel();
             m_CurrentSaleRequestMaster.LstSaleRequestDetail = new List<SaleRequestDetailModel>();
             foreach (var orderdetail in orderdetailToSaveInTorrevan)
             {
@@ -545,7 +543,7 @@ namespace WebShopSync
                 m_CurrentSaleRequestDetail.RadyabiNo = "";
                 m_CurrentSaleRequestDetail.SecUnitPrice = 0;
                 m_CurrentSaleRequestDetail.SecUnitQuantity = 0;
-                m_CurrentSaleRequestDetail.SaleRequestDetailStatusCode = 1;
+                m_CurrentSaleRequestDetail.SaleRequestDetailStatusCode = (int)BuyAndSale.Tools.SaleRequestDetailStatusEnum.Sabt_Shode;
                 m_CurrentSaleRequestDetail.SefareshNo = "";
                 if (chkTaxes.Checked)
                     m_CurrentSaleRequestDetail.UnitPrice = (int)(orderdetail.price * Coef * 100 / 110);
@@ -558,7 +556,7 @@ namespace WebShopSync
                 if (orderdetail.discount > 0 && txtDiscount.Text != "")
                 {
                     SaleRequestDetailElementModel discountElement = new SaleRequestDetailElementModel();
-                    discountElement.CalcKindCode = 4; //ROWElementType.SUBTRACT;
+                    discountElement.CalcKindCode = (int)ElementKind.discount;
                     discountElement.ElementPrice = (long)(orderdetail.discount * Coef);
                     // Percent of the line's QFPrice; a zero QFPrice makes this division throw.
                     discountElement.ElementPercent = 100 * (orderdetail.discount * Coef) / m_CurrentSaleRequestDetail.QFPrice;
@@ -572,7 +570,7 @@ namespace WebShopSync
                 if (chkTax.Checked)
                 {
                     SaleRequestDetailElementModel taxElement = new SaleRequestDetailElementModel();
-                    taxElement.CalcKindCode = 3;//ROWElementType.ADD;
+                    taxElement.CalcKindCode = (int)ElementKind.tax;
                     // Tax is 10% of the price after discount: (100,000 - 5,000) * 10 / 100 =
                     // 9,500.
                     taxElement.ElementPrice = (long)((m_CurrentSaleRequestDetail.QFPrice - m_CurrentSaleRequestDetail.Discount) * 10 / 100);
@@ -587,14 +585,11 @@ namespace WebShopSync
                 m_CurrentSaleRequestMaster.LstSaleRequestDetail.Add(m_CurrentSaleRequestDetail);
             }
 
-            string ShortDescr = "";
             SaleRequestMasterBLL m_BL = new SaleRequestMasterBLL();
             lblStatus.Text = $"در حال ذخیره سفارش شماره :{order.id.ToString()}";
             Application.DoEvents();
 
-            Guid id = m_BL.Insert(m_CurrentSaleRequestMaster, ShortDescr);
-
-            return id;
+            return m_BL.Insert(m_CurrentSaleRequestMaster, "");
         }
 
         /// <param name="status"> وضعیت فاکتور نهایی قطعی یا غیر قطعی</param>
@@ -639,7 +634,7 @@ namespace WebShopSync
             m_CurrentSaleFactorMaster.ShowCustomerDebit = false;
             m_CurrentSaleFactorMaster.CustomerDebit = 0;
 
-            m_CurrentSaleFactorMaster.SendWaysCode = (byte)1;
+            m_CurrentSaleFactorMaster.SendWaysCode = 1;
             m_CurrentSaleFactorMaster.SumTotalPrice = (long)orderdetailToSaveInTorrevan.Sum(p => p.price * p.quantity) * Coef;
             m_CurrentSaleFactorMaster.SaleFactorDescript1 = order.user.name + order.user.family + Environment.NewLine + order.user.phone + Environment.NewLine + order.user.address;
             if (m_CurrentSaleFactorMaster.SaleFactorDescript2 == null) m_CurrentSaleFactorMaster.SaleFactorDescript2 = "";
@@ -691,19 +686,19 @@ namespace WebShopSync
                 if (orderdetail.discount > 0 && txtDiscount.Text != "")
                 {
                     SaleFactorDetailElementModel discountElement = new SaleFactorDetailElementModel();
-                    discountElement.CalcKindCode = 4; //ROWElementType.SUBTRACT;
+                    discountElement.CalcKindCode = (int)ElementKind.discount;
                     discountElement.ElementPrice = (long)(orderdetail.discount * Coef);
                     discountElement.ElementPercent = 100 * (orderdetail.discount * Coef) / m_CurrentSaleFactorDetail.QFPrice;
                     discountElement.GElementID = new Guid(txtDiscount.Tag.ToString());
                     m_CurrentSaleFactorDetail.ListSaleFactorElementModel4.Add(discountElement);
                 }
 
-                m_CurrentSaleFactorDetail.Discount = (decimal)m_CurrentSaleFactorDetail.ListSaleFactorElementModel4.Sum(p => p.ElementPrice);
+                m_CurrentSaleFactorDetail.Discount = m_CurrentSaleFactorDetail.ListSaleFactorElementModel4.Sum(p => p.ElementPrice);
 
                 if (chkTax.Checked)
                 {
                     SaleFactorDetailElementModel taxElement = new SaleFactorDetailElementModel();
-                    taxElement.CalcKindCode = 3;//ROWElementType.ADD;
+                    taxElement.CalcKindCode = (int)ElementKind.tax;
                     taxElement.ElementPrice = (long)((m_CurrentSaleFactorDetail.QFPrice - m_CurrentSaleFactorDetail.Discount) * 10 / 100);
                     taxElement.ElementPercent = 10;
                     taxElement.GElementID = new Guid(txtTax.Tag.ToString());
@@ -711,7 +706,7 @@ namespace WebShopSync
                 }
 
 
-                m_CurrentSaleFactorDetail.OtherCost = (decimal)m_CurrentSaleFactorDetail.ListSaleFactorElementModel3.Sum(p => p.ElementPrice);
+                m_CurrentSaleFactorDetail.OtherCost = m_CurrentSaleFactorDetail.ListSaleFactorElementModel3.Sum(p => p.ElementPrice);
 
                 m_CurrentSaleFactorDetail.GInvID = new Guid(cmbInv.SelectedValue.ToString());
                 m_CurrentSaleFactorDetail.SefareshNo = "";
@@ -726,17 +721,17 @@ namespace WebShopSync
             decimal Discount = 0;
             decimal OtherCostValue = 0;
             decimal DiscountValue = 0;
-            decimal pkTotalPrice = 0;
-            decimal PayedTotalPrice = 0;
+            decimal totalOtherCost = 0;
+            decimal totalDiscount = 0;
             //قیمت نهایی
             foreach (SaleFactorDetailModel row in m_CurrentSaleFactorMaster.LstSaleFactorDetail)
             {
-                // pkTotalPrice and PayedTotalPrice are always 0 here, so every share is 0; a zero
+                // totalOtherCost and totalDiscount are always 0 here, so every share is 0; a zero
                 // PayedValue would make this divide by zero.
-                OtherCostValue = (decimal)row.TotalPrice * pkTotalPrice / PayedValue;
+                OtherCostValue = row.TotalPrice * totalOtherCost / PayedValue;
                 OtherCost += (long)OtherCostValue;
                 row.OtherCost_Koli = (long)OtherCostValue;
-                DiscountValue = (decimal)row.TotalPrice * PayedTotalPrice / PayedValue;//تخفیف
+                DiscountValue = row.TotalPrice * totalDiscount / PayedValue;//تخفیف
                 Discount += (long)DiscountValue;
                 row.Discount_Koli = (long)DiscountValue;
             }
@@ -749,8 +744,8 @@ namespace WebShopSync
                 {
                     continue;
                 }
-                row.OtherCost_Koli += pkTotalPrice - OtherCost;
-                row.Discount_Koli += PayedTotalPrice - Discount;
+                row.OtherCost_Koli += totalOtherCost - OtherCost;
+                row.Discount_Koli += totalDiscount - Discount;
                 break;
             }
 
@@ -761,7 +756,7 @@ namespace WebShopSync
 
                 // Saved without an accounting voucher first; the voucher is made only when status
                 // is true.
-                m_CurrentSaleFactorMaster = objBLL.Insert_Update_WithoutSanad(m_CurrentSaleFactorMaster, 1, "");
+                m_CurrentSaleFactorMaster = objBLL.Insert_Update_WithoutSanad(m_CurrentSaleFactorMaster, (byte)CFormTools.FormStatus.New, "");
 
                 if (status)
                 {
@@ -787,128 +782,128 @@ namespace WebShopSync
             Guid GCustomerID, out string SaleRequestNo, out string SaleRequestDate)
         {
             int Coef = ChkTooman.Checked ? 10 : 1;
-            PreFactorMasterModel m_CurrentSaleFactorMaster = new PreFactorMasterModel();
+            PreFactorMasterModel m_CurrentPreFactorMaster = new PreFactorMasterModel();
             SaleRequestNo = "";
-            m_CurrentSaleFactorMaster.CreatedByName = BuyAndSale.CGolobalValue.User_Name;
+            m_CurrentPreFactorMaster.CreatedByName = BuyAndSale.CGolobalValue.User_Name;
             // Dates from the site use dashes; the pre-invoice stores them with slashes.
-            m_CurrentSaleFactorMaster.PreFactorDate = SaleRequestDate = order.pre_factor_date.Replace("-", "/");
-            m_CurrentSaleFactorMaster.GBranchID = new Guid(txtBranchCode.Tag.ToString());
-            m_CurrentSaleFactorMaster.GCustomerID = GCustomerID;
+            m_CurrentPreFactorMaster.PreFactorDate = SaleRequestDate = order.pre_factor_date.Replace("-", "/");
+            m_CurrentPreFactorMaster.GBranchID = new Guid(txtBranchCode.Tag.ToString());
+            m_CurrentPreFactorMaster.GCustomerID = GCustomerID;
 
-            m_CurrentSaleFactorMaster.GReceiptTypeID = new Guid("C3A47157-E9D6-4769-B375-FF10DF0CD8C6");
-            m_CurrentSaleFactorMaster.PreFactorStatusCode = 1;
-            m_CurrentSaleFactorMaster.PreFactorStatusName = "ثبت شده";
-            m_CurrentSaleFactorMaster.TypeSaleCode = 1; //فروش غیر اشانتیون
-            m_CurrentSaleFactorMaster.TransferLocationCode = 3;
-            m_CurrentSaleFactorMaster.Descriptions = "فروش سایت";
-            m_CurrentSaleFactorMaster.CreditDuration = 0;
-            m_CurrentSaleFactorMaster.AtfNo = order.id.ToString() ?? "";
-            m_CurrentSaleFactorMaster.IsPersonal = false;
-            m_CurrentSaleFactorMaster.VisitorName = "";
-            m_CurrentSaleFactorMaster.GInvID = new Guid(cmbInv.SelectedValue.ToString());
-            m_CurrentSaleFactorMaster.InvName = cmbInv.Text;
-            m_CurrentSaleFactorMaster.CustomerNo = txtCustNo.Text;
-            m_CurrentSaleFactorMaster.CustomerName = txtCustName.Text;
-            m_CurrentSaleFactorMaster.RequestMan = "";
-            m_CurrentSaleFactorMaster.AccYear = BuyAndSale.CGolobalValue.year;
-            m_CurrentSaleFactorMaster.BranchName = lblBranchName.Text;
-            m_CurrentSaleFactorMaster.PreFactorDescript1 = order.user.name + " " + order.user.family + Environment.NewLine + order.user.phone + Environment.NewLine + order.user.address;
-            if (m_CurrentSaleFactorMaster.PreFactorDescript2 == null) m_CurrentSaleFactorMaster.PreFactorDescript2 = "";
-            if (m_CurrentSaleFactorMaster.PreFactorDescript3 == null) m_CurrentSaleFactorMaster.PreFactorDescript3 = "";
-            if (m_CurrentSaleFactorMaster.PreFactorDescript4 == null) m_CurrentSaleFactorMaster.PreFactorDescript4 = "";
-            if (m_CurrentSaleFactorMaster.PreFactorDescript5 == null) m_CurrentSaleFactorMaster.PreFactorDescript5 = "";
-            m_CurrentSaleFactorMaster.CreatedTime = CGlobalValue.GetCurrentTime();
-            m_CurrentSaleFactorMaster.GCreatedBy = BuyAndSale.CGolobalValue.GuCode;
-            m_CurrentSaleFactorMaster.CreatedDate = CGlobalValue.GetCurrentDate();
-            m_CurrentSaleFactorMaster.LastUpdatedDate = "";
-            m_CurrentSaleFactorMaster.OkDate = "";
-            m_CurrentSaleFactorMaster.PreFactorStatusCode = 9;
+            m_CurrentPreFactorMaster.GReceiptTypeID = new Guid("C3A47157-E9D6-4769-B375-FF10DF0CD8C6");
+            m_CurrentPreFactorMaster.PreFactorStatusCode = 1;
+            m_CurrentPreFactorMaster.PreFactorStatusName = "ثبت شده";
+            m_CurrentPreFactorMaster.TypeSaleCode = 1; //فروش غیر اشانتیون
+            m_CurrentPreFactorMaster.TransferLocationCode = 3;
+            m_CurrentPreFactorMaster.Descriptions = "فروش سایت";
+            m_CurrentPreFactorMaster.CreditDuration = 0;
+            m_CurrentPreFactorMaster.AtfNo = order.id.ToString() ?? "";
+            m_CurrentPreFactorMaster.IsPersonal = false;
+            m_CurrentPreFactorMaster.VisitorName = "";
+            m_CurrentPreFactorMaster.GInvID = new Guid(cmbInv.SelectedValue.ToString());
+            m_CurrentPreFactorMaster.InvName = cmbInv.Text;
+            m_CurrentPreFactorMaster.CustomerNo = txtCustNo.Text;
+            m_CurrentPreFactorMaster.CustomerName = txtCustName.Text;
+            m_CurrentPreFactorMaster.RequestMan = "";
+            m_CurrentPreFactorMaster.AccYear = BuyAndSale.CGolobalValue.year;
+            m_CurrentPreFactorMaster.BranchName = lblBranchName.Text;
+            m_CurrentPreFactorMaster.PreFactorDescript1 = order.user.name + " " + order.user.family + Environment.NewLine + order.user.phone + Environment.NewLine + order.user.address;
+            if (m_CurrentPreFactorMaster.PreFactorDescript2 == null) m_CurrentPreFactorMaster.PreFactorDescript2 = "";
+            if (m_CurrentPreFactorMaster.PreFactorDescript3 == null) m_CurrentPreFactorMaster.PreFactorDescript3 = "";
+            if (m_CurrentPreFactorMaster.PreFactorDescript4 == null) m_CurrentPreFactorMaster.PreFactorDescript4 = "";
+            if (m_CurrentPreFactorMaster.PreFactorDescript5 == null) m_CurrentPreFactorMaster.PreFactorDescript5 = "";
+            m_CurrentPreFactorMaster.CreatedTime = CGlobalValue.GetCurrentTime();
+            m_CurrentPreFactorMaster.GCreatedBy = BuyAndSale.CGolobalValue.GuCode;
+            m_CurrentPreFactorMaster.CreatedDate = CGlobalValue.GetCurrentDate();
+            m_CurrentPreFactorMaster.LastUpdatedDate = "";
+            m_CurrentPreFactorMaster.OkDate = "";
+            m_CurrentPreFactorMaster.PreFactorStatusCode = 9;
 
             //ثبت کالاها
-            m_CurrentSaleFactorMaster.LstPreFactorDetail = new List<PreFactorDetailModel>();
-            m_CurrentSaleFactorMaster.LstPreFactorToVisitor = new List<PreFactorToVisitorModel>();
+            m_CurrentPreFactorMaster.LstPreFactorDetail = new List<PreFactorDetailModel>();
+            m_CurrentPreFactorMaster.LstPreFactorToVisitor = new List<PreFactorToVisitorModel>();
             List<PreFactorElementModel> lstPreFactorElementModel = new List<PreFactorElementModel>();
-            PreFactorDetailModel m_CurrentSaleFactorDetail = new PreFactorDetailModel();
+            PreFactorDetailModel m_CurrentPreFactorDetail = new PreFactorDetailModel();
             //ثبت کالاهای داخل فاکتور
             int rowId = 1;
             foreach (var orderdetail in orderdetailToSaveInTorrevan)
             {
-                m_CurrentSaleFactorDetail = new PreFactorDetailModel();
-                m_CurrentSaleFactorDetail.AwardAmount = 0;
-                m_CurrentSaleFactorDetail.Descript = "شماره محصول : " + orderdetail.sku + " " + rowId.ToString();
-                m_CurrentSaleFactorDetail.GAwardKalaID = default(Guid);
-                m_CurrentSaleFactorDetail.GCompanyID = default(Guid);
-                m_CurrentSaleFactorDetail.GKalaID = orderdetail.GKalaId;
-                m_CurrentSaleFactorDetail.GKalaSecUnitID = default(Guid);
-                m_CurrentSaleFactorDetail.Quantity = orderdetail.quantity;
-                m_CurrentSaleFactorDetail.RadyabiNo = "";
-                m_CurrentSaleFactorDetail.SecUnitPrice = 0;
-                m_CurrentSaleFactorDetail.SecUnitQuantity = 0;
-                m_CurrentSaleFactorDetail.RowId = rowId;
-                m_CurrentSaleFactorDetail.SefareshNo = "";
+                m_CurrentPreFactorDetail = new PreFactorDetailModel();
+                m_CurrentPreFactorDetail.AwardAmount = 0;
+                m_CurrentPreFactorDetail.Descript = "شماره محصول : " + orderdetail.sku + " " + rowId.ToString();
+                m_CurrentPreFactorDetail.GAwardKalaID = default(Guid);
+                m_CurrentPreFactorDetail.GCompanyID = default(Guid);
+                m_CurrentPreFactorDetail.GKalaID = orderdetail.GKalaId;
+                m_CurrentPreFactorDetail.GKalaSecUnitID = default(Guid);
+                m_CurrentPreFactorDetail.Quantity = orderdetail.quantity;
+                m_CurrentPreFactorDetail.RadyabiNo = "";
+                m_CurrentPreFactorDetail.SecUnitPrice = 0;
+                m_CurrentPreFactorDetail.SecUnitQuantity = 0;
+                m_CurrentPreFactorDetail.RowId = rowId;
+                m_CurrentPreFactorDetail.SefareshNo = "";
 
                 if (chkTaxes.Checked)
-                    m_CurrentSaleFactorDetail.UnitPrice = (int)(orderdetail.price * Coef * 100 / 110);
+                    m_CurrentPreFactorDetail.UnitPrice = (int)(orderdetail.price * Coef * 100 / 110);
                 else
-                    m_CurrentSaleFactorDetail.UnitPrice = (int)(orderdetail.price * Coef);
+                    m_CurrentPreFactorDetail.UnitPrice = (int)(orderdetail.price * Coef);
 
-                m_CurrentSaleFactorDetail.ListPreFactorElementModel3 = new List<PreFactorDetailElementModel>();
-                m_CurrentSaleFactorDetail.ListPreFactorElementModel4 = new List<PreFactorDetailElementModel>();
+                m_CurrentPreFactorDetail.ListPreFactorElementModel3 = new List<PreFactorDetailElementModel>();
+                m_CurrentPreFactorDetail.ListPreFactorElementModel4 = new List<PreFactorDetailElementModel>();
                 if (orderdetail.discount > 0 && txtDiscount.Text != "")
                 {
                     PreFactorDetailElementModel discountElement = new PreFactorDetailElementModel();
-                    discountElement.CalcKindCode = 4; //ROWElementType.SUBTRACT;
+                    discountElement.CalcKindCode = (int)ElementKind.discount;
                     discountElement.ElementPrice = (long)(orderdetail.discount * Coef);
-                    discountElement.ElementPercent = 100 * (orderdetail.discount * Coef) / m_CurrentSaleFactorDetail.QFPrice;
+                    discountElement.ElementPercent = 100 * (orderdetail.discount * Coef) / m_CurrentPreFactorDetail.QFPrice;
                     discountElement.GElementID = new Guid(txtDiscount.Tag.ToString());
-                    m_CurrentSaleFactorDetail.ListPreFactorElementModel4.Add(discountElement);
+                    m_CurrentPreFactorDetail.ListPreFactorElementModel4.Add(discountElement);
                 }
 
-                m_CurrentSaleFactorDetail.Discount = m_CurrentSaleFactorDetail.ListPreFactorElementModel4.Sum(p => p.ElementPrice);
+                m_CurrentPreFactorDetail.Discount = m_CurrentPreFactorDetail.ListPreFactorElementModel4.Sum(p => p.ElementPrice);
 
                 if (chkTax.Checked)
                 {
                     PreFactorDetailElementModel taxElement = new PreFactorDetailElementModel();
-                    taxElement.CalcKindCode = 3;//ROWElementType.ADD;
-                    taxElement.ElementPrice = (long)((m_CurrentSaleFactorDetail.QFPrice - m_CurrentSaleFactorDetail.Discount) * 10 / 100);
+                    taxElement.CalcKindCode = (int)ElementKind.tax;
+                    taxElement.ElementPrice = (long)((m_CurrentPreFactorDetail.QFPrice - m_CurrentPreFactorDetail.Discount) * 10 / 100);
                     taxElement.ElementPercent = 10;
                     taxElement.GElementID = new Guid(txtTax.Tag.ToString());
-                    m_CurrentSaleFactorDetail.ListPreFactorElementModel3.Add(taxElement);
+                    m_CurrentPreFactorDetail.ListPreFactorElementModel3.Add(taxElement);
                 }
 
 
-                m_CurrentSaleFactorDetail.OtherCost = m_CurrentSaleFactorDetail.ListPreFactorElementModel3.Sum(p => p.ElementPrice);
+                m_CurrentPreFactorDetail.OtherCost = m_CurrentPreFactorDetail.ListPreFactorElementModel3.Sum(p => p.ElementPrice);
 
 
-                m_CurrentSaleFactorDetail.GInvId = new Guid(cmbInv.SelectedValue.ToString());
-                m_CurrentSaleFactorDetail.SefareshNo = "";
-                m_CurrentSaleFactorDetail.RadyabiNo = "";
-                if (m_CurrentSaleFactorDetail.Descript == null) m_CurrentSaleFactorDetail.Descript = "";
-                m_CurrentSaleFactorMaster.LstPreFactorDetail.Add(m_CurrentSaleFactorDetail);
+                m_CurrentPreFactorDetail.GInvId = new Guid(cmbInv.SelectedValue.ToString());
+                m_CurrentPreFactorDetail.SefareshNo = "";
+                m_CurrentPreFactorDetail.RadyabiNo = "";
+                if (m_CurrentPreFactorDetail.Descript == null) m_CurrentPreFactorDetail.Descript = "";
+                m_CurrentPreFactorMaster.LstPreFactorDetail.Add(m_CurrentPreFactorDetail);
                 rowId++;
             }
 
             //-----------------هزینه ارسال----------------
             if (order.shipping_cost > 0)
             {
-                PreFactorElementModel m_CurrentSaleFactorDetail_2 = new PreFactorElementModel();
-                m_CurrentSaleFactorDetail_2.ElementPrice = (decimal)(order.shipping_cost * Coef);
-                m_CurrentSaleFactorDetail_2.GSaleElementID = new Guid("5A606086-DFC0-4F29-8699-4F471531D5A2");//foroushe internetie
-                lstPreFactorElementModel.Add(m_CurrentSaleFactorDetail_2);
+                PreFactorElementModel shippingElement = new PreFactorElementModel();
+                shippingElement.ElementPrice = order.shipping_cost * Coef;
+                shippingElement.GSaleElementID = new Guid("5A606086-DFC0-4F29-8699-4F471531D5A2");//foroushe internetie
+                lstPreFactorElementModel.Add(shippingElement);
 
             }
-            m_CurrentSaleFactorMaster.LstPreFactorElement = lstPreFactorElementModel;
+            m_CurrentPreFactorMaster.LstPreFactorElement = lstPreFactorElementModel;
 
             try
             {
                 var object1 = new PreFactorMasterBLL();
-                MyExtensions.ConvertNullToEmpty<PreFactorMasterModel>(m_CurrentSaleFactorMaster);
+                MyExtensions.ConvertNullToEmpty<PreFactorMasterModel>(m_CurrentPreFactorMaster);
                 // The number is taken inside the try, just before the insert, and is left empty if
                 // saving fails.
-                m_CurrentSaleFactorMaster.PreFactorNo = SaleRequestNo = PreFactorMasterDAL.SelectNextNo(m_CurrentSaleFactorMaster.AccYear, false);
-                m_CurrentSaleFactorMaster.GPreFactorMasterID = Guid.NewGuid();
-                Guid id = object1.InsertWithId(m_CurrentSaleFactorMaster, "");
-                m_CurrentSaleFactorMaster = object1.Select(m_CurrentSaleFactorMaster, "");
+                m_CurrentPreFactorMaster.PreFactorNo = SaleRequestNo = PreFactorMasterDAL.SelectNextNo(m_CurrentPreFactorMaster.AccYear, false);
+                m_CurrentPreFactorMaster.GPreFactorMasterID = Guid.NewGuid();
+                object1.InsertWithId(m_CurrentPreFactorMaster, "");
+                m_CurrentPreFactorMaster = object1.Select(m_CurrentPreFactorMaster, "");
             }
             catch (Exception Ex)
             {
@@ -919,7 +914,7 @@ namespace WebShopSync
                 throw;
             }
 
-            return m_CurrentSaleFactorMaster;
+            return m_CurrentPreFactorMaster;
         }
         /// <summary>
         /// Builds a receipt for the invoice's installments and saves it; a save error is logged
@@ -928,8 +923,7 @@ namespace WebShopSync
         Guid RegDaryaft(SaleFactorMasterModel m_CurrentSaleFactorMaster,
             Guid GSubDetailID)
         {
-            List<SaleFactorGhestModel> GhestList = new List<SaleFactorGhestModel>();
-            GhestList = SaleFactorGhestDAL.SelectAllBySaleFactorMasterID(m_CurrentSaleFactorMaster.GSaleFactorMasterID);
+            List<SaleFactorGhestModel> GhestList = SaleFactorGhestDAL.SelectAllBySaleFactorMasterID(m_CurrentSaleFactorMaster.GSaleFactorMasterID);
             DaryaftModel m_CurrentDaryaft = new DaryaftModel();
             m_CurrentDaryaft.GDaryaftID = GhestList.Select(p => p.GDaryaftID).FirstOrDefault();
             lblStatus.Text = "در حال بارگیری دریافت شماره : ";
@@ -966,15 +960,15 @@ namespace WebShopSync
                 m_CurrentDaryaft.lstDaryaftDetail = lstDaryaftDetail;
             }
 
-            FormsModel objEnity = new FormsModel();
-            objEnity.FormsID = 1;
+            FormsModel formsModel = new FormsModel();
+            formsModel.FormsID = 1;
             FormsBLL objBLL = new FormsBLL();
-            objEnity = objBLL.Select(objEnity);
+            formsModel = objBLL.Select(formsModel);
             string m_NextNo;
-            if (objEnity.FormsID == 0)
+            if (formsModel.FormsID == 0)
                 m_NextNo = "000000";
             else
-                m_NextNo = objEnity.FirstNo;
+                m_NextNo = formsModel.FirstNo;
 
 
             DaryaftBLL objDaryaftBLL = new DaryaftBLL();
@@ -993,9 +987,9 @@ namespace WebShopSync
             m_CurrentDaryaft.OtherGTafzilID = new Guid(txtCreditTafzil.Tag.ToString());
             m_CurrentDaryaft.FishPrice = 0;
             m_CurrentDaryaft.CashPrice = 0;
-            m_CurrentDaryaft.OtherPrice = (decimal)m_CurrentSaleFactorMaster.SumTotalPrice;
-            m_CurrentDaryaft.TotalPrice = (decimal)m_CurrentSaleFactorMaster.SumTotalPrice;
-            m_CurrentDaryaft.TotPrice = (decimal)m_CurrentSaleFactorMaster.SumTotalPrice;
+            m_CurrentDaryaft.OtherPrice = m_CurrentSaleFactorMaster.SumTotalPrice;
+            m_CurrentDaryaft.TotalPrice = m_CurrentSaleFactorMaster.SumTotalPrice;
+            m_CurrentDaryaft.TotPrice = m_CurrentSaleFactorMaster.SumTotalPrice;
             m_CurrentDaryaft.CreatedBy = CGlobalValue.GuCode;
             m_CurrentDaryaft.CreatedDate = AHelper.ToShamsi(DateTime.Now);
             m_CurrentDaryaft.LastUpdatedDate = "";
@@ -1029,8 +1023,7 @@ namespace WebShopSync
         /// </summary>
         public void CreateGhest(SaleFactorMasterModel m_CurrentSaleFactorMaster)
         {
-            Guid GDaryaftID;
-            GDaryaftID = default(Guid);
+            Guid GDaryaftID = default(Guid);
             // Old installments are deleted first so running this again does not duplicate them.
             SaleFactorGhestDAL.DeleteBySaleFactorMasterID(m_CurrentSaleFactorMaster.GSaleFactorMasterID);
             List<SanadradModel> LstSanadrad = SanadradData.SelectAll(m_CurrentSaleFactorMaster.GSanadID, "PriceKind, SanadradId");
@@ -1065,8 +1058,7 @@ namespace WebShopSync
 
         Guid GetGKalaID(Product item)
         {
-            Guid GKalaID = WebShopDAL.SelectGKalaIDByWebShopID20Baf(item);
-            return GKalaID;
+            return WebShopDAL.SelectGKalaIDByWebShopID20Baf(item);
         }
 
         /// <summary>
@@ -1296,9 +1288,8 @@ namespace WebShopSync
             }
             else
             {
-                Guid GCustomerID = WebShopDAL.SelectGCustomerByWebShopID20Baft(orderModel,
+                return WebShopDAL.SelectGCustomerByWebShopID20Baft(orderModel,
                     GCustGroupID, GDetailID);
-                return GCustomerID;
             }
         }
 
@@ -1327,7 +1318,7 @@ namespace WebShopSync
             if (this.IsWorking || txtBranchCode.Text == "") return;
 
             Guid GBranchID = new Guid(txtBranchCode.Tag.ToString());
-            FormSaleElementSelect objForm = new FormSaleElementSelect(GBranchID, 0, 0, "", 4, new List<PreFactorDetailElementModel>(), 1);
+            FormSaleElementSelect objForm = new FormSaleElementSelect(GBranchID, 0, 0, "", (byte)ElementKind.discount, new List<PreFactorDetailElementModel>(), (int)ElementReturn.OneElement);
             if (objForm.ShowDialog() == DialogResult.OK)
             {
                 txtDiscount.Text = objForm.drv["SaleElementsID"].ToString();
@@ -1342,7 +1333,7 @@ namespace WebShopSync
             if (this.IsWorking || txtBranchCode.Text == "") return;
 
             Guid GBranchID = new Guid(txtBranchCode.Tag.ToString());
-            FormSaleElementSelect objForm = new FormSaleElementSelect(GBranchID, 0, 0, "", 3, new List<PreFactorDetailElementModel>(), 1);
+            FormSaleElementSelect objForm = new FormSaleElementSelect(GBranchID, 0, 0, "", (byte)ElementKind.tax, new List<PreFactorDetailElementModel>(), (int)ElementReturn.OneElement);
             if (objForm.ShowDialog() == DialogResult.OK)
             {
                 txtTax.Text = objForm.drv["SaleElementsID"].ToString();
@@ -1440,7 +1431,7 @@ namespace WebShopSync
             btnSelectCust.Enabled = txtCustNo.Enabled = chkCutomerNaghd.Checked;
         }
 
-        private void checkBox1_CheckedChanged(object sender, EventArgs e)
+        private void chkTax_CheckedChanged(object sender, EventArgs e)
         {
             txtTax.Enabled = btnTax.Enabled = chkTax.Checked;
         }
@@ -2102,7 +2093,7 @@ namespace WebShopSync
             this.chkTax.TabIndex = 48;
             this.chkTax.Text = "مالیات و عوارض";
             this.chkTax.UseVisualStyleBackColor = true;
-            this.chkTax.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
+            this.chkTax.CheckedChanged += new System.EventHandler(this.chkTax_CheckedChanged);
             // 
             // label11
             // 

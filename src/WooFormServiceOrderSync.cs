@@ -231,10 +231,9 @@ namespace WebShopSync
 				dicFilter.Add("status", "completed,on-hold");
 
 				Guid gBranchID = new Guid(txtBranchCode.Tag.ToString());
-				string ids = "";
 				// Ids of orders already registered for this branch in the same date range, as a
 				// comma-separated string. An empty string means nothing is recorded yet.
-				ids = WebShopDAL.FilterIds(txtFromDate.Text, txtToDate.Text, gBranchID);
+				string ids = WebShopDAL.FilterIds(txtFromDate.Text, txtToDate.Text, gBranchID);
 
 				lblStatus.Text = "واکشی اطلاعات سفارشات";
 				Application.DoEvents();
@@ -249,12 +248,12 @@ namespace WebShopSync
 
 					// .Result blocks the UI thread until the page arrives. DoEvents calls around
 					// it are what keep the window repainting.
-					var tmp = wc.Order.GetAll(dicFilter).Result;
+					var page = wc.Order.GetAll(dicFilter).Result;
 
-					orders.AddRange(tmp);
+					orders.AddRange(page);
 
 					// cut the loop if no more orders needed
-					if (tmp.Count < 100)
+					if (page.Count < 100)
 						break;
 				}
 
@@ -306,9 +305,6 @@ namespace WebShopSync
 					TorrevanSaleRequest.OrderId = (long)order.id.Value;
 					TorrevanSaleRequest.Payment = order.payment_method_title;
 					TorrevanSaleRequest.total_paid = order.total.Value;
-
-					var dicFilterDetail = new Dictionary<string, string>();
-					dicFilterDetail.Add("id_order", order.id.ToString());
 
 
 					lblStatus.Text = "در حال بارگیری جزئیات فاکتور شماره : " + order.id.ToString();
@@ -622,7 +618,7 @@ namespace WebShopSync
 
 
             m_CurrentSaleRequestMaster.ReceiptTypeCode = 1;
-            m_CurrentSaleRequestMaster.SaleRequestStatusCode = 1;
+            m_CurrentSaleRequestMaster.SaleRequestStatusCode = (int)BuyAndSale.Tools.SaleRequestStatusEnum.Sabt_Shodeh;
             m_CurrentSaleRequestMaster.SaleRequestStatusName = "ثبت شده";
             m_CurrentSaleRequestMaster.TypeSaleCode = 1;
             m_CurrentSaleRequestMaster.TransferLocationCode = 3;
@@ -659,7 +655,6 @@ namespace WebShopSync
 
             #region Detail Section
 
-            mdl = new SaleRequestDetailModel();
 
             m_CurrentSaleRequestMaster.LstSaleRequestDetail = new List<SaleRequestDetailModel>();
 
@@ -676,7 +671,7 @@ namespace WebShopSync
                 mdl.RadyabiNo = "";
                 mdl.SecUnitPrice = 0;
                 mdl.SecUnitQuantity = 0;
-                mdl.SaleRequestDetailStatusCode = 1;
+                mdl.SaleRequestDetailStatusCode = (int)BuyAndSale.Tools.SaleRequestDetailStatusEnum.Sabt_Shode;
                 mdl.SefareshNo = "";
                 // With the tax option on, site prices are taken as including 10 percent tax, and net
                 // is gross * 100 / 110. For example, 11,000 toman * 10 = 110,000 rial becomes a net
@@ -690,26 +685,26 @@ namespace WebShopSync
                 // element is configured. Its percent is taken against QFPrice of this row.
                 if (orderDetail.Discount > 0 && txtDiscount.Text != "")
                 {
-                    var elm3 = new SaleRequestDetailElementModel();
-                    elm3.CalcKindCode = 4; //for discount            
-                    elm3.ElementPrice = (long)(orderDetail.Discount * orderDetail.quantity.Value * RialZarib);
-                    elm3.ElementPercent = 100 * (orderDetail.Discount * orderDetail.quantity.Value * RialZarib) / (decimal)mdl.QFPrice;
-                    elm3.GElementID = new Guid(txtDiscount.Tag.ToString());
-                    mdl.ListSaleRequestElementModel4.Add(elm3);
+                    var discountElement = new SaleRequestDetailElementModel();
+                    discountElement.CalcKindCode = (int)ElementKind.discount;
+                    discountElement.ElementPrice = (long)(orderDetail.Discount * orderDetail.quantity.Value * RialZarib);
+                    discountElement.ElementPercent = 100 * (orderDetail.Discount * orderDetail.quantity.Value * RialZarib) / mdl.QFPrice;
+                    discountElement.GElementID = new Guid(txtDiscount.Tag.ToString());
+                    mdl.ListSaleRequestElementModel4.Add(discountElement);
                 }
                 // mdl.Discount is summed before the tax element is built, because tax is charged
                 // on QFPrice minus discount.
                 mdl.Discount = mdl.ListSaleRequestElementModel4.Sum(p => p.ElementPrice);
                 if (chkTax.Checked)
                 {
-                    var elm3 = new SaleRequestDetailElementModel();
-                    elm3.CalcKindCode = 3; //for tax and avarez
+                    var taxElement = new SaleRequestDetailElementModel();
+                    taxElement.CalcKindCode = (int)ElementKind.tax;
                     // Tax is 10 percent of the discounted amount, truncated by the cast to long.
                     // For example, QFPrice 100,000 minus discount 5,000 gives 9,500.
-                    elm3.ElementPrice = (long)(((decimal)mdl.QFPrice - (decimal)mdl.Discount) * 10 / 100);
-                    elm3.ElementPercent = 10;
-                    elm3.GElementID = new Guid(txtTax.Tag.ToString());
-                    mdl.ListSaleRequestElementModel3.Add(elm3);
+                    taxElement.ElementPrice = (long)((mdl.QFPrice - mdl.Discount) * 10 / 100);
+                    taxElement.ElementPercent = 10;
+                    taxElement.GElementID = new Guid(txtTax.Tag.ToString());
+                    mdl.ListSaleRequestElementModel3.Add(taxElement);
                 }
                 // The discount element list is replaced with an empty one after its total is
                 // copied to mdl.Discount, so only Discount carries the amount into the insert.
@@ -717,8 +712,7 @@ namespace WebShopSync
                 m_CurrentSaleRequestMaster.LstSaleRequestDetail.Add(mdl);
             }
             #region حمل و نقل
-            string srService = "";
-            srService = order.shipping.address_1;
+            string srService = order.shipping.address_1;
             // Shipping becomes its own service row only when the order has a positive shipping
             // total and the shipping option is on.
             if (order.shipping_total.HasValue && order.shipping_total.Value > 0 && chkHaml.Checked)
@@ -738,18 +732,18 @@ namespace WebShopSync
                 // Shipping is also treated as tax-inclusive when the tax option is on. For example,
                 // 3,300 toman * 10 = 33,000 rial gives a net of 30,000.
                 mdl.UnitPrice = (int)(order.shipping_total.Value * RialZarib * (chkTax.Checked ? 100 : 110) / 110);
-                mdl.SaleRequestDetailStatusCode = 1;
+                mdl.SaleRequestDetailStatusCode = (int)BuyAndSale.Tools.SaleRequestDetailStatusEnum.Sabt_Shode;
                 if (chkTax.Checked)
                 {
-                    var elm3 = new SaleRequestDetailElementModel();
-                    elm3.CalcKindCode = 3; //for tax and avarez
+                    var taxElement = new SaleRequestDetailElementModel();
+                    taxElement.CalcKindCode = (int)ElementKind.tax;
                     // Shipping tax is taken as gross minus net rather than 10 percent of net, so
                     // the two always add back to the site shipping amount. In the 33,000 example
                     // the tax is 3,000.
-                    elm3.ElementPrice = order.shipping_total.Value * RialZarib - mdl.UnitPrice;
-                    elm3.ElementPercent = 10;
-                    elm3.GElementID = new Guid(txtTax.Tag.ToString());
-                    mdl.ListSaleRequestElementModel3.Add(elm3);
+                    taxElement.ElementPrice = order.shipping_total.Value * RialZarib - mdl.UnitPrice;
+                    taxElement.ElementPercent = 10;
+                    taxElement.GElementID = new Guid(txtTax.Tag.ToString());
+                    mdl.ListSaleRequestElementModel3.Add(taxElement);
                 }
                 mdl.ListSaleRequestElementModel4 = new List<SaleRequestDetailElementModel>();
                 m_CurrentSaleRequestMaster.LstSaleRequestDetail.Add(mdl);
@@ -759,8 +753,7 @@ namespace WebShopSync
             lblStatus.Text = "در حال ذخیره سفارش شماره :" + order.id.ToString();
             Application.DoEvents();
 
-            Guid result = smBLL.Insert(m_CurrentSaleRequestMaster);
-            return result;
+            return smBLL.Insert(m_CurrentSaleRequestMaster);
             #endregion
             #endregion
         }
@@ -809,7 +802,7 @@ namespace WebShopSync
             m_CurrentSaleFactorMaster.TotPrice = (long)order.total.Value * RialZarib;
             m_CurrentSaleFactorMaster.ShowCustomerDebit = false;
             m_CurrentSaleFactorMaster.CustomerDebit = 0;
-            m_CurrentSaleFactorMaster.SendWaysCode = (byte) 1;
+            m_CurrentSaleFactorMaster.SendWaysCode = 1;
             m_CurrentSaleFactorMaster.SumTotalPrice = (long)order.total.Value * RialZarib;
             m_CurrentSaleFactorMaster.SaleFactorDescript1 = order.billing.first_name + order.billing.last_name + Environment.NewLine +
                                                     order.billing.phone + Environment.NewLine + order.billing.address_1;
@@ -824,8 +817,8 @@ namespace WebShopSync
             m_CurrentSaleFactorMaster.OkDate = "";
             // The status set earlier is overwritten here with the waiting status, and the amount
             // basis is marked as pre-invoice.
-            m_CurrentSaleFactorMaster.SaleFactorStatusCode = (byte)(int)DocumentStatus.Waiting;
-            m_CurrentSaleFactorMaster.MabnaKind = (byte)(int)FactorMablagh.PreFactor;
+            m_CurrentSaleFactorMaster.SaleFactorStatusCode = (byte)DocumentStatus.Waiting;
+            m_CurrentSaleFactorMaster.MabnaKind = (byte)FactorMablagh.PreFactor;
             m_CurrentSaleFactorMaster.GMabnaOperID = new Guid();
             m_CurrentSaleFactorMaster.HaveActivity = false;
             m_CurrentSaleFactorMaster.LstSaleFactorDetail = new List<SaleFactorDetailModel>();
@@ -871,41 +864,41 @@ namespace WebShopSync
 
                 if (orderDetail.Discount > 0 && txtDiscount.Text != "")
                 {
-                    var elm3 = new SaleFactorDetailElementModel();
-                    elm3.CalcKindCode = 4; //for discount            
+                    var discountElement = new SaleFactorDetailElementModel();
+                    discountElement.CalcKindCode = (int)ElementKind.discount;
                     // The invoice discount is per row (unit discount * quantity), as in RegOrder.
                     // For example, 1,000 * 3 * 10 = 30,000 rial.
-                    elm3.ElementPrice = (long)(orderDetail.Discount * orderDetail.quantity.Value * RialZarib);
-                    elm3.ElementPercent = 100 * (orderDetail.Discount * orderDetail.quantity.Value * RialZarib) / (decimal)mo.QFPrice;
-                    elm3.GElementID = new Guid(txtDiscount.Tag.ToString());
-                    mo.ListSaleFactorElementModel4.Add(elm3);
+                    discountElement.ElementPrice = (long)(orderDetail.Discount * orderDetail.quantity.Value * RialZarib);
+                    discountElement.ElementPercent = 100 * (orderDetail.Discount * orderDetail.quantity.Value * RialZarib) / mo.QFPrice;
+                    discountElement.GElementID = new Guid(txtDiscount.Tag.ToString());
+                    mo.ListSaleFactorElementModel4.Add(discountElement);
                 }
-                mo.Discount = (decimal) mo.ListSaleFactorElementModel4.Sum(p => p.ElementPrice);
+                mo.Discount = mo.ListSaleFactorElementModel4.Sum(p => p.ElementPrice);
 
                 if (chkTax.Checked)
                 {
-                    var elm3 = new SaleFactorDetailElementModel();
-                    elm3.CalcKindCode = 3; //for tax and avarez
-                    elm3.ElementPrice = (long)(((decimal)mo.QFPrice - mo.Discount) * 10 / 100);
-                    elm3.ElementPercent = 10;
-                    elm3.GElementID = new Guid(txtTax.Tag.ToString());
-                    mo.ListSaleFactorElementModel3.Add(elm3);
+                    var taxElement = new SaleFactorDetailElementModel();
+                    taxElement.CalcKindCode = (int)ElementKind.tax;
+                    taxElement.ElementPrice = (long)((mo.QFPrice - mo.Discount) * 10 / 100);
+                    taxElement.ElementPercent = 10;
+                    taxElement.GElementID = new Guid(txtTax.Tag.ToString());
+                    mo.ListSaleFactorElementModel3.Add(taxElement);
                 }
                 // OtherCost is taken from the tax elements so the row total below can be compared
                 // with the site total.
-                mo.OtherCost = (decimal) mo.ListSaleFactorElementModel3.Sum(p => p.ElementPrice);
+                mo.OtherCost = mo.ListSaleFactorElementModel3.Sum(p => p.ElementPrice);
                 // When the computed row total differs from the site amount, the difference is
                 // spread over the quantity and added to the unit price. For example, a site total
                 // with tax of 220,000 rial against a computed 219,997 for quantity 3 adds 1 to
                 // each unit.
-                if (((decimal)mo.QFPrice - mo.Discount + mo.OtherCost) != 
-                    ((mo.Quantity * (decimal)orderDetail.subtotal + (decimal)orderDetail.total_tax - (decimal)orderDetail.Discount) * RialZarib))
+                if ((mo.QFPrice - mo.Discount + mo.OtherCost) != 
+                    ((mo.Quantity * (decimal)orderDetail.subtotal + (decimal)orderDetail.total_tax - orderDetail.Discount) * RialZarib))
                 {
-                    decimal kol = (((decimal)orderDetail.total + (decimal)orderDetail.total_tax) * RialZarib) - ((decimal)mo.QFPrice - mo.Discount + mo.OtherCost);
+                    decimal difference = (((decimal)orderDetail.total + (decimal)orderDetail.total_tax) * RialZarib) - (mo.QFPrice - mo.Discount + mo.OtherCost);
                     // Dividing by quantity can leave a fraction, so the adjusted unit price need
                     // not be a whole number.
-                    decimal op = kol / mo.Quantity;
-                    mo.UnitPrice = mo.UnitPrice + op;
+                    decimal unitAdjustment = difference / mo.Quantity;
+                    mo.UnitPrice = mo.UnitPrice + unitAdjustment;
                 }
 
                 mo.GInvID = new Guid(cmbInv.SelectedValue.ToString());
@@ -918,11 +911,10 @@ namespace WebShopSync
             }
             #region حمل و نقل
 
-            string srService = "";
-            srService = order.billing.address_1;
-            // Named for shipping but holds the whole order total in rial. It is the divisor when
+            string srService = order.billing.address_1;
+            // The whole order total in rial. It is the divisor when
             // shares are spread over rows below.
-            decimal UnitPriceShipping = order.total.Value * RialZarib;
+            decimal orderTotalRial = order.total.Value * RialZarib;
             if (order.shipping_total > 0 && chkHaml.Checked)
             {
                 SaleFactorDetailModel mo = new SaleFactorDetailModel();
@@ -958,11 +950,11 @@ namespace WebShopSync
 
             foreach (SaleFactorDetailModel it in m_CurrentSaleFactorMaster.LstSaleFactorDetail)
             {
-                itotalsumsitepriceWithOthercost = ((decimal)it.TotalPrice * totalsumrialpriceWithOthercost / UnitPriceShipping);
+                itotalsumsitepriceWithOthercost = (it.TotalPrice * totalsumrialpriceWithOthercost / orderTotalRial);
                 totalsumsitepriceWithOthercost += (long)itotalsumsitepriceWithOthercost;
                 it.OtherCost_Koli = (long)itotalsumsitepriceWithOthercost;
                 //
-                itotalsumsitepriceWithDiscount = ((decimal)it.TotalPrice * totalsumrialpriceWithDiscount / UnitPriceShipping);
+                itotalsumsitepriceWithDiscount = (it.TotalPrice * totalsumrialpriceWithDiscount / orderTotalRial);
                 totalsumsitepriceWithDiscount += (long)itotalsumsitepriceWithDiscount;
                 it.Discount_Koli = (long)itotalsumsitepriceWithDiscount;
             }
@@ -1017,8 +1009,7 @@ namespace WebShopSync
         /// </summary>
         private Guid RegDaryaft(SaleFactorMasterModel m_CurrentSaleFactorMaster, Guid GSubDetailID)
         {
-            var m_SaleFactorGhestList = new List<SaleFactorGhestModel>();
-            m_SaleFactorGhestList = SaleFactorGhestDAL.SelectAllBySaleFactorMasterID(m_CurrentSaleFactorMaster.GSaleFactorMasterID);
+            var m_SaleFactorGhestList = SaleFactorGhestDAL.SelectAllBySaleFactorMasterID(m_CurrentSaleFactorMaster.GSaleFactorMasterID);
             // An invoice without instalment rows gets no receipt; this is logged, and the invoice
             // stays registered and recorded.
             if (m_SaleFactorGhestList.Count == 0)
@@ -1095,9 +1086,9 @@ namespace WebShopSync
             newDaryaft.OtherGTafzilID = new Guid(txtCreditTafzil.Tag.ToString());
             newDaryaft.FishPrice = 0;
             newDaryaft.CashPrice = 0;
-            newDaryaft.OtherPrice = (decimal)m_CurrentSaleFactorMaster.SumTotalPrice;
-            newDaryaft.TotalPrice = (decimal)m_CurrentSaleFactorMaster.SumTotalPrice;
-            newDaryaft.TotPrice = (decimal)m_CurrentSaleFactorMaster.SumTotalPrice;
+            newDaryaft.OtherPrice = m_CurrentSaleFactorMaster.SumTotalPrice;
+            newDaryaft.TotalPrice = m_CurrentSaleFactorMaster.SumTotalPrice;
+            newDaryaft.TotPrice = m_CurrentSaleFactorMaster.SumTotalPrice;
             newDaryaft.CreatedBy = CGlobalValue.GuCode;
             newDaryaft.CreatedDate = AHelper.ToShamsi(DateTime.Now);
             newDaryaft.LastUpdatedDate = "";
@@ -1177,8 +1168,7 @@ namespace WebShopSync
         }
         private Guid GetGKalaID(OrderLineItems item)
         {
-            var GKalaID = WebShopDAL.SelectGKalaIDByWebShopIDWoo(item, wc);
-            return GKalaID;
+            return WebShopDAL.SelectGKalaIDByWebShopIDWoo(item, wc);
         }
         /// <summary>
         /// Validates every setting the cycle depends on before saving settings and starting the
@@ -1626,8 +1616,7 @@ namespace WebShopSync
             }
             else
             {
-                var GCustomerID = WebShopDAL.SelectGCustomerByWebShopIDWoo(id_customer.Value, GCustGroupID, GDetailID, wc);
-                return GCustomerID;
+                return WebShopDAL.SelectGCustomerByWebShopIDWoo(id_customer.Value, GCustGroupID, GDetailID, wc);
             }
         }
         #endregion
@@ -1790,7 +1779,7 @@ namespace WebShopSync
             txtCustNo.Enabled = btnSelectCust.Enabled = chkCutomerNaghd.Checked;
         }
 
-        private void checkBox1_CheckedChanged(object sender, EventArgs e)
+        private void chkTax_CheckedChanged(object sender, EventArgs e)
         {
             txtTax.Enabled = btnTax.Enabled = chkTax.Checked;
         }
@@ -1839,7 +1828,7 @@ namespace WebShopSync
             txtGkalaServiceId.Enabled = btnHaml.Enabled = chkHaml.Checked;
             txtCreditAccCode.Enabled = btnCreditAcc.Enabled = btnCredit.Enabled = txtCreditTafzil.Enabled = chkDaryaft.Checked;
             // The tax fields' enabled state follows the cash-customer box here, while
-            // checkBox1_CheckedChanged ties them to the tax box.
+            // chkTax_CheckedChanged ties them to the tax box.
             txtTax.Enabled = btnTax.Enabled = chkCutomerNaghd.Checked;
             txtCustNo.Enabled = btnSelectCust.Enabled = chkCutomerNaghd.Checked;
             cmbInv.Enabled = chkInv.Checked;
@@ -2004,36 +1993,36 @@ namespace WebShopSync
             // 
             // grdOrders
             // 
-            this.grdOrders.AllowEdit = (Janus.Windows.GridEX.InheritableBoolean)2;
+            this.grdOrders.AllowEdit = Janus.Windows.GridEX.InheritableBoolean.False;
             this.grdOrders.AlternatingColors = true;
             this.grdOrders.DataSource = this.bsOrders;
-            this.grdOrders.DefaultFilterRowComparison = (Janus.Windows.GridEX.FilterConditionOperator)7;
+            this.grdOrders.DefaultFilterRowComparison = Janus.Windows.GridEX.FilterConditionOperator.Contains;
             grdOrders_DesignTimeLayout.LayoutString = resources.GetString("grdOrders_DesignTimeLayout.LayoutString");
             this.grdOrders.DesignTimeLayout = grdOrders_DesignTimeLayout;
             this.grdOrders.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.grdOrders.FilterMode = (Janus.Windows.GridEX.FilterMode)2;
-            this.grdOrders.FilterRowUpdateMode = (Janus.Windows.GridEX.FilterRowUpdateMode)2;
+            this.grdOrders.FilterMode = Janus.Windows.GridEX.FilterMode.Automatic;
+            this.grdOrders.FilterRowUpdateMode = Janus.Windows.GridEX.FilterRowUpdateMode.WhenValueChanges;
             this.grdOrders.Font = new System.Drawing.Font("Tahoma", 9.75F);
             this.grdOrders.GroupByBoxVisible = false;
-            this.grdOrders.HeaderFormatStyle.TextAlignment = (Janus.Windows.GridEX.TextAlignment)2;
+            this.grdOrders.HeaderFormatStyle.TextAlignment = Janus.Windows.GridEX.TextAlignment.Center;
             this.grdOrders.Location = new System.Drawing.Point(0, 260);
             this.grdOrders.Margin = new System.Windows.Forms.Padding(3, 5, 3, 5);
             this.grdOrders.Name = "grdOrders";
             this.grdOrders.RecordNavigator = true;
             this.grdOrders.RowFormatStyle.BackColor = System.Drawing.SystemColors.Menu;
             this.grdOrders.RowFormatStyle.BackColorGradient = System.Drawing.Color.White;
-            this.grdOrders.RowHeaderContent = (Janus.Windows.GridEX.RowHeaderContent)3;
-            this.grdOrders.RowHeaders = (Janus.Windows.GridEX.InheritableBoolean)1;
+            this.grdOrders.RowHeaderContent = Janus.Windows.GridEX.RowHeaderContent.RowPosition;
+            this.grdOrders.RowHeaders = Janus.Windows.GridEX.InheritableBoolean.True;
             this.grdOrders.Size = new System.Drawing.Size(1006, 340);
             this.grdOrders.TabIndex = 25;
             this.grdOrders.TableHeaderFormatStyle.BackColor = System.Drawing.Color.White;
             this.grdOrders.TableHeaderFormatStyle.BackColorGradient = System.Drawing.Color.White;
-            this.grdOrders.TableHeaders = (Janus.Windows.GridEX.InheritableBoolean)0;
-            this.grdOrders.TotalRow = (Janus.Windows.GridEX.InheritableBoolean)1;
-            this.grdOrders.TotalRowPosition = (Janus.Windows.GridEX.TotalRowPosition)1;
-            this.grdOrders.VisualStyle = (Janus.Windows.GridEX.VisualStyle)2;
-            this.grdOrders.VisualStyleAreas.HeadersStyle = (Janus.Windows.GridEX.VisualStyle)2;
-            this.grdOrders.VisualStyleAreas.ScrollBarsStyle = (Janus.Windows.GridEX.VisualStyle)2;
+            this.grdOrders.TableHeaders = Janus.Windows.GridEX.InheritableBoolean.Default;
+            this.grdOrders.TotalRow = Janus.Windows.GridEX.InheritableBoolean.True;
+            this.grdOrders.TotalRowPosition = Janus.Windows.GridEX.TotalRowPosition.BottomFixed;
+            this.grdOrders.VisualStyle = Janus.Windows.GridEX.VisualStyle.Office2007;
+            this.grdOrders.VisualStyleAreas.HeadersStyle = Janus.Windows.GridEX.VisualStyle.Office2007;
+            this.grdOrders.VisualStyleAreas.ScrollBarsStyle = Janus.Windows.GridEX.VisualStyle.Office2007;
             // 
             // InvBS
             // 
@@ -2507,7 +2496,7 @@ namespace WebShopSync
             this.chkTax.TabIndex = 48;
             this.chkTax.Text = "مالیات و عوارض";
             this.chkTax.UseVisualStyleBackColor = true;
-            this.chkTax.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
+            this.chkTax.CheckedChanged += new System.EventHandler(this.chkTax_CheckedChanged);
             // 
             // label11
             // 
