@@ -520,74 +520,74 @@ namespace WebShopSync
         /// line was in stock, the accounting document is also posted. It returns Guid.Empty on
         /// failure.
         /// </summary>
-        Guid RegFactor(WebZi.Models.OrderModel order, bool status, out string SaleRequestNo, out string SaleRequestDate)
+        Guid RegFactor(WebZi.Models.OrderModel order, bool status, out string SaleFactorNo, out string SaleFactorDate)
         {
             int QFValue = 1;
             if (ChkTooman.Checked) QFValue = 10;
             #region MasterRegion
-            var m_SaleRequestMaster = new SaleFactorMasterModel();
-            m_SaleRequestMaster.SaleFactorNo = SaleRequestNo = SaleFactorMasterDAL.SelectNextNo(BuyAndSale.CGolobalValue.year);
-            ((BaseEntity)m_SaleRequestMaster).CreatedByName = BuyAndSale.CGolobalValue.User_Name;
-            m_SaleRequestMaster.SaleFactorDate = SaleRequestDate = order.AddedAt.Substring(0, 10).Replace("-", "/");
-            m_SaleRequestMaster.GBranchID = new Guid(txtBranchCode.Tag.ToString());
-            m_SaleRequestMaster.GCustomerID = new Guid(txtCustNo.Tag.ToString());
+            var m_SaleFactorMaster = new SaleFactorMasterModel();
+            m_SaleFactorMaster.SaleFactorNo = SaleFactorNo = SaleFactorMasterDAL.SelectNextNo(BuyAndSale.CGolobalValue.year);
+            ((BaseEntity)m_SaleFactorMaster).CreatedByName = BuyAndSale.CGolobalValue.User_Name;
+            m_SaleFactorMaster.SaleFactorDate = SaleFactorDate = order.AddedAt.Substring(0, 10).Replace("-", "/");
+            m_SaleFactorMaster.GBranchID = new Guid(txtBranchCode.Tag.ToString());
+            m_SaleFactorMaster.GCustomerID = new Guid(txtCustNo.Tag.ToString());
             // Fixed receipt type id used for every invoice.
-            m_SaleRequestMaster.GReceiptTypeID = new Guid("c3a47157-e9d6-4769-b375-ff10df0cd8c6");
-            m_SaleRequestMaster.SaleFactorStatusCode = 1;
-            m_SaleRequestMaster.SaleFactorStatusName = "ثبت شده";
-            m_SaleRequestMaster.TypeSaleCode = 1;
-            m_SaleRequestMaster.TransferLocationCode = 3;
+            m_SaleFactorMaster.GReceiptTypeID = new Guid("c3a47157-e9d6-4769-b375-ff10df0cd8c6");
+            m_SaleFactorMaster.SaleFactorStatusCode = 1;
+            m_SaleFactorMaster.SaleFactorStatusName = "ثبت شده";
+            m_SaleFactorMaster.TypeSaleCode = 1;
+            m_SaleFactorMaster.TransferLocationCode = 3;
 
 
-            m_SaleRequestMaster.SaleFactorDesc = order.CustomerName + Environment.NewLine + order.CustomerMobile + Environment.NewLine + order.CustomerAddress;
-            m_SaleRequestMaster.CreditDuration = 0;
-            m_SaleRequestMaster.GSubDetailID = new Guid(txtCustName.Tag.ToString());
-            m_SaleRequestMaster.Kosor = order.TotalDiscounts;
-            m_SaleRequestMaster.AtfNo = order.Id;
-            m_SaleRequestMaster.IsPersonal = false;
-            m_SaleRequestMaster.GMDaryaftAccID = BuyAndSale.CGolobalValue.globalValue.GMDaryaftAccCodeID;
-            m_SaleRequestMaster.GMPorsantAccID = BuyAndSale.CGolobalValue.globalValue.GMPorsantAccCodeID;
-            m_SaleRequestMaster.VisitorName = "";
-            m_SaleRequestMaster.GInvID = new Guid(cmbInv.SelectedValue.ToString());
-            m_SaleRequestMaster.InvName = cmbInv.Text;
-            m_SaleRequestMaster.CustomerNo = txtCustNo.Text;
-            m_SaleRequestMaster.CustomerName = txtCustName.Text;
-            m_SaleRequestMaster.GContactsID = new Guid();
-            m_SaleRequestMaster.RequestMan = "";
-            m_SaleRequestMaster.AccYear = BuyAndSale.CGolobalValue.year;
-            m_SaleRequestMaster.BranchName = lblBranchName.Text;
-            m_SaleRequestMaster.TotPrice = (long)order.Total * QFValue;
-            m_SaleRequestMaster.ShowCustomerDebit = false;
-            m_SaleRequestMaster.CustomerDebit = 0;
-            m_SaleRequestMaster.SendWaysCode = 1;
-            m_SaleRequestMaster.SumTotalPrice = (long)order.Total * QFValue;
-            m_SaleRequestMaster.SaleFactorDescript1 = order.CustomerName + Environment.NewLine + order.CustomerMobile + Environment.NewLine + order.CustomerAddress;
+            m_SaleFactorMaster.SaleFactorDesc = order.CustomerName + Environment.NewLine + order.CustomerMobile + Environment.NewLine + order.CustomerAddress;
+            m_SaleFactorMaster.CreditDuration = 0;
+            m_SaleFactorMaster.GSubDetailID = new Guid(txtCustName.Tag.ToString());
+            m_SaleFactorMaster.Kosor = order.TotalDiscounts;
+            m_SaleFactorMaster.AtfNo = order.Id;
+            m_SaleFactorMaster.IsPersonal = false;
+            m_SaleFactorMaster.GMDaryaftAccID = BuyAndSale.CGolobalValue.globalValue.GMDaryaftAccCodeID;
+            m_SaleFactorMaster.GMPorsantAccID = BuyAndSale.CGolobalValue.globalValue.GMPorsantAccCodeID;
+            m_SaleFactorMaster.VisitorName = "";
+            m_SaleFactorMaster.GInvID = new Guid(cmbInv.SelectedValue.ToString());
+            m_SaleFactorMaster.InvName = cmbInv.Text;
+            m_SaleFactorMaster.CustomerNo = txtCustNo.Text;
+            m_SaleFactorMaster.CustomerName = txtCustName.Text;
+            m_SaleFactorMaster.GContactsID = new Guid();
+            m_SaleFactorMaster.RequestMan = "";
+            m_SaleFactorMaster.AccYear = BuyAndSale.CGolobalValue.year;
+            m_SaleFactorMaster.BranchName = lblBranchName.Text;
+            m_SaleFactorMaster.TotPrice = (long)order.Total * QFValue;
+            m_SaleFactorMaster.ShowCustomerDebit = false;
+            m_SaleFactorMaster.CustomerDebit = 0;
+            m_SaleFactorMaster.SendWaysCode = 1;
+            m_SaleFactorMaster.SumTotalPrice = (long)order.Total * QFValue;
+            m_SaleFactorMaster.SaleFactorDescript1 = order.CustomerName + Environment.NewLine + order.CustomerMobile + Environment.NewLine + order.CustomerAddress;
             #region SaleFactorDescript
-            if (m_SaleRequestMaster.SaleFactorDescript2 == null)
-                m_SaleRequestMaster.SaleFactorDescript2 = "";
-            if (m_SaleRequestMaster.SaleFactorDescript3 == null)
-                m_SaleRequestMaster.SaleFactorDescript3 = "";
-            if (m_SaleRequestMaster.SaleFactorDescript4 == null)
-                m_SaleRequestMaster.SaleFactorDescript4 = "";
-            if (m_SaleRequestMaster.SaleFactorDescript5 == null)
-                m_SaleRequestMaster.SaleFactorDescript5 = "";
+            if (m_SaleFactorMaster.SaleFactorDescript2 == null)
+                m_SaleFactorMaster.SaleFactorDescript2 = "";
+            if (m_SaleFactorMaster.SaleFactorDescript3 == null)
+                m_SaleFactorMaster.SaleFactorDescript3 = "";
+            if (m_SaleFactorMaster.SaleFactorDescript4 == null)
+                m_SaleFactorMaster.SaleFactorDescript4 = "";
+            if (m_SaleFactorMaster.SaleFactorDescript5 == null)
+                m_SaleFactorMaster.SaleFactorDescript5 = "";
             #endregion
-            m_SaleRequestMaster.SaleFactorTime = CGlobalValue.GetCurrentTime();
-            ((BaseEntity)m_SaleRequestMaster).GCreatedBy = BuyAndSale.CGolobalValue.GuCode;
-            ((BaseEntity)m_SaleRequestMaster).CreatedDate = CGlobalValue.GetCurrentDate();
-            ((BaseEntity)m_SaleRequestMaster).LastUpdatedDate = "";
-            ((BaseEntity)m_SaleRequestMaster).OkDate = "";
+            m_SaleFactorMaster.SaleFactorTime = CGlobalValue.GetCurrentTime();
+            ((BaseEntity)m_SaleFactorMaster).GCreatedBy = BuyAndSale.CGolobalValue.GuCode;
+            ((BaseEntity)m_SaleFactorMaster).CreatedDate = CGlobalValue.GetCurrentDate();
+            ((BaseEntity)m_SaleFactorMaster).LastUpdatedDate = "";
+            ((BaseEntity)m_SaleFactorMaster).OkDate = "";
             // This overrides the status code 1 set above. The invoice is saved with status 9.
-            m_SaleRequestMaster.SaleFactorStatusCode = 9;//sabte sanad
-            m_SaleRequestMaster.MabnaKind = 1;
-            m_SaleRequestMaster.GMabnaOperID = new Guid();
-            m_SaleRequestMaster.HaveActivity = false;
+            m_SaleFactorMaster.SaleFactorStatusCode = 9;//sabte sanad
+            m_SaleFactorMaster.MabnaKind = 1;
+            m_SaleFactorMaster.GMabnaOperID = new Guid();
+            m_SaleFactorMaster.HaveActivity = false;
 
             #endregion
-            m_SaleRequestMaster.LstSaleFactorDetail = new List<SaleFactorDetailModel>();
-            m_SaleRequestMaster.LstSaleFactorToVisitor = new List<SaleFactorToVisitorModel>();
+            m_SaleFactorMaster.LstSaleFactorDetail = new List<SaleFactorDetailModel>();
+            m_SaleFactorMaster.LstSaleFactorToVisitor = new List<SaleFactorToVisitorModel>();
             #region DetailRegion
-            m_SaleRequestMaster.LstSaleFactorElement = new List<SaleFactorElementModel>();
+            m_SaleFactorMaster.LstSaleFactorElement = new List<SaleFactorElementModel>();
 
             SaleFactorDetailModel m_SaleFactorDetail;
 
@@ -638,7 +638,7 @@ namespace WebShopSync
                 m_SaleFactorDetail.SefareshNo = "";
                 m_SaleFactorDetail.RadyabiNo = "";
                 if (m_SaleFactorDetail.Descript == null) m_SaleFactorDetail.Descript = "";
-                m_SaleRequestMaster.LstSaleFactorDetail.Add(m_SaleFactorDetail);
+                m_SaleFactorMaster.LstSaleFactorDetail.Add(m_SaleFactorDetail);
                 rowId++;
             }
             #region ShippingRegion
@@ -665,7 +665,7 @@ namespace WebShopSync
                 m_SaleFactorDetail.UnitPrice = (order.TotalShipping * QFValue);
                 m_SaleFactorDetail.ListSaleFactorElementModel3 = new List<SaleFactorDetailElementModel>();
                 m_SaleFactorDetail.ListSaleFactorElementModel4 = new List<SaleFactorDetailElementModel>();
-                m_SaleRequestMaster.LstSaleFactorDetail.Add(m_SaleFactorDetail);
+                m_SaleFactorMaster.LstSaleFactorDetail.Add(m_SaleFactorDetail);
             }
 
 
@@ -677,7 +677,7 @@ namespace WebShopSync
             {
                 if (row.CalcKindCode == 1 && row.ElementKindCode == 1 && row.Active == 1)
                 {
-                    m_SaleRequestMaster.LstSaleFactorElement = new List<SaleFactorElementModel>();
+                    m_SaleFactorMaster.LstSaleFactorElement = new List<SaleFactorElementModel>();
                     var m_SaleFactorElementModel3 = new SaleFactorElementModel();
                     m_SaleFactorElementModel3.ElementName = row.ElementName;
                     // The coupon percent is the scaled coupon amount over the scaled products
@@ -687,7 +687,7 @@ namespace WebShopSync
                     m_SaleFactorElementModel3.GSaleElementID = row.GSaleElementsID;
                     if (m_SaleFactorElementModel3.ElementPrice > 0)
                     {
-                        m_SaleRequestMaster.LstSaleFactorElement.Add(m_SaleFactorElementModel3);
+                        m_SaleFactorMaster.LstSaleFactorElement.Add(m_SaleFactorElementModel3);
                     }
 
                     break;
@@ -699,7 +699,7 @@ namespace WebShopSync
             // is cut to a whole number. otherCost is 0 here, so every OtherCost_Koli share is 0.
             decimal sumOtherCost = 0, sumDiscount = 0, sumOtherCostTemp1 = 0, sumDiscountTemp2 = 0;
             decimal otherCost = 0, discount = decimal.Parse(order.CouponDiscounts) * QFValue;
-            foreach (var dr in m_SaleRequestMaster.LstSaleFactorDetail)
+            foreach (var dr in m_SaleFactorMaster.LstSaleFactorDetail)
             {
                 sumOtherCostTemp1 = ((decimal)dr.TotalPrice * otherCost) / shpFactor;
                 sumOtherCost += (long)(sumOtherCostTemp1);
@@ -714,7 +714,7 @@ namespace WebShopSync
             // The remainder left by the cutting goes to the first line with a non-zero total. In
             // the example above that line goes from 33 to 34, so the shares add up to the whole
             // coupon.
-            foreach (var dr in m_SaleRequestMaster.LstSaleFactorDetail)
+            foreach (var dr in m_SaleFactorMaster.LstSaleFactorDetail)
             {
                 if (dr.TotalPrice == 0) continue;
                 dr.OtherCost_Koli += otherCost - sumOtherCost;
@@ -726,15 +726,15 @@ namespace WebShopSync
             {
                 // The id is set here before saving. It is the id that is returned and the one used
                 // to post the document.
-                m_SaleRequestMaster.GSaleFactorMasterID = Guid.NewGuid();
+                m_SaleFactorMaster.GSaleFactorMasterID = Guid.NewGuid();
                 var tempsrbll = new SaleFactorMasterBLL();
                 // The save returns the stored model, which replaces the local one. The later calls
                 // read the id from that returned model.
-                m_SaleRequestMaster = tempsrbll.Insert_Update_WithoutSanad(m_SaleRequestMaster, 1);
+                m_SaleFactorMaster = tempsrbll.Insert_Update_WithoutSanad(m_SaleFactorMaster, 1);
                 // The document is posted only when every line passed the stock check.
                 if (status)
                 {
-                    tempsrbll.UpdateSaleSanad(m_SaleRequestMaster.GSaleFactorMasterID, false, 2);
+                    tempsrbll.UpdateSaleSanad(m_SaleFactorMaster.GSaleFactorMasterID, false, 2);
                 }
             }
             catch (Exception ex)
@@ -745,7 +745,7 @@ namespace WebShopSync
                 return Guid.Empty;
             }
 
-            return m_SaleRequestMaster.GSaleFactorMasterID;
+            return m_SaleFactorMaster.GSaleFactorMasterID;
         }
         private void lnkGeneric_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
