@@ -275,7 +275,7 @@ namespace WebShopSync
                     lblStatus.Text = "در حال بررسی اطلاعات مشتری فاکتور شماره :" + order.Id;
                     Application.DoEvents();
 
-                    string SaleRequestStatusName = "", SaleRequestDateNew = "";
+                    string SaleRequestNo = "", SaleRequestDate = "";
                     Guid GsrmId = Guid.Empty;
                     // The global registration type picks the booking path: a pre-invoice through
                     // RegOrder, or an invoice through RegFactor. Only RegFactor uses the stock
@@ -283,9 +283,9 @@ namespace WebShopSync
                     try
                     {
                         if (CGlobalValue.RegType == REGType.PreFactor)
-                            GsrmId = RegOrder(order, out SaleRequestStatusName, out SaleRequestDateNew);
+                            GsrmId = RegOrder(order, out SaleRequestNo, out SaleRequestDate);
                         else
-                            GsrmId = RegFactor(order, existMojodi, out SaleRequestStatusName, out SaleRequestDateNew);
+                            GsrmId = RegFactor(order, existMojodi, out SaleRequestNo, out SaleRequestDate);
                     }
                     catch (Exception exr)
                     {
@@ -304,11 +304,11 @@ namespace WebShopSync
                     }
                     else
                     {
-                        request.SaleReqDesc = "با شماره " + SaleRequestStatusName + " ذخیره شد.";
+                        request.SaleReqDesc = "با شماره " + SaleRequestNo + " ذخیره شد.";
                         bsOrders.Add(request);
                         TorrevanSaleRequestModel torrevanSaleRequestModel = new TorrevanSaleRequestModel();
                         torrevanSaleRequestModel.OrderId = long.Parse(order.Id);
-                        torrevanSaleRequestModel.orderDate = SaleRequestDateNew;
+                        torrevanSaleRequestModel.orderDate = SaleRequestDate;
                         // The total saved with the record is scaled by the same factor of 10 as
                         // the booked amounts.
                         torrevanSaleRequestModel.total_paid = order.Total * QValue;
