@@ -415,10 +415,10 @@ namespace WebShopSync
                 m_SaleRequestMaster.SaleRequestDescript5 = "";
             #endregion
             m_SaleRequestMaster.MasterTakmilDetail = new TakmilDetailModel();
-            ((BaseEntity)m_SaleRequestMaster).GCreatedBy = BuyAndSale.CGolobalValue.GuCode;
-            ((BaseEntity)m_SaleRequestMaster).CreatedDate = Commponet.MRM.CFormTools.GetCurrentDate();
-            ((BaseEntity)m_SaleRequestMaster).LastUpdatedDate = "";
-            ((BaseEntity)m_SaleRequestMaster).OkDate = "";
+            m_SaleRequestMaster.GCreatedBy = BuyAndSale.CGolobalValue.GuCode;
+            m_SaleRequestMaster.CreatedDate = Commponet.MRM.CFormTools.GetCurrentDate();
+            m_SaleRequestMaster.LastUpdatedDate = "";
+            m_SaleRequestMaster.OkDate = "";
             m_SaleRequestMaster.GVisitorID = new Guid();
             #endregion
 
@@ -434,7 +434,7 @@ namespace WebShopSync
                 m_SaleRequestDetail.Descript = item.Name;
                 m_SaleRequestDetail.GAwardKalaID = new Guid();
                 m_SaleRequestDetail.GCompanyID = new Guid();
-                m_SaleRequestDetail.GKalaID = new Guid(item.CombinationId.ToString());
+                m_SaleRequestDetail.GKalaID = item.CombinationId;
                 m_SaleRequestDetail.GKalaSecUnitID = new Guid();
                 m_SaleRequestDetail.Quantity = decimal.Parse(item.Quantity);
                 m_SaleRequestDetail.RadyabiNo = "";
@@ -527,7 +527,7 @@ namespace WebShopSync
             #region MasterRegion
             var m_SaleFactorMaster = new SaleFactorMasterModel();
             m_SaleFactorMaster.SaleFactorNo = SaleFactorNo = SaleFactorMasterDAL.SelectNextNo(BuyAndSale.CGolobalValue.year);
-            ((BaseEntity)m_SaleFactorMaster).CreatedByName = BuyAndSale.CGolobalValue.User_Name;
+            m_SaleFactorMaster.CreatedByName = BuyAndSale.CGolobalValue.User_Name;
             m_SaleFactorMaster.SaleFactorDate = SaleFactorDate = order.AddedAt.Substring(0, 10).Replace("-", "/");
             m_SaleFactorMaster.GBranchID = new Guid(txtBranchCode.Tag.ToString());
             m_SaleFactorMaster.GCustomerID = new Guid(txtCustNo.Tag.ToString());
@@ -573,10 +573,10 @@ namespace WebShopSync
                 m_SaleFactorMaster.SaleFactorDescript5 = "";
             #endregion
             m_SaleFactorMaster.SaleFactorTime = CGlobalValue.GetCurrentTime();
-            ((BaseEntity)m_SaleFactorMaster).GCreatedBy = BuyAndSale.CGolobalValue.GuCode;
-            ((BaseEntity)m_SaleFactorMaster).CreatedDate = CGlobalValue.GetCurrentDate();
-            ((BaseEntity)m_SaleFactorMaster).LastUpdatedDate = "";
-            ((BaseEntity)m_SaleFactorMaster).OkDate = "";
+            m_SaleFactorMaster.GCreatedBy = BuyAndSale.CGolobalValue.GuCode;
+            m_SaleFactorMaster.CreatedDate = CGlobalValue.GetCurrentDate();
+            m_SaleFactorMaster.LastUpdatedDate = "";
+            m_SaleFactorMaster.OkDate = "";
             // This overrides the status code 1 set above. The invoice is saved with status 9.
             m_SaleFactorMaster.SaleFactorStatusCode = 9;//sabte sanad
             m_SaleFactorMaster.MabnaKind = 1;
@@ -599,7 +599,7 @@ namespace WebShopSync
                 m_SaleFactorDetail.Descript = (string.IsNullOrEmpty(item.TorrevanDescription)) ? item.Name : item.TorrevanDescription;
                 m_SaleFactorDetail.GAwardKalaID = new Guid();
                 m_SaleFactorDetail.GCompanyID = new Guid();
-                m_SaleFactorDetail.GKalaID = new Guid(item.CombinationId.ToString());
+                m_SaleFactorDetail.GKalaID = item.CombinationId;
                 m_SaleFactorDetail.GKalaSecUnitID = new Guid();
                 m_SaleFactorDetail.Quantity = decimal.Parse(item.Quantity);
                 m_SaleFactorDetail.RadyabiNo = "";
@@ -701,13 +701,13 @@ namespace WebShopSync
             decimal otherCost = 0, discount = decimal.Parse(order.CouponDiscounts) * QFValue;
             foreach (var dr in m_SaleFactorMaster.LstSaleFactorDetail)
             {
-                sumOtherCostTemp1 = ((decimal)dr.TotalPrice * otherCost) / shpFactor;
+                sumOtherCostTemp1 = (dr.TotalPrice * otherCost) / shpFactor;
                 sumOtherCost += (long)(sumOtherCostTemp1);
                 dr.OtherCost_Koli = (long)(sumOtherCostTemp1);
 
                 // Example: a coupon of 100 over line totals 333, 333 and 334, with a products
                 // total of 1000, gives shares 33, 33 and 33, which sum to 99.
-                sumDiscountTemp2 = ((decimal)dr.TotalPrice * discount) / shpFactor;
+                sumDiscountTemp2 = (dr.TotalPrice * discount) / shpFactor;
                 sumDiscount += (long)(sumDiscountTemp2);
                 dr.Discount_Koli = (long)(sumDiscountTemp2);
             }
