@@ -382,10 +382,10 @@ namespace WebShopSync
                 m_SaleRequestMaster.TahvilDate = "";
             }
             m_SaleRequestMaster.GBranchID = new Guid(txtBranchCode.Tag.ToString());
-            m_SaleRequestMaster.ReceiptTypeCode = 1;//رسید دستی
-            m_SaleRequestMaster.SaleRequestStatusCode = 1;
+            m_SaleRequestMaster.ReceiptTypeCode = (byte)BuyAndSale.Tools.SaleReceptTypeEnum.ByheAdi;//رسید دستی
+            m_SaleRequestMaster.SaleRequestStatusCode = (byte)BuyAndSale.Tools.SaleRequestStatusEnum.Sabt_Shodeh;
             m_SaleRequestMaster.SaleRequestStatusName = "ثبت شده";
-            m_SaleRequestMaster.TypeSaleCode = 1;
+            m_SaleRequestMaster.TypeSaleCode = (byte)BuyAndSale.Tools.SaleTypeCodeEnum.Naghd;
             m_SaleRequestMaster.TransferLocationCode = 3;
             m_SaleRequestMaster.Descriptions = "فروشگاه اینترنتی";
             m_SaleRequestMaster.SaleRequestDescript1 = order.PaymentMethodValue;
@@ -440,7 +440,7 @@ namespace WebShopSync
                 m_SaleRequestDetail.RadyabiNo = "";
                 m_SaleRequestDetail.SecUnitPrice = 0;
                 m_SaleRequestDetail.SecUnitQuantity = 0;
-                m_SaleRequestDetail.SaleRequestDetailStatusCode = 1;
+                m_SaleRequestDetail.SaleRequestDetailStatusCode = (byte)BuyAndSale.Tools.SaleRequestDetailStatusEnum.Sabt_Shode;
                 m_SaleRequestDetail.SefareshNo = "";
 
                 // With tax on, the price is treated as including 9% tax and reduced to the net
@@ -455,7 +455,7 @@ namespace WebShopSync
                 if (txtTax.Text != "" && chkTax.Checked)
                 {
                     var m_SaleRequestDetailElement = new SaleRequestDetailElementModel();
-                    m_SaleRequestDetailElement.CalcKindCode = 3;
+                    m_SaleRequestDetailElement.CalcKindCode = (byte)BuyAndSale.Tools.SaleCalkKindEnum.Afzayeshi;
                     // The tax amount is the gross total minus QFPrice. QFPrice is computed by the
                     // model from the values set above.
                     m_SaleRequestDetailElement.ElementPrice = m_SaleRequestDetail.QFPrice2 - m_SaleRequestDetail.QFPrice;
@@ -502,7 +502,7 @@ namespace WebShopSync
                 m_SaleRequestDetail.SecUnitQuantity = 0;
                 m_SaleRequestDetail.SefareshNo = "";
                 m_SaleRequestDetail.UnitPrice = (order.TotalShipping * QFValue);
-                m_SaleRequestDetail.SaleRequestDetailStatusCode = 1;
+                m_SaleRequestDetail.SaleRequestDetailStatusCode = (byte)BuyAndSale.Tools.SaleRequestDetailStatusEnum.Sabt_Shode;
                 m_SaleRequestDetail.ListSaleRequestElementModel3 = new List<SaleRequestDetailElementModel>();
                 m_SaleRequestDetail.ListSaleRequestElementModel4 = new List<SaleRequestDetailElementModel>();
                 m_SaleRequestMaster.LstSaleRequestDetail.Add(m_SaleRequestDetail);
@@ -535,7 +535,7 @@ namespace WebShopSync
             m_SaleFactorMaster.GReceiptTypeID = new Guid("c3a47157-e9d6-4769-b375-ff10df0cd8c6");
             m_SaleFactorMaster.SaleFactorStatusCode = 1;
             m_SaleFactorMaster.SaleFactorStatusName = "ثبت شده";
-            m_SaleFactorMaster.TypeSaleCode = 1;
+            m_SaleFactorMaster.TypeSaleCode = (byte)BuyAndSale.Tools.SaleTypeCodeEnum.Naghd;
             m_SaleFactorMaster.TransferLocationCode = 3;
 
 
@@ -624,7 +624,7 @@ namespace WebShopSync
                 if (txtTax.Text != "" && chkTax.Checked)
                 {
                     var m_SaleFactorDetailElement = new SaleFactorDetailElementModel();
-                    m_SaleFactorDetailElement.CalcKindCode = 3;
+                    m_SaleFactorDetailElement.CalcKindCode = (byte)BuyAndSale.Tools.SaleCalkKindEnum.Afzayeshi;
                     // Tax is 9% of the net QFPrice. This differs from RegOrder, which uses gross
                     // minus net.
                     m_SaleFactorDetailElement.ElementPrice = m_SaleFactorDetail.QFPrice * 9 / 100;
