@@ -111,8 +111,7 @@ namespace WebShopSync
                 got = WebShopDAL.FilterIds(txtFromDate.Text, txtToDate.Text, GBranchID);
                 lblStatus.Text = "واکشی اطلاعات سفارشات";
                 Application.DoEvents();
-                List<WebZi.Models.OrderModel2> models = new List<WebZi.Models.OrderModel2>();
-                models = factory.GetOrdersByDate(param);
+                List<WebZi.Models.OrderModel2> models = factory.GetOrdersByDate(param);
                 // got holds the comma-separated ids of orders already recorded for this branch and
                 // date range. Each id found among the fetched orders gets an "already registered"
                 // row and is removed from models, so it is never booked twice.
@@ -157,7 +156,7 @@ namespace WebShopSync
                 var orders = new List<WebZi.Models.OrderModel>();
                 foreach (var item in models)
                 {
-                    var model = new WebZi.Models.OrderModel();
+                    WebZi.Models.OrderModel model;
                     try
                     {
                         // A failed detail fetch is logged and only that order is skipped. The rest
@@ -482,8 +481,6 @@ namespace WebShopSync
 
                 m_SaleRequestMaster.LstSaleRequestDetail.Add(m_SaleRequestDetail);
             }
-            string airName = "";
-            airName = order.CustomerAddress;
             // A shipping charge becomes one extra line with quantity 1 and unit price shipping ×
             // factor, on the chosen service item. No shipping line is added if no service item is
             // set.
@@ -491,7 +488,7 @@ namespace WebShopSync
             {
                 m_SaleRequestDetail = new SaleRequestDetailModel();
                 m_SaleRequestDetail.AwardAmount = 0;
-                m_SaleRequestDetail.Descript = airName;
+                m_SaleRequestDetail.Descript = order.CustomerAddress;
                 m_SaleRequestDetail.GAwardKalaID = new Guid();
                 m_SaleRequestDetail.GCompanyID = new Guid();
                 m_SaleRequestDetail.GKalaID = new Guid(txtGkalaServiceId.Tag.ToString());
@@ -512,8 +509,7 @@ namespace WebShopSync
             var SaleRequestbll = new SaleRequestMasterBLL();
             lblStatus.Text = "در حال ذخیره سفارش شماره :" + order.Id;
             Application.DoEvents();
-            var xx = SaleRequestbll.Insert(m_SaleRequestMaster);
-            return xx;
+            return SaleRequestbll.Insert(m_SaleRequestMaster);
         }
         /// <summary>
         /// Builds a sales invoice from the order and saves it. When status is true, meaning every
@@ -642,8 +638,6 @@ namespace WebShopSync
                 rowId++;
             }
             #region ShippingRegion
-            string airName = "";
-            airName = order.CustomerAddress;
             // shpFactor is the products total, scaled. It is the base for the coupon percent and
             // for splitting amounts over the lines. If it is 0, the divisions below throw.
             decimal shpFactor = order.TotalProducts * QFValue;
@@ -651,7 +645,7 @@ namespace WebShopSync
             {
                 m_SaleFactorDetail = new SaleFactorDetailModel();
                 m_SaleFactorDetail.AwardAmount = 0;
-                m_SaleFactorDetail.Descript = airName;
+                m_SaleFactorDetail.Descript = order.CustomerAddress;
                 m_SaleFactorDetail.GAwardKalaID = new Guid();
                 m_SaleFactorDetail.GCompanyID = new Guid();
                 m_SaleFactorDetail.GKalaID = new Guid(txtGkalaServiceId.Tag.ToString());
@@ -669,11 +663,10 @@ namespace WebShopSync
             }
 
 
-            var ds = new SaleElementBLL();
-            var dsSaleElements = ds.SelectAll();
+            var saleElements = new SaleElementBLL().SelectAll();
             // Only the first active element with CalcKindCode 1 and ElementKindCode 1 is used. The
             // list is reset before it, and the coupon is added only when its amount is above 0.
-            foreach (var row in dsSaleElements)
+            foreach (var row in saleElements)
             {
                 if (row.CalcKindCode == 1 && row.ElementKindCode == 1 && row.Active == 1)
                 {
@@ -753,8 +746,7 @@ namespace WebShopSync
         }
         Guid GetGKalaID(WebZi.Models.ProductModel item)
         {
-            var products = WebShopDAL.SelectGKalaIDByWebShopIDWebZi(item);
-            return products;
+            return WebShopDAL.SelectGKalaIDByWebShopIDWebZi(item);
         }
         /// <summary>
         /// Start checks the version and that every required choice has been made. It then starts
