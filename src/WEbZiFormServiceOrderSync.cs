@@ -100,12 +100,12 @@ namespace WebShopSync
             Application.DoEvents();
             try
             {
-                #region SelectDataFromWoocommerce
+                #region SelectDataFromWebZi
                 Dictionary<string, string> param = new Dictionary<string, string>();
                 param.Add("from", txtFromDate.Text.Replace("/", "-") + " 00:00");
                 param.Add("to", txtToDate.Text.Replace("/", "-") + " 23:59");
                 #endregion
-                #region CompareTorrevanWithWoocommerce
+                #region CompareTorrevanWithWebZi
                 string got = "";
                 Guid GBranchID = new Guid(txtBranchCode.Tag.ToString());
                 got = WebShopDAL.FilterIds(txtFromDate.Text, txtToDate.Text, GBranchID);
