@@ -106,18 +106,17 @@ namespace WebShopSync
                 param.Add("to", txtToDate.Text.Replace("/", "-") + " 23:59");
                 #endregion
                 #region CompareTorrevanWithWebZi
-                string got = "";
                 Guid GBranchID = new Guid(txtBranchCode.Tag.ToString());
-                got = WebShopDAL.FilterIds(txtFromDate.Text, txtToDate.Text, GBranchID);
+                string recordedIds = WebShopDAL.FilterIds(txtFromDate.Text, txtToDate.Text, GBranchID);
                 lblStatus.Text = "واکشی اطلاعات سفارشات";
                 Application.DoEvents();
                 List<WebZi.Models.OrderModel2> models = factory.GetOrdersByDate(param);
-                // got holds the comma-separated ids of orders already recorded for this branch and
+                // recordedIds holds the comma-separated ids of orders already recorded for this branch and
                 // date range. Each id found among the fetched orders gets an "already registered"
                 // row and is removed from models, so it is never booked twice.
-                if (got != "")
+                if (recordedIds != "")
                 {
-                    string[] list = got.Split(',');
+                    string[] list = recordedIds.Split(',');
                     foreach (var item in list)
                     {
                         lblStatus.Text = "مقایسه و حذف سفارشات تکراری";
