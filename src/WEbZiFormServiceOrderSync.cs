@@ -285,10 +285,10 @@ namespace WebShopSync
                         else
                             GsrmId = RegFactor(order, existMojodi, out SaleRequestNo, out SaleRequestDate);
                     }
-                    catch (Exception exr)
+                    catch (Exception ex)
                     {
                         string message = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
-                        CGlobalValue.Logtxt("error : " + exr.Message + ", " + message + ", OrderId : " + order.Id);
+                        CGlobalValue.Logtxt("error : " + ex.Message + ", " + message + ", OrderId : " + order.Id);
                         testLog();
                     }
 
@@ -321,10 +321,10 @@ namespace WebShopSync
                             // booking that was already made is kept.
                             WebShopDAL.UpdateOrderAsOld(torrevanSaleRequestModel);
                         }
-                        catch (Exception exy)
+                        catch (Exception ex)
                         {
                             string message = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
-                            CGlobalValue.Logtxt("error : " + exy.Message + ", " + message + ", OrderId : " + order.Id);
+                            CGlobalValue.Logtxt("error : " + ex.Message + ", " + message + ", OrderId : " + order.Id);
                             testLog();
                         }
                         continue;
