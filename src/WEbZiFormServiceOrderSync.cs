@@ -608,9 +608,9 @@ namespace WebShopSync
                     // quantity. Each line total therefore comes out as a whole number. Example:
                     // price 1090, quantity 3, factor 10 gives 32700 × 100 / 109 = 30000, so the
                     // unit price is 10000.
-                    decimal txt = ((item.Price * QFValue * m_SaleFactorDetail.Quantity) * (100) / 109);
-                    decimal aa=Math.Round(txt);
-                    m_SaleFactorDetail.UnitPrice = aa / m_SaleFactorDetail.Quantity;
+                    decimal netLineTotal = ((item.Price * QFValue * m_SaleFactorDetail.Quantity) * (100) / 109);
+                    decimal roundedNetLineTotal=Math.Round(netLineTotal);
+                    m_SaleFactorDetail.UnitPrice = roundedNetLineTotal / m_SaleFactorDetail.Quantity;
                 }
                 else
                     m_SaleFactorDetail.UnitPrice = item.Price * QFValue;
@@ -689,19 +689,19 @@ namespace WebShopSync
             #endregion
             // The coupon is split over the lines in proportion to their TotalPrice, and each share
             // is cut to a whole number. otherCost is 0 here, so every OtherCost_Koli share is 0.
-            decimal sumOtherCost = 0, sumDiscount = 0, sumOtherCostTemp1 = 0, sumDiscountTemp2 = 0;
+            decimal sumOtherCost = 0, sumDiscount = 0, otherCostShare = 0, discountShare = 0;
             decimal otherCost = 0, discount = decimal.Parse(order.CouponDiscounts) * QFValue;
             foreach (var dr in m_SaleFactorMaster.LstSaleFactorDetail)
             {
-                sumOtherCostTemp1 = (dr.TotalPrice * otherCost) / shpFactor;
-                sumOtherCost += (long)(sumOtherCostTemp1);
-                dr.OtherCost_Koli = (long)(sumOtherCostTemp1);
+                otherCostShare = (dr.TotalPrice * otherCost) / shpFactor;
+                sumOtherCost += (long)(otherCostShare);
+                dr.OtherCost_Koli = (long)(otherCostShare);
 
                 // Example: a coupon of 100 over line totals 333, 333 and 334, with a products
                 // total of 1000, gives shares 33, 33 and 33, which sum to 99.
-                sumDiscountTemp2 = (dr.TotalPrice * discount) / shpFactor;
-                sumDiscount += (long)(sumDiscountTemp2);
-                dr.Discount_Koli = (long)(sumDiscountTemp2);
+                discountShare = (dr.TotalPrice * discount) / shpFactor;
+                sumDiscount += (long)(discountShare);
+                dr.Discount_Koli = (long)(discountShare);
             }
             // The remainder left by the cutting goes to the first line with a non-zero total. In
             // the example above that line goes from 33 to 34, so the shares add up to the whole
@@ -719,14 +719,14 @@ namespace WebShopSync
                 // The id is set here before saving. It is the id that is returned and the one used
                 // to post the document.
                 m_SaleFactorMaster.GSaleFactorMasterID = Guid.NewGuid();
-                var tempsrbll = new SaleFactorMasterBLL();
+                var saleFactorBll = new SaleFactorMasterBLL();
                 // The save returns the stored model, which replaces the local one. The later calls
                 // read the id from that returned model.
-                m_SaleFactorMaster = tempsrbll.Insert_Update_WithoutSanad(m_SaleFactorMaster, 1);
+                m_SaleFactorMaster = saleFactorBll.Insert_Update_WithoutSanad(m_SaleFactorMaster, 1);
                 // The document is posted only when every line passed the stock check.
                 if (status)
                 {
-                    tempsrbll.UpdateSaleSanad(m_SaleFactorMaster.GSaleFactorMasterID, false, 2);
+                    saleFactorBll.UpdateSaleSanad(m_SaleFactorMaster.GSaleFactorMasterID, false, 2);
                 }
             }
             catch (Exception ex)
