@@ -637,9 +637,9 @@ namespace WebShopSync
                 rowId++;
             }
             #region ShippingRegion
-            // shpFactor is the products total, scaled. It is the base for the coupon percent and
+            // productsTotal is the products total, scaled. It is the base for the coupon percent and
             // for splitting amounts over the lines. If it is 0, the divisions below throw.
-            decimal shpFactor = order.TotalProducts * QFValue;
+            decimal productsTotal = order.TotalProducts * QFValue;
             if (order.TotalShipping > 0 && txtGkalaServiceId.Text != "")
             {
                 m_SaleFactorDetail = new SaleFactorDetailModel();
@@ -674,7 +674,7 @@ namespace WebShopSync
                     m_SaleFactorElementModel3.ElementName = row.ElementName;
                     // The coupon percent is the scaled coupon amount over the scaled products
                     // total. For example, 5000 over 100000 is 5.
-                    m_SaleFactorElementModel3.ElementPercent = decimal.Parse(order.CouponDiscounts) * QFValue * 100 / shpFactor;
+                    m_SaleFactorElementModel3.ElementPercent = decimal.Parse(order.CouponDiscounts) * QFValue * 100 / productsTotal;
                     m_SaleFactorElementModel3.ElementPrice = decimal.Parse(order.CouponDiscounts) * QFValue;
                     m_SaleFactorElementModel3.GSaleElementID = row.GSaleElementsID;
                     if (m_SaleFactorElementModel3.ElementPrice > 0)
@@ -693,13 +693,13 @@ namespace WebShopSync
             decimal otherCost = 0, discount = decimal.Parse(order.CouponDiscounts) * QFValue;
             foreach (var dr in m_SaleFactorMaster.LstSaleFactorDetail)
             {
-                otherCostShare = (dr.TotalPrice * otherCost) / shpFactor;
+                otherCostShare = (dr.TotalPrice * otherCost) / productsTotal;
                 sumOtherCost += (long)(otherCostShare);
                 dr.OtherCost_Koli = (long)(otherCostShare);
 
                 // Example: a coupon of 100 over line totals 333, 333 and 334, with a products
                 // total of 1000, gives shares 33, 33 and 33, which sum to 99.
-                discountShare = (dr.TotalPrice * discount) / shpFactor;
+                discountShare = (dr.TotalPrice * discount) / productsTotal;
                 sumDiscount += (long)(discountShare);
                 dr.Discount_Koli = (long)(discountShare);
             }
