@@ -162,14 +162,11 @@ namespace WebShopSync
             // messages, so a tick could otherwise start a second SyncData while this one is still
             // in progress. The finally block turns it back on unless Stop was clicked.
             timer1.Enabled = false;
-            int Indx = 0;
             decimal Coeficient = 1M;
             if (ChkTooman.Checked)
                 Coeficient = 10M;
             var fromDate = AHelper.ToMiladi(txtFromDate.Text);
             var toDate = AHelper.ToMiladi(txtToDate.Text);
-            var fromDates = fromDate.ToString("yyyy-MM-ddT00:00:00");
-            var toDates = toDate.ToString("yyyy-MM-ddT23:59:59");
             bsOrders.Clear();
 
             lblStatus.Text = "واکشی اطلاعات حمل";
@@ -182,18 +179,16 @@ namespace WebShopSync
             {
                 Guid brnchId = new Guid(txtBranchCode.Tag.ToString());
 
-                string id_orders = "";
                 // These are the ids already recorded as imported for this date range and branch.
                 // Fetched orders with these ids are shown as previously registered and removed, so
                 // they are never inserted twice.
-                id_orders = WebShopDAL.FilterIds(txtFromDate.Text, txtToDate.Text, brnchId);
+                string id_orders = WebShopDAL.FilterIds(txtFromDate.Text, txtToDate.Text, brnchId);
                 lblStatus.Text = "واکشی اطلاعات سفارشات";
                 Application.DoEvents();
 
-                var orders = new List<InvoiceModel>();
                 // Only the start date is sent to the service. Orders after the to-date still come
                 // back, and only the duplicate filter above limits what gets imported.
-                orders= invoiceFactory.GetInvoices(AHelper.ToMiladi(txtFromDate.Text).ToString("yyyy'-'MM'-'dd'T'HH':'mm':'ss"));
+                var orders= invoiceFactory.GetInvoices(AHelper.ToMiladi(txtFromDate.Text).ToString("yyyy'-'MM'-'dd'T'HH':'mm':'ss"));
                                 
                 if (id_orders != "")
                 {
@@ -245,8 +240,6 @@ namespace WebShopSync
                     torrevanSaleRequestModel.OrderId = drv.invoiceId;
                     torrevanSaleRequestModel.Payment = drv.Description??"";
                     torrevanSaleRequestModel.total_paid = (decimal)drv.lstInvoiceItem.Sum(p => p.Amount * p.Price);
-                    Dictionary<string, string> parameters1 = new Dictionary<string, string>();
-                    parameters1.Add("id_order", drv.invoiceId.ToString());
 
                     lblStatus.Text = "در حال بارگیری جزئیات فاکتور شماره : " + drv.invoiceId.ToString();
                     Application.DoEvents();
@@ -456,8 +449,6 @@ namespace WebShopSync
                             sale.LstSaleRequestDetail.Add(det);
                         }
 
-                        string descKala = "";
-                        descKala = (drv.Address??"");
                         if(drv.UserShipping!=null && drv.UserShipping > 0 && txtGkalaServiceId.Text != "")
                         {
                             // The shipping line is added only when a service item has been chosen
@@ -465,7 +456,7 @@ namespace WebShopSync
                             // address is used as its description.
                             det = new SaleRequestDetailModel();
                             det.AwardAmount = 0;
-                            det.Descript = descKala;
+                            det.Descript = (drv.Address??"");
                             det.GAwardKalaID = Guid.Empty;
                             det.GCompanyID = Guid.Empty;
                             det.GKalaID = new Guid(txtGkalaServiceId.Tag.ToString());
@@ -573,8 +564,7 @@ namespace WebShopSync
 
         private Guid GetGKalaID(ProductModel item)
         {
-            Guid GKalaID = WebShopDAL.SelectGKalaIDByWebShopIDParsictel( item);
-            return GKalaID;
+            return WebShopDAL.SelectGKalaIDByWebShopIDParsictel( item);
         }
 
         private void buttonStart_Click(object sender, EventArgs e)
@@ -656,9 +646,7 @@ namespace WebShopSync
         {
             if (id_customer == null)
                 return Guid.Empty;
-            Guid GCustomerID = WebShopDAL.SelectGCustomerByWebShopIDParsictel(id_customer, GCustGroupID, GDetailID);
-
-            return GCustomerID;
+            return WebShopDAL.SelectGCustomerByWebShopIDParsictel(id_customer, GCustGroupID, GDetailID);
         }
 
         private void FormServiceOrderSync_FormClosing(object sender, FormClosingEventArgs e)
