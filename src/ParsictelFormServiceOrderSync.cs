@@ -214,7 +214,7 @@ namespace WebShopSync
                         torrevanSaleRequestModel.orderDate = invoinceItem.OrderDate.ToString();
                         torrevanSaleRequestModel.OrderId = invoinceItem.invoiceId;
                         torrevanSaleRequestModel.Payment = invoinceItem.Description??"";
-                        torrevanSaleRequestModel.total_paid = (decimal)invoinceItem.lstInvoiceItem.Sum(p => p.Amount * p.Price);
+                        torrevanSaleRequestModel.total_paid = invoinceItem.lstInvoiceItem.Sum(p => p.Amount * p.Price);
                         torrevanSaleRequestModel.SaleReqDesc = string.Format("سفارش شماره {0} قبلا ثبت شده است", invoinceItem.invoiceId);
                         bsOrders.Add(torrevanSaleRequestModel);
                         orders.RemoveAll(p => p.invoiceId.ToString() == item);
@@ -232,14 +232,14 @@ namespace WebShopSync
                     // when the site prices are marked as toman. It is the base for the discount
                     // percent and the total saved with the imported-order record. The grid row
                     // below shows the unscaled sum.
-                    decimal Ordertotal_paid = (decimal)drv.lstInvoiceItem.Sum(p => p.Amount * p.Price) * Coeficient;
+                    decimal Ordertotal_paid = drv.lstInvoiceItem.Sum(p => p.Amount * p.Price) * Coeficient;
                     TorrevanSaleRequestModel torrevanSaleRequestModel = new TorrevanSaleRequestModel();
                     torrevanSaleRequestModel.delivery_date = drv.OrderDate.ToString();
                     torrevanSaleRequestModel.InvoiceDate = drv.OrderDate.ToString();
                     torrevanSaleRequestModel.orderDate = drv.OrderDate.ToString();
                     torrevanSaleRequestModel.OrderId = drv.invoiceId;
                     torrevanSaleRequestModel.Payment = drv.Description??"";
-                    torrevanSaleRequestModel.total_paid = (decimal)drv.lstInvoiceItem.Sum(p => p.Amount * p.Price);
+                    torrevanSaleRequestModel.total_paid = drv.lstInvoiceItem.Sum(p => p.Amount * p.Price);
 
                     lblStatus.Text = "در حال بارگیری جزئیات فاکتور شماره : " + drv.invoiceId.ToString();
                     Application.DoEvents();
@@ -421,16 +421,16 @@ namespace WebShopSync
                                 // whole line before dividing by quantity. For example, price
                                 // 1,090, quantity 2 and coefficient 1 give 2,180 × 100 / 109 =
                                 // 2,000, so the unit price is 1,000.
-                                var vat = (decimal)item.Price * Coeficient * det.Quantity *100/109;
+                                var vat = item.Price * Coeficient * det.Quantity *100/109;
                                 var roundVat = Math.Round(vat);
                                 det.UnitPrice = roundVat / det.Quantity;
                             }
                             else
-                                det.UnitPrice = (decimal)item.Price * Coeficient;
+                                det.UnitPrice = item.Price * Coeficient;
                             // The gross line total is truncated to a whole number before it is
                             // multiplied by quantity, so any fractional part of the price is
                             // dropped.
-                            det.QFPrice2 = (long)((decimal)item.Price*Coeficient) * (long)det.Quantity;
+                            det.QFPrice2 = (long)(item.Price*Coeficient) * (long)det.Quantity;
 
                             det.ListSaleRequestElementModel3 = new List<SaleRequestDetailElementModel>();
                             // A per-line tax element needs both a chosen tax element and the tax
@@ -440,7 +440,7 @@ namespace WebShopSync
                             {
                                 SaleRequestDetailElementModel s3 = new SaleRequestDetailElementModel();
                                 s3.CalcKindCode = (byte)BuyAndSale.Tools.SaleCalkKindEnum.Afzayeshi;
-                                s3.ElementPrice = (decimal)(det.QFPrice * 9 / 100);
+                                s3.ElementPrice = (det.QFPrice * 9 / 100);
                                 s3.ElementPercent = 9;
                                 s3.GElementID = new Guid(txtTax.Tag.ToString());
                                 det.ListSaleRequestElementModel3.Add(s3);
