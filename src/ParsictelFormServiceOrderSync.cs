@@ -207,15 +207,15 @@ namespace WebShopSync
 
                         // Only the first order with this id is shown. RemoveAll below then drops
                         // every order with that id.
-                        var invoinceItem = orders.Where(p => p.invoiceId.ToString() == item).ToList()[0];
+                        var recordedInvoice = orders.Where(p => p.invoiceId.ToString() == item).ToList()[0];
                         TorrevanSaleRequestModel torrevanSaleRequestModel = new TorrevanSaleRequestModel();
-                        torrevanSaleRequestModel.delivery_date = invoinceItem.OrderDate.ToString();
-                        torrevanSaleRequestModel.InvoiceDate = invoinceItem.OrderDate.ToString();
-                        torrevanSaleRequestModel.orderDate = invoinceItem.OrderDate.ToString();
-                        torrevanSaleRequestModel.OrderId = invoinceItem.invoiceId;
-                        torrevanSaleRequestModel.Payment = invoinceItem.Description??"";
-                        torrevanSaleRequestModel.total_paid = invoinceItem.lstInvoiceItem.Sum(p => p.Amount * p.Price);
-                        torrevanSaleRequestModel.SaleReqDesc = string.Format("سفارش شماره {0} قبلا ثبت شده است", invoinceItem.invoiceId);
+                        torrevanSaleRequestModel.delivery_date = recordedInvoice.OrderDate.ToString();
+                        torrevanSaleRequestModel.InvoiceDate = recordedInvoice.OrderDate.ToString();
+                        torrevanSaleRequestModel.orderDate = recordedInvoice.OrderDate.ToString();
+                        torrevanSaleRequestModel.OrderId = recordedInvoice.invoiceId;
+                        torrevanSaleRequestModel.Payment = recordedInvoice.Description??"";
+                        torrevanSaleRequestModel.total_paid = recordedInvoice.lstInvoiceItem.Sum(p => p.Amount * p.Price);
+                        torrevanSaleRequestModel.SaleReqDesc = string.Format("سفارش شماره {0} قبلا ثبت شده است", recordedInvoice.invoiceId);
                         bsOrders.Add(torrevanSaleRequestModel);
                         orders.RemoveAll(p => p.invoiceId.ToString() == item);
                     }
@@ -421,9 +421,9 @@ namespace WebShopSync
                                 // whole line before dividing by quantity. For example, price
                                 // 1,090, quantity 2 and coefficient 1 give 2,180 × 100 / 109 =
                                 // 2,000, so the unit price is 1,000.
-                                var vat = item.Price * Coeficient * det.Quantity *100/109;
-                                var roundVat = Math.Round(vat);
-                                det.UnitPrice = roundVat / det.Quantity;
+                                var netLineTotal = item.Price * Coeficient * det.Quantity *100/109;
+                                var roundedNetLineTotal = Math.Round(netLineTotal);
+                                det.UnitPrice = roundedNetLineTotal / det.Quantity;
                             }
                             else
                                 det.UnitPrice = item.Price * Coeficient;
@@ -486,7 +486,7 @@ namespace WebShopSync
                             sale.LstSaleRequestDetail.Add(det);
                         }
 
-                        var saleDal = new BuyAndSale.Business.SaleRequestMasterBLL();
+                        var saleBll = new BuyAndSale.Business.SaleRequestMasterBLL();
                         lblStatus.Text = "در حال ذخیره سفارش شماره :" + drv.invoiceId.ToString();
                         Application.DoEvents();
                         // The insert happens before the order is marked as imported. If the
@@ -496,7 +496,7 @@ namespace WebShopSync
                         Guid key;
                         try
                         {
-                            key = saleDal.Insert(sale);
+                            key = saleBll.Insert(sale);
                         }
                         catch (Exception ex)
                         {
@@ -542,8 +542,8 @@ namespace WebShopSync
             }
             catch (Exception err)
             {
-                string time = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour.ToString() + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
-                CGlobalValue.Logtxt("error : " + err.Message + ", " + time);
+                string timeD = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour.ToString() + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
+                CGlobalValue.Logtxt("error : " + err.Message + ", " + timeD);
                 testLog();
             }
             finally
@@ -659,12 +659,12 @@ namespace WebShopSync
             // IsWorking is never set in this class, so this guard does not block the dialog.
             if (IsWorking)
                 return;
-            var _listOfBranches3 = new BuyAndSale.FormBranchesMain(true);
-            if (_listOfBranches3.ShowDialog() == DialogResult.OK)
+            var frm = new BuyAndSale.FormBranchesMain(true);
+            if (frm.ShowDialog() == DialogResult.OK)
             {
-                txtBranchCode.Text = _listOfBranches3.m_CurrentBranches.BranchCode;
-                txtBranchCode.Tag = _listOfBranches3.m_CurrentBranches.GBranchId;
-                lblBranchName.Text = _listOfBranches3.m_CurrentBranches.BranchName;
+                txtBranchCode.Text = frm.m_CurrentBranches.BranchCode;
+                txtBranchCode.Tag = frm.m_CurrentBranches.GBranchId;
+                lblBranchName.Text = frm.m_CurrentBranches.BranchName;
             }
         }
 
@@ -718,11 +718,11 @@ namespace WebShopSync
         private void btnHaml_Click(object sender, EventArgs e)
         {
             CGlobalValue.Log("کلیک بر روی دکمه انتخاب خدمات حمل  -  فرم بروزرسانی اتوماتیک");
-            var _ClothBuyRRequest = new BuyAndSale.FormKalaList();
-            if (_ClothBuyRRequest.ShowDialog() == DialogResult.OK)
+            var frm = new BuyAndSale.FormKalaList();
+            if (frm.ShowDialog() == DialogResult.OK)
             {
-                txtGkalaServiceId.Tag = _ClothBuyRRequest.KalaSelect.GKalaID;
-                txtGkalaServiceId.Text = _ClothBuyRRequest.KalaSelect.KalaName;
+                txtGkalaServiceId.Tag = frm.KalaSelect.GKalaID;
+                txtGkalaServiceId.Text = frm.KalaSelect.KalaName;
             }
         }
 
