@@ -226,26 +226,26 @@ namespace WebShopSync
                 if (orders.Count == 0)
                     return;
 
-                foreach (var drv in orders)
+                foreach (var invoice in orders)
                 {
                     // Order total in accounting units: the sum of Amount × Price, multiplied by 10
                     // when the site prices are marked as toman. It is the base for the discount
                     // percent and the total saved with the imported-order record. The grid row
                     // below shows the unscaled sum.
-                    decimal Ordertotal_paid = drv.lstInvoiceItem.Sum(p => p.Amount * p.Price) * Coeficient;
+                    decimal Ordertotal_paid = invoice.lstInvoiceItem.Sum(p => p.Amount * p.Price) * Coeficient;
                     TorrevanSaleRequestModel torrevanSaleRequestModel = new TorrevanSaleRequestModel();
-                    torrevanSaleRequestModel.delivery_date = drv.OrderDate.ToString();
-                    torrevanSaleRequestModel.InvoiceDate = drv.OrderDate.ToString();
-                    torrevanSaleRequestModel.orderDate = drv.OrderDate.ToString();
-                    torrevanSaleRequestModel.OrderId = drv.invoiceId;
-                    torrevanSaleRequestModel.Payment = drv.Description??"";
-                    torrevanSaleRequestModel.total_paid = drv.lstInvoiceItem.Sum(p => p.Amount * p.Price);
+                    torrevanSaleRequestModel.delivery_date = invoice.OrderDate.ToString();
+                    torrevanSaleRequestModel.InvoiceDate = invoice.OrderDate.ToString();
+                    torrevanSaleRequestModel.orderDate = invoice.OrderDate.ToString();
+                    torrevanSaleRequestModel.OrderId = invoice.invoiceId;
+                    torrevanSaleRequestModel.Payment = invoice.Description??"";
+                    torrevanSaleRequestModel.total_paid = invoice.lstInvoiceItem.Sum(p => p.Amount * p.Price);
 
-                    lblStatus.Text = "در حال بارگیری جزئیات فاکتور شماره : " + drv.invoiceId.ToString();
+                    lblStatus.Text = "در حال بارگیری جزئیات فاکتور شماره : " + invoice.invoiceId.ToString();
                     Application.DoEvents();
-                    var drvitems = drv.lstInvoiceItem;
+                    var invoiceItems = invoice.lstInvoiceItem;
                     // An order with no items is listed with a note and never inserted.
-                    if (drvitems.Count == 0)
+                    if (invoiceItems.Count == 0)
                     {
 
                         torrevanSaleRequestModel.SaleReqDesc = "سبد خرید خالی است";
@@ -256,7 +256,7 @@ namespace WebShopSync
                         bool kalaShnakhtNashode = false;
                         try
                         {
-                            foreach (var item in drvitems)
+                            foreach (var item in invoiceItems)
                             {
                                 lblStatus.Text = "در حال بررسی اطلاعات کالای سایت";
                                 Application.DoEvents();
@@ -286,8 +286,8 @@ namespace WebShopSync
                         {
                             // If the order date is missing or cannot be converted, atfDate stays
                             // empty and goes to the fiscal-year check as an empty string.
-                            if (drv.OrderDate != null)
-                                atfDate = AHelper.ToShamsi((DateTime)drv.OrderDate);
+                            if (invoice.OrderDate != null)
+                                atfDate = AHelper.ToShamsi((DateTime)invoice.OrderDate);
                         }
                         catch
                         {
@@ -304,13 +304,13 @@ namespace WebShopSync
                         if (txtDetailGroup.Text != "")
                             GDtlGroupId = new Guid(txtDetailGroup.Tag.ToString());
                         var sale = new SaleRequestMasterModel();
-                        lblStatus.Text = "در حال بررسی اطلاعات مشتری فاکتور شماره :" + drv.invoiceId.ToString();
+                        lblStatus.Text = "در حال بررسی اطلاعات مشتری فاکتور شماره :" + invoice.invoiceId.ToString();
                         Application.DoEvents();
 
                         Guid GCustGroupID = new Guid(cmbCustomerGroup.SelectedValue.ToString());
                         // An order without a user id gets Guid.Empty from GetGCustomerID and is
                         // rejected here.
-                        sale.GCustomerID = GetGCustomerID(drv.UserId, GCustGroupID, GDtlGroupId);
+                        sale.GCustomerID = GetGCustomerID(invoice.UserId, GCustGroupID, GDtlGroupId);
                         if (sale.GCustomerID == Guid.Empty)
                         {
                             torrevanSaleRequestModel.SaleReqDesc = "مشتری این فاکتور در باتیز شناسایی نشد.";
@@ -318,15 +318,15 @@ namespace WebShopSync
                             continue;
                         }
 
-                        lblStatus.Text = "در حال پر کردن فیلدهای فاکتور شماره :" + drv.invoiceId.ToString();
+                        lblStatus.Text = "در حال پر کردن فیلدهای فاکتور شماره :" + invoice.invoiceId.ToString();
                         Application.DoEvents();
                         // The next request number is read before the insert. It is then reported
                         // in the grid as the saved number.
                         sale.SaleRequestNo = SaleRequestMasterDAL.SelectNextNo(CGolobalValue.year);
-                        sale.SaleRequestDate = AHelper.ToShamsi(DateTime.Parse(drv.OrderDate.ToString()));
+                        sale.SaleRequestDate = AHelper.ToShamsi(DateTime.Parse(invoice.OrderDate.ToString()));
                         try
                         {
-                            sale.TahvilDate = AHelper.ToShamsi(DateTime.Parse(drv.OrderDate.ToString()));
+                            sale.TahvilDate = AHelper.ToShamsi(DateTime.Parse(invoice.OrderDate.ToString()));
                         }
                         catch
                         {
@@ -341,15 +341,15 @@ namespace WebShopSync
                         sale.TypeSaleCode = (byte)BuyAndSale.Tools.SaleTypeCodeEnum.Naghd;
                         sale.TransferLocationCode = (byte)BuyAndSale.Tools.SaleTransferLocationEnum.BarAsasNishani;
                         sale.Descriptions = "فروشگاه اینترنتی";
-                        sale.SaleRequestDescript1 = drv.Description??"";
+                        sale.SaleRequestDescript1 = invoice.Description??"";
                         sale.CreditDuration = 12;
                         sale.SaleRequestTypeCode = (int)BuyAndSale.Tools.SaleRequestTypeEnum.Personal;
                         sale.GSubDetailID4 = Guid.Empty;
-                        sale.AtfNo = drv.invoiceId.ToString();
+                        sale.AtfNo = invoice.invoiceId.ToString();
                         sale.IsPersonal = false;
                         sale.AccYear = CGolobalValue.year;
                         sale.GCustVendorID = Guid.Empty;
-                        sale.RequestNumber = drv.invoiceId.ToString();
+                        sale.RequestNumber = invoice.invoiceId.ToString();
                         sale.GDistributorID = Guid.Empty;
 
                         // The five description fields are forced to empty strings, never null,
@@ -376,7 +376,7 @@ namespace WebShopSync
                         // Only a positive discount produces a discount element. When the order has
                         // no discount value, LstSaleRequestElement is left at whatever the new
                         // model holds.
-                        if (drv.Discount.HasValue)
+                        if (invoice.Discount.HasValue)
                         {
                             sale.LstSaleRequestElement = new List<SaleRequestElementModel>();
                             SaleRequestElementModel pre4 = new SaleRequestElementModel();
@@ -388,8 +388,8 @@ namespace WebShopSync
                             // The discount percent is taken against the scaled order total. For
                             // example, a discount of 5,000 on a total of 100,000 with the
                             // coefficient at 10 gives 50,000 × 100 / 1,000,000 = 5%.
-                            pre4.ElementPercent = ((decimal)drv.Discount*Coeficient)*100/Ordertotal_paid;
-                            pre4.ElementPrice = (decimal)drv.Discount*Coeficient;
+                            pre4.ElementPercent = ((decimal)invoice.Discount*Coeficient)*100/Ordertotal_paid;
+                            pre4.ElementPrice = (decimal)invoice.Discount*Coeficient;
                             pre4.GSaleElementID = sl.GSaleElementsID;
                             if(pre4.ElementPrice> 0)
                             {
@@ -399,7 +399,7 @@ namespace WebShopSync
                         SaleRequestDetailModel det = new SaleRequestDetailModel();
                         sale.LstSaleRequestDetail = new List<SaleRequestDetailModel>();
 
-                        foreach (var item in drvitems)
+                        foreach (var item in invoiceItems)
                         {
                             det = new SaleRequestDetailModel();
                             det.AwardAmount = 0;
@@ -449,14 +449,14 @@ namespace WebShopSync
                             sale.LstSaleRequestDetail.Add(det);
                         }
 
-                        if(drv.UserShipping!=null && drv.UserShipping > 0 && txtGkalaServiceId.Text != "")
+                        if(invoice.UserShipping!=null && invoice.UserShipping > 0 && txtGkalaServiceId.Text != "")
                         {
                             // The shipping line is added only when a service item has been chosen
                             // and the order carries a positive shipping amount. The customer's
                             // address is used as its description.
                             det = new SaleRequestDetailModel();
                             det.AwardAmount = 0;
-                            det.Descript = (drv.Address??"");
+                            det.Descript = (invoice.Address??"");
                             det.GAwardKalaID = Guid.Empty;
                             det.GCompanyID = Guid.Empty;
                             det.GKalaID = new Guid(txtGkalaServiceId.Tag.ToString());
@@ -467,9 +467,9 @@ namespace WebShopSync
                             det.SecUnitQuantity = 0;
                             det.SefareshNo = "";
                             if (chkTax.Checked)
-                                det.UnitPrice = (int)((decimal)drv.UserShipping * Coeficient * 100 / 109);
+                                det.UnitPrice = (int)((decimal)invoice.UserShipping * Coeficient * 100 / 109);
                             else
-                              det.UnitPrice = (decimal)drv.UserShipping * Coeficient;
+                              det.UnitPrice = (decimal)invoice.UserShipping * Coeficient;
                             det.SaleRequestDetailStatusCode = (byte)BuyAndSale.Tools.SaleRequestDetailStatusEnum.Sabt_Shode;
                             if (txtTax.Text != "" && chkTax.Checked)
                             {
@@ -477,7 +477,7 @@ namespace WebShopSync
                                 s3.CalcKindCode = (byte)BuyAndSale.Tools.SaleCalkKindEnum.Afzayeshi;
                                 // The tax is derived as gross minus net, not as 9% of net, so the
                                 // two parts of the shipping line always sum to the site amount.
-                                s3.ElementPrice = (decimal)(drv.UserShipping * Coeficient) - det.UnitPrice;
+                                s3.ElementPrice = (decimal)(invoice.UserShipping * Coeficient) - det.UnitPrice;
                                 s3.ElementPercent = 9;
                                 s3.GElementID = new Guid(txtTax.Tag.ToString());
                                 det.ListSaleRequestElementModel3.Add(s3);
@@ -487,7 +487,7 @@ namespace WebShopSync
                         }
 
                         var saleBll = new BuyAndSale.Business.SaleRequestMasterBLL();
-                        lblStatus.Text = "در حال ذخیره سفارش شماره :" + drv.invoiceId.ToString();
+                        lblStatus.Text = "در حال ذخیره سفارش شماره :" + invoice.invoiceId.ToString();
                         Application.DoEvents();
                         // The insert happens before the order is marked as imported. If the
                         // marking below fails, the sale stays saved but the order is not recorded
@@ -501,7 +501,7 @@ namespace WebShopSync
                         catch (Exception ex)
                         {
                             string timeD = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour.ToString() + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
-                            CGlobalValue.Logtxt("error : " + ex.Message + ", " + timeD + ", OrderId : " + drv.invoiceId.ToString());
+                            CGlobalValue.Logtxt("error : " + ex.Message + ", " + timeD + ", OrderId : " + invoice.invoiceId.ToString());
                             testLog();
                             torrevanSaleRequestModel.SaleReqDesc = "مشکل در ثبت اطلاعات";
                             bsOrders.Add(torrevanSaleRequestModel);
@@ -514,17 +514,17 @@ namespace WebShopSync
                         // This is a new model for the imported-order record. The grid keeps the
                         // instance added just above.
                         torrevanSaleRequestModel = new TorrevanSaleRequestModel();
-                        torrevanSaleRequestModel.OrderId = drv.invoiceId;
+                        torrevanSaleRequestModel.OrderId = invoice.invoiceId;
                         torrevanSaleRequestModel.orderDate = sale.SaleRequestDate;
                         torrevanSaleRequestModel.total_paid = Ordertotal_paid;
                         // The record's payment column holds 250 characters; the whole order goes
                         // in DataFromSite below.
-                        torrevanSaleRequestModel.Payment = string.Concat((drv.Description ?? "").Take(250));
+                        torrevanSaleRequestModel.Payment = string.Concat((invoice.Description ?? "").Take(250));
                         torrevanSaleRequestModel.GSaleRequestMasterID = key;
                         torrevanSaleRequestModel.GBranchID = brnchId;
                         // The full order as received from the site is stored as JSON with the
                         // imported-order record.
-                        torrevanSaleRequestModel.DataFromSite = JsonConvert.SerializeObject(drv);
+                        torrevanSaleRequestModel.DataFromSite = JsonConvert.SerializeObject(invoice);
                         try
                         {
                             WebShopDAL.UpdateOrderAsOld(torrevanSaleRequestModel);
@@ -534,7 +534,7 @@ namespace WebShopSync
                             // A failure to mark the order is logged with its id and does not stop
                             // the remaining orders.
                             string timeD = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour.ToString() + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
-                            CGlobalValue.Logtxt("error : " + ex.Message + ", " + timeD + ", OrderId : " + drv.invoiceId.ToString());
+                            CGlobalValue.Logtxt("error : " + ex.Message + ", " + timeD + ", OrderId : " + invoice.invoiceId.ToString());
                             testLog();
                         }
                     }
