@@ -33,7 +33,7 @@ namespace WebShopSync
         /// </summary>
         private void btnLoadData_Click(object sender, EventArgs e)
         {
-            bool res = false;
+            bool isRecorded = false;
 
             List<long> ordersId = WebShopDAL.GetOrdersIds();
             List<TorrevanSaleRequestModel> lstOrders = new List<TorrevanSaleRequestModel>();
@@ -42,17 +42,17 @@ namespace WebShopSync
             foreach (var item in webShopOrdersList)
             {
                 // Reset for each site order so that a match on one order does not hide the next.
-                res = false;
-                foreach (var itemIds in ordersId)
+                isRecorded = false;
+                foreach (var orderId in ordersId)
                 {
-                    if (item.id == itemIds)
+                    if (item.id == orderId)
                     {
-                        res = true;
+                        isRecorded = true;
                         break;
                     }
                 }
 
-                if (res == false)
+                if (isRecorded == false)
                 {
                     TorrevanSaleRequestModel orderItem = new TorrevanSaleRequestModel();
                     orderItem.OrderId = (int)item.id;
