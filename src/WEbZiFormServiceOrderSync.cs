@@ -164,8 +164,8 @@ namespace WebShopSync
                     }
                     catch (Exception ex)
                     {
-                        string message = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
-                        CGlobalValue.Logtxt("error : " + ex.Message + ", " + message + ", OrderId : " + item.Id);
+                        string logtime = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
+                        CGlobalValue.Logtxt("error : " + ex.Message + ", " + logtime + ", OrderId : " + item.Id);
                         testLog();
                         continue;
                     }
@@ -287,8 +287,8 @@ namespace WebShopSync
                     }
                     catch (Exception ex)
                     {
-                        string message = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
-                        CGlobalValue.Logtxt("error : " + ex.Message + ", " + message + ", OrderId : " + order.Id);
+                        string logtime = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
+                        CGlobalValue.Logtxt("error : " + ex.Message + ", " + logtime + ", OrderId : " + order.Id);
                         testLog();
                     }
 
@@ -323,8 +323,8 @@ namespace WebShopSync
                         }
                         catch (Exception ex)
                         {
-                            string message = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
-                            CGlobalValue.Logtxt("error : " + ex.Message + ", " + message + ", OrderId : " + order.Id);
+                            string logtime = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
+                            CGlobalValue.Logtxt("error : " + ex.Message + ", " + logtime + ", OrderId : " + order.Id);
                             testLog();
                         }
                         continue;
@@ -335,8 +335,8 @@ namespace WebShopSync
 
             catch (Exception ex)
             {
-                string message = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
-                CGlobalValue.Logtxt("error : " + ex.Message + ", " + message);
+                string logtime = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
+                CGlobalValue.Logtxt("error : " + ex.Message + ", " + logtime);
                 testLog();
             }
             finally
@@ -731,8 +731,8 @@ namespace WebShopSync
             }
             catch (Exception ex)
             {
-                string message = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
-                CGlobalValue.Logtxt("error : " + ex.Message + ", " + message);
+                string logtime = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
+                CGlobalValue.Logtxt("error : " + ex.Message + ", " + logtime);
                 testLog();
                 return Guid.Empty;
             }
