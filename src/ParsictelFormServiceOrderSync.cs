@@ -162,14 +162,11 @@ namespace WebShopSync
             // messages, so a tick could otherwise start a second SyncData while this one is still
             // in progress. The finally block turns it back on unless Stop was clicked.
             timer1.Enabled = false;
-            int Indx = 0;
             decimal Coeficient = 1M;
             if (ChkTooman.Checked)
                 Coeficient = 10M;
             var fromDate = AHelper.ToMiladi(txtFromDate.Text);
             var toDate = AHelper.ToMiladi(txtToDate.Text);
-            var fromDates = fromDate.ToString("yyyy-MM-ddT00:00:00");
-            var toDates = toDate.ToString("yyyy-MM-ddT23:59:59");
             bsOrders.Clear();
 
             lblStatus.Text = "واکشی اطلاعات حمل";
@@ -182,18 +179,16 @@ namespace WebShopSync
             {
                 Guid brnchId = new Guid(txtBranchCode.Tag.ToString());
 
-                string id_orders = "";
                 // These are the ids already recorded as imported for this date range and branch.
                 // Fetched orders with these ids are shown as previously registered and removed, so
                 // they are never inserted twice.
-                id_orders = WebShopDAL.FilterIds(txtFromDate.Text, txtToDate.Text, brnchId);
+                string id_orders = WebShopDAL.FilterIds(txtFromDate.Text, txtToDate.Text, brnchId);
                 lblStatus.Text = "واکشی اطلاعات سفارشات";
                 Application.DoEvents();
 
-                var orders = new List<InvoiceModel>();
                 // Only the start date is sent to the service. Orders after the to-date still come
                 // back, and only the duplicate filter above limits what gets imported.
-                orders= invoiceFactory.GetInvoices(AHelper.ToMiladi(txtFromDate.Text).ToString("yyyy'-'MM'-'dd'T'HH':'mm':'ss"));
+                var orders= invoiceFactory.GetInvoices(AHelper.ToMiladi(txtFromDate.Text).ToString("yyyy'-'MM'-'dd'T'HH':'mm':'ss"));
                                 
                 if (id_orders != "")
                 {
@@ -212,15 +207,15 @@ namespace WebShopSync
 
                         // Only the first order with this id is shown. RemoveAll below then drops
                         // every order with that id.
-                        var invoinceItem = orders.Where(p => p.invoiceId.ToString() == item).ToList()[0];
+                        var recordedInvoice = orders.Where(p => p.invoiceId.ToString() == item).ToList()[0];
                         TorrevanSaleRequestModel torrevanSaleRequestModel = new TorrevanSaleRequestModel();
-                        torrevanSaleRequestModel.delivery_date = invoinceItem.OrderDate.ToString();
-                        torrevanSaleRequestModel.InvoiceDate = invoinceItem.OrderDate.ToString();
-                        torrevanSaleRequestModel.orderDate = invoinceItem.OrderDate.ToString();
-                        torrevanSaleRequestModel.OrderId = invoinceItem.invoiceId;
-                        torrevanSaleRequestModel.Payment = invoinceItem.Description??"";
-                        torrevanSaleRequestModel.total_paid = (decimal)invoinceItem.lstInvoiceItem.Sum(p => p.Amount * p.Price);
-                        torrevanSaleRequestModel.SaleReqDesc = string.Format("سفارش شماره {0} قبلا ثبت شده است", invoinceItem.invoiceId);
+                        torrevanSaleRequestModel.delivery_date = recordedInvoice.OrderDate.ToString();
+                        torrevanSaleRequestModel.InvoiceDate = recordedInvoice.OrderDate.ToString();
+                        torrevanSaleRequestModel.orderDate = recordedInvoice.OrderDate.ToString();
+                        torrevanSaleRequestModel.OrderId = recordedInvoice.invoiceId;
+                        torrevanSaleRequestModel.Payment = recordedInvoice.Description??"";
+                        torrevanSaleRequestModel.total_paid = recordedInvoice.lstInvoiceItem.Sum(p => p.Amount * p.Price);
+                        torrevanSaleRequestModel.SaleReqDesc = string.Format("سفارش شماره {0} قبلا ثبت شده است", recordedInvoice.invoiceId);
                         bsOrders.Add(torrevanSaleRequestModel);
                         orders.RemoveAll(p => p.invoiceId.ToString() == item);
                     }
@@ -231,28 +226,26 @@ namespace WebShopSync
                 if (orders.Count == 0)
                     return;
 
-                foreach (var drv in orders)
+                foreach (var invoice in orders)
                 {
                     // Order total in accounting units: the sum of Amount × Price, multiplied by 10
                     // when the site prices are marked as toman. It is the base for the discount
                     // percent and the total saved with the imported-order record. The grid row
                     // below shows the unscaled sum.
-                    decimal Ordertotal_paid = (decimal)drv.lstInvoiceItem.Sum(p => p.Amount * p.Price) * Coeficient;
+                    decimal Ordertotal_paid = invoice.lstInvoiceItem.Sum(p => p.Amount * p.Price) * Coeficient;
                     TorrevanSaleRequestModel torrevanSaleRequestModel = new TorrevanSaleRequestModel();
-                    torrevanSaleRequestModel.delivery_date = drv.OrderDate.ToString();
-                    torrevanSaleRequestModel.InvoiceDate = drv.OrderDate.ToString();
-                    torrevanSaleRequestModel.orderDate = drv.OrderDate.ToString();
-                    torrevanSaleRequestModel.OrderId = drv.invoiceId;
-                    torrevanSaleRequestModel.Payment = drv.Description??"";
-                    torrevanSaleRequestModel.total_paid = (decimal)drv.lstInvoiceItem.Sum(p => p.Amount * p.Price);
-                    Dictionary<string, string> parameters1 = new Dictionary<string, string>();
-                    parameters1.Add("id_order", drv.invoiceId.ToString());
+                    torrevanSaleRequestModel.delivery_date = invoice.OrderDate.ToString();
+                    torrevanSaleRequestModel.InvoiceDate = invoice.OrderDate.ToString();
+                    torrevanSaleRequestModel.orderDate = invoice.OrderDate.ToString();
+                    torrevanSaleRequestModel.OrderId = invoice.invoiceId;
+                    torrevanSaleRequestModel.Payment = invoice.Description??"";
+                    torrevanSaleRequestModel.total_paid = invoice.lstInvoiceItem.Sum(p => p.Amount * p.Price);
 
-                    lblStatus.Text = "در حال بارگیری جزئیات فاکتور شماره : " + drv.invoiceId.ToString();
+                    lblStatus.Text = "در حال بارگیری جزئیات فاکتور شماره : " + invoice.invoiceId.ToString();
                     Application.DoEvents();
-                    var drvitems = drv.lstInvoiceItem;
+                    var invoiceItems = invoice.lstInvoiceItem;
                     // An order with no items is listed with a note and never inserted.
-                    if (drvitems.Count == 0)
+                    if (invoiceItems.Count == 0)
                     {
 
                         torrevanSaleRequestModel.SaleReqDesc = "سبد خرید خالی است";
@@ -263,7 +256,7 @@ namespace WebShopSync
                         bool kalaShnakhtNashode = false;
                         try
                         {
-                            foreach (var item in drvitems)
+                            foreach (var item in invoiceItems)
                             {
                                 lblStatus.Text = "در حال بررسی اطلاعات کالای سایت";
                                 Application.DoEvents();
@@ -293,8 +286,8 @@ namespace WebShopSync
                         {
                             // If the order date is missing or cannot be converted, atfDate stays
                             // empty and goes to the fiscal-year check as an empty string.
-                            if (drv.OrderDate != null)
-                                atfDate = AHelper.ToShamsi((DateTime)drv.OrderDate);
+                            if (invoice.OrderDate != null)
+                                atfDate = AHelper.ToShamsi((DateTime)invoice.OrderDate);
                         }
                         catch
                         {
@@ -311,13 +304,13 @@ namespace WebShopSync
                         if (txtDetailGroup.Text != "")
                             GDtlGroupId = new Guid(txtDetailGroup.Tag.ToString());
                         var sale = new SaleRequestMasterModel();
-                        lblStatus.Text = "در حال بررسی اطلاعات مشتری فاکتور شماره :" + drv.invoiceId.ToString();
+                        lblStatus.Text = "در حال بررسی اطلاعات مشتری فاکتور شماره :" + invoice.invoiceId.ToString();
                         Application.DoEvents();
 
                         Guid GCustGroupID = new Guid(cmbCustomerGroup.SelectedValue.ToString());
                         // An order without a user id gets Guid.Empty from GetGCustomerID and is
                         // rejected here.
-                        sale.GCustomerID = GetGCustomerID(drv.UserId, GCustGroupID, GDtlGroupId);
+                        sale.GCustomerID = GetGCustomerID(invoice.UserId, GCustGroupID, GDtlGroupId);
                         if (sale.GCustomerID == Guid.Empty)
                         {
                             torrevanSaleRequestModel.SaleReqDesc = "مشتری این فاکتور در باتیز شناسایی نشد.";
@@ -325,15 +318,15 @@ namespace WebShopSync
                             continue;
                         }
 
-                        lblStatus.Text = "در حال پر کردن فیلدهای فاکتور شماره :" + drv.invoiceId.ToString();
+                        lblStatus.Text = "در حال پر کردن فیلدهای فاکتور شماره :" + invoice.invoiceId.ToString();
                         Application.DoEvents();
                         // The next request number is read before the insert. It is then reported
                         // in the grid as the saved number.
                         sale.SaleRequestNo = SaleRequestMasterDAL.SelectNextNo(CGolobalValue.year);
-                        sale.SaleRequestDate = AHelper.ToShamsi(DateTime.Parse(drv.OrderDate.ToString()));
+                        sale.SaleRequestDate = AHelper.ToShamsi(DateTime.Parse(invoice.OrderDate.ToString()));
                         try
                         {
-                            sale.TahvilDate = AHelper.ToShamsi(DateTime.Parse(drv.OrderDate.ToString()));
+                            sale.TahvilDate = AHelper.ToShamsi(DateTime.Parse(invoice.OrderDate.ToString()));
                         }
                         catch
                         {
@@ -348,15 +341,15 @@ namespace WebShopSync
                         sale.TypeSaleCode = (byte)BuyAndSale.Tools.SaleTypeCodeEnum.Naghd;
                         sale.TransferLocationCode = (byte)BuyAndSale.Tools.SaleTransferLocationEnum.BarAsasNishani;
                         sale.Descriptions = "فروشگاه اینترنتی";
-                        sale.SaleRequestDescript1 = drv.Description??"";
+                        sale.SaleRequestDescript1 = invoice.Description??"";
                         sale.CreditDuration = 12;
                         sale.SaleRequestTypeCode = (int)BuyAndSale.Tools.SaleRequestTypeEnum.Personal;
                         sale.GSubDetailID4 = Guid.Empty;
-                        sale.AtfNo = drv.invoiceId.ToString();
+                        sale.AtfNo = invoice.invoiceId.ToString();
                         sale.IsPersonal = false;
                         sale.AccYear = CGolobalValue.year;
                         sale.GCustVendorID = Guid.Empty;
-                        sale.RequestNumber = drv.invoiceId.ToString();
+                        sale.RequestNumber = invoice.invoiceId.ToString();
                         sale.GDistributorID = Guid.Empty;
 
                         // The five description fields are forced to empty strings, never null,
@@ -383,7 +376,7 @@ namespace WebShopSync
                         // Only a positive discount produces a discount element. When the order has
                         // no discount value, LstSaleRequestElement is left at whatever the new
                         // model holds.
-                        if (drv.Discount.HasValue)
+                        if (invoice.Discount.HasValue)
                         {
                             sale.LstSaleRequestElement = new List<SaleRequestElementModel>();
                             SaleRequestElementModel pre4 = new SaleRequestElementModel();
@@ -395,8 +388,8 @@ namespace WebShopSync
                             // The discount percent is taken against the scaled order total. For
                             // example, a discount of 5,000 on a total of 100,000 with the
                             // coefficient at 10 gives 50,000 × 100 / 1,000,000 = 5%.
-                            pre4.ElementPercent = ((decimal)drv.Discount*Coeficient)*100/Ordertotal_paid;
-                            pre4.ElementPrice = (decimal)drv.Discount*Coeficient;
+                            pre4.ElementPercent = ((decimal)invoice.Discount*Coeficient)*100/Ordertotal_paid;
+                            pre4.ElementPrice = (decimal)invoice.Discount*Coeficient;
                             pre4.GSaleElementID = sl.GSaleElementsID;
                             if(pre4.ElementPrice> 0)
                             {
@@ -406,7 +399,7 @@ namespace WebShopSync
                         SaleRequestDetailModel det = new SaleRequestDetailModel();
                         sale.LstSaleRequestDetail = new List<SaleRequestDetailModel>();
 
-                        foreach (var item in drvitems)
+                        foreach (var item in invoiceItems)
                         {
                             det = new SaleRequestDetailModel();
                             det.AwardAmount = 0;
@@ -428,16 +421,16 @@ namespace WebShopSync
                                 // whole line before dividing by quantity. For example, price
                                 // 1,090, quantity 2 and coefficient 1 give 2,180 × 100 / 109 =
                                 // 2,000, so the unit price is 1,000.
-                                var vat = (decimal)item.Price * Coeficient * det.Quantity *100/109;
-                                var roundVat = Math.Round(vat);
-                                det.UnitPrice = roundVat / det.Quantity;
+                                var netLineTotal = item.Price * Coeficient * det.Quantity *100/109;
+                                var roundedNetLineTotal = Math.Round(netLineTotal);
+                                det.UnitPrice = roundedNetLineTotal / det.Quantity;
                             }
                             else
-                                det.UnitPrice = (decimal)item.Price * Coeficient;
+                                det.UnitPrice = item.Price * Coeficient;
                             // The gross line total is truncated to a whole number before it is
                             // multiplied by quantity, so any fractional part of the price is
                             // dropped.
-                            det.QFPrice2 = (long)((decimal)item.Price*Coeficient) * (long)det.Quantity;
+                            det.QFPrice2 = (long)(item.Price*Coeficient) * (long)det.Quantity;
 
                             det.ListSaleRequestElementModel3 = new List<SaleRequestDetailElementModel>();
                             // A per-line tax element needs both a chosen tax element and the tax
@@ -447,7 +440,7 @@ namespace WebShopSync
                             {
                                 SaleRequestDetailElementModel s3 = new SaleRequestDetailElementModel();
                                 s3.CalcKindCode = (byte)BuyAndSale.Tools.SaleCalkKindEnum.Afzayeshi;
-                                s3.ElementPrice = (decimal)(det.QFPrice * 9 / 100);
+                                s3.ElementPrice = (det.QFPrice * 9 / 100);
                                 s3.ElementPercent = 9;
                                 s3.GElementID = new Guid(txtTax.Tag.ToString());
                                 det.ListSaleRequestElementModel3.Add(s3);
@@ -456,16 +449,14 @@ namespace WebShopSync
                             sale.LstSaleRequestDetail.Add(det);
                         }
 
-                        string descKala = "";
-                        descKala = (drv.Address??"");
-                        if(drv.UserShipping!=null && drv.UserShipping > 0 && txtGkalaServiceId.Text != "")
+                        if(invoice.UserShipping!=null && invoice.UserShipping > 0 && txtGkalaServiceId.Text != "")
                         {
                             // The shipping line is added only when a service item has been chosen
                             // and the order carries a positive shipping amount. The customer's
                             // address is used as its description.
                             det = new SaleRequestDetailModel();
                             det.AwardAmount = 0;
-                            det.Descript = descKala;
+                            det.Descript = (invoice.Address??"");
                             det.GAwardKalaID = Guid.Empty;
                             det.GCompanyID = Guid.Empty;
                             det.GKalaID = new Guid(txtGkalaServiceId.Tag.ToString());
@@ -476,9 +467,9 @@ namespace WebShopSync
                             det.SecUnitQuantity = 0;
                             det.SefareshNo = "";
                             if (chkTax.Checked)
-                                det.UnitPrice = (int)((decimal)drv.UserShipping * Coeficient * 100 / 109);
+                                det.UnitPrice = (int)((decimal)invoice.UserShipping * Coeficient * 100 / 109);
                             else
-                              det.UnitPrice = (decimal)drv.UserShipping * Coeficient;
+                              det.UnitPrice = (decimal)invoice.UserShipping * Coeficient;
                             det.SaleRequestDetailStatusCode = (byte)BuyAndSale.Tools.SaleRequestDetailStatusEnum.Sabt_Shode;
                             if (txtTax.Text != "" && chkTax.Checked)
                             {
@@ -486,7 +477,7 @@ namespace WebShopSync
                                 s3.CalcKindCode = (byte)BuyAndSale.Tools.SaleCalkKindEnum.Afzayeshi;
                                 // The tax is derived as gross minus net, not as 9% of net, so the
                                 // two parts of the shipping line always sum to the site amount.
-                                s3.ElementPrice = (decimal)(drv.UserShipping * Coeficient) - det.UnitPrice;
+                                s3.ElementPrice = (decimal)(invoice.UserShipping * Coeficient) - det.UnitPrice;
                                 s3.ElementPercent = 9;
                                 s3.GElementID = new Guid(txtTax.Tag.ToString());
                                 det.ListSaleRequestElementModel3.Add(s3);
@@ -495,8 +486,8 @@ namespace WebShopSync
                             sale.LstSaleRequestDetail.Add(det);
                         }
 
-                        var saleDal = new BuyAndSale.Business.SaleRequestMasterBLL();
-                        lblStatus.Text = "در حال ذخیره سفارش شماره :" + drv.invoiceId.ToString();
+                        var saleBll = new BuyAndSale.Business.SaleRequestMasterBLL();
+                        lblStatus.Text = "در حال ذخیره سفارش شماره :" + invoice.invoiceId.ToString();
                         Application.DoEvents();
                         // The insert happens before the order is marked as imported. If the
                         // marking below fails, the sale stays saved but the order is not recorded
@@ -505,12 +496,12 @@ namespace WebShopSync
                         Guid key;
                         try
                         {
-                            key = saleDal.Insert(sale);
+                            key = saleBll.Insert(sale);
                         }
                         catch (Exception ex)
                         {
                             string timeD = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour.ToString() + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
-                            CGlobalValue.Logtxt("error : " + ex.Message + ", " + timeD + ", OrderId : " + drv.invoiceId.ToString());
+                            CGlobalValue.Logtxt("error : " + ex.Message + ", " + timeD + ", OrderId : " + invoice.invoiceId.ToString());
                             testLog();
                             torrevanSaleRequestModel.SaleReqDesc = "مشکل در ثبت اطلاعات";
                             bsOrders.Add(torrevanSaleRequestModel);
@@ -523,17 +514,17 @@ namespace WebShopSync
                         // This is a new model for the imported-order record. The grid keeps the
                         // instance added just above.
                         torrevanSaleRequestModel = new TorrevanSaleRequestModel();
-                        torrevanSaleRequestModel.OrderId = drv.invoiceId;
+                        torrevanSaleRequestModel.OrderId = invoice.invoiceId;
                         torrevanSaleRequestModel.orderDate = sale.SaleRequestDate;
                         torrevanSaleRequestModel.total_paid = Ordertotal_paid;
                         // The record's payment column holds 250 characters; the whole order goes
                         // in DataFromSite below.
-                        torrevanSaleRequestModel.Payment = string.Concat((drv.Description ?? "").Take(250));
+                        torrevanSaleRequestModel.Payment = string.Concat((invoice.Description ?? "").Take(250));
                         torrevanSaleRequestModel.GSaleRequestMasterID = key;
                         torrevanSaleRequestModel.GBranchID = brnchId;
                         // The full order as received from the site is stored as JSON with the
                         // imported-order record.
-                        torrevanSaleRequestModel.DataFromSite = JsonConvert.SerializeObject(drv);
+                        torrevanSaleRequestModel.DataFromSite = JsonConvert.SerializeObject(invoice);
                         try
                         {
                             WebShopDAL.UpdateOrderAsOld(torrevanSaleRequestModel);
@@ -543,7 +534,7 @@ namespace WebShopSync
                             // A failure to mark the order is logged with its id and does not stop
                             // the remaining orders.
                             string timeD = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour.ToString() + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
-                            CGlobalValue.Logtxt("error : " + ex.Message + ", " + timeD + ", OrderId : " + drv.invoiceId.ToString());
+                            CGlobalValue.Logtxt("error : " + ex.Message + ", " + timeD + ", OrderId : " + invoice.invoiceId.ToString());
                             testLog();
                         }
                     }
@@ -551,8 +542,8 @@ namespace WebShopSync
             }
             catch (Exception err)
             {
-                string time = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour.ToString() + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
-                CGlobalValue.Logtxt("error : " + err.Message + ", " + time);
+                string timeD = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour.ToString() + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
+                CGlobalValue.Logtxt("error : " + err.Message + ", " + timeD);
                 testLog();
             }
             finally
@@ -573,8 +564,7 @@ namespace WebShopSync
 
         private Guid GetGKalaID(ProductModel item)
         {
-            Guid GKalaID = WebShopDAL.SelectGKalaIDByWebShopIDParsictel( item);
-            return GKalaID;
+            return WebShopDAL.SelectGKalaIDByWebShopIDParsictel( item);
         }
 
         private void buttonStart_Click(object sender, EventArgs e)
@@ -656,9 +646,7 @@ namespace WebShopSync
         {
             if (id_customer == null)
                 return Guid.Empty;
-            Guid GCustomerID = WebShopDAL.SelectGCustomerByWebShopIDParsictel(id_customer, GCustGroupID, GDetailID);
-
-            return GCustomerID;
+            return WebShopDAL.SelectGCustomerByWebShopIDParsictel(id_customer, GCustGroupID, GDetailID);
         }
 
         private void FormServiceOrderSync_FormClosing(object sender, FormClosingEventArgs e)
@@ -671,12 +659,12 @@ namespace WebShopSync
             // IsWorking is never set in this class, so this guard does not block the dialog.
             if (IsWorking)
                 return;
-            var _listOfBranches3 = new BuyAndSale.FormBranchesMain(true);
-            if (_listOfBranches3.ShowDialog() == DialogResult.OK)
+            var frm = new BuyAndSale.FormBranchesMain(true);
+            if (frm.ShowDialog() == DialogResult.OK)
             {
-                txtBranchCode.Text = _listOfBranches3.m_CurrentBranches.BranchCode;
-                txtBranchCode.Tag = _listOfBranches3.m_CurrentBranches.GBranchId;
-                lblBranchName.Text = _listOfBranches3.m_CurrentBranches.BranchName;
+                txtBranchCode.Text = frm.m_CurrentBranches.BranchCode;
+                txtBranchCode.Tag = frm.m_CurrentBranches.GBranchId;
+                lblBranchName.Text = frm.m_CurrentBranches.BranchName;
             }
         }
 
@@ -730,11 +718,11 @@ namespace WebShopSync
         private void btnHaml_Click(object sender, EventArgs e)
         {
             CGlobalValue.Log("کلیک بر روی دکمه انتخاب خدمات حمل  -  فرم بروزرسانی اتوماتیک");
-            var _ClothBuyRRequest = new BuyAndSale.FormKalaList();
-            if (_ClothBuyRRequest.ShowDialog() == DialogResult.OK)
+            var frm = new BuyAndSale.FormKalaList();
+            if (frm.ShowDialog() == DialogResult.OK)
             {
-                txtGkalaServiceId.Tag = _ClothBuyRRequest.KalaSelect.GKalaID;
-                txtGkalaServiceId.Text = _ClothBuyRRequest.KalaSelect.KalaName;
+                txtGkalaServiceId.Tag = frm.KalaSelect.GKalaID;
+                txtGkalaServiceId.Text = frm.KalaSelect.KalaName;
             }
         }
 

@@ -100,25 +100,23 @@ namespace WebShopSync
             Application.DoEvents();
             try
             {
-                #region SelectDataFromWoocommerce
+                #region SelectDataFromWebZi
                 Dictionary<string, string> param = new Dictionary<string, string>();
                 param.Add("from", txtFromDate.Text.Replace("/", "-") + " 00:00");
                 param.Add("to", txtToDate.Text.Replace("/", "-") + " 23:59");
                 #endregion
-                #region CompareTorrevanWithWoocommerce
-                string got = "";
+                #region CompareTorrevanWithWebZi
                 Guid GBranchID = new Guid(txtBranchCode.Tag.ToString());
-                got = WebShopDAL.FilterIds(txtFromDate.Text, txtToDate.Text, GBranchID);
+                string recordedIds = WebShopDAL.FilterIds(txtFromDate.Text, txtToDate.Text, GBranchID);
                 lblStatus.Text = "واکشی اطلاعات سفارشات";
                 Application.DoEvents();
-                List<WebZi.Models.OrderModel2> models = new List<WebZi.Models.OrderModel2>();
-                models = factory.GetOrdersByDate(param);
-                // got holds the comma-separated ids of orders already recorded for this branch and
+                List<WebZi.Models.OrderModel2> models = factory.GetOrdersByDate(param);
+                // recordedIds holds the comma-separated ids of orders already recorded for this branch and
                 // date range. Each id found among the fetched orders gets an "already registered"
                 // row and is removed from models, so it is never booked twice.
-                if (got != "")
+                if (recordedIds != "")
                 {
-                    string[] list = got.Split(',');
+                    string[] list = recordedIds.Split(',');
                     foreach (var item in list)
                     {
                         lblStatus.Text = "مقایسه و حذف سفارشات تکراری";
@@ -157,7 +155,7 @@ namespace WebShopSync
                 var orders = new List<WebZi.Models.OrderModel>();
                 foreach (var item in models)
                 {
-                    var model = new WebZi.Models.OrderModel();
+                    WebZi.Models.OrderModel model;
                     try
                     {
                         // A failed detail fetch is logged and only that order is skipped. The rest
@@ -166,8 +164,8 @@ namespace WebShopSync
                     }
                     catch (Exception ex)
                     {
-                        string message = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
-                        CGlobalValue.Logtxt("error : " + ex.Message + ", " + message + ", OrderId : " + item.Id);
+                        string logtime = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
+                        CGlobalValue.Logtxt("error : " + ex.Message + ", " + logtime + ", OrderId : " + item.Id);
                         testLog();
                         continue;
                     }
@@ -275,7 +273,7 @@ namespace WebShopSync
                     lblStatus.Text = "در حال بررسی اطلاعات مشتری فاکتور شماره :" + order.Id;
                     Application.DoEvents();
 
-                    string SaleRequestStatusName = "", SaleRequestDateNew = "";
+                    string SaleRequestNo = "", SaleRequestDate = "";
                     Guid GsrmId = Guid.Empty;
                     // The global registration type picks the booking path: a pre-invoice through
                     // RegOrder, or an invoice through RegFactor. Only RegFactor uses the stock
@@ -283,14 +281,14 @@ namespace WebShopSync
                     try
                     {
                         if (CGlobalValue.RegType == REGType.PreFactor)
-                            GsrmId = RegOrder(order, out SaleRequestStatusName, out SaleRequestDateNew);
+                            GsrmId = RegOrder(order, out SaleRequestNo, out SaleRequestDate);
                         else
-                            GsrmId = RegFactor(order, existMojodi, out SaleRequestStatusName, out SaleRequestDateNew);
+                            GsrmId = RegFactor(order, existMojodi, out SaleRequestNo, out SaleRequestDate);
                     }
-                    catch (Exception exr)
+                    catch (Exception ex)
                     {
-                        string message = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
-                        CGlobalValue.Logtxt("error : " + exr.Message + ", " + message + ", OrderId : " + order.Id);
+                        string logtime = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
+                        CGlobalValue.Logtxt("error : " + ex.Message + ", " + logtime + ", OrderId : " + order.Id);
                         testLog();
                     }
 
@@ -304,11 +302,11 @@ namespace WebShopSync
                     }
                     else
                     {
-                        request.SaleReqDesc = "با شماره " + SaleRequestStatusName + " ذخیره شد.";
+                        request.SaleReqDesc = "با شماره " + SaleRequestNo + " ذخیره شد.";
                         bsOrders.Add(request);
                         TorrevanSaleRequestModel torrevanSaleRequestModel = new TorrevanSaleRequestModel();
                         torrevanSaleRequestModel.OrderId = long.Parse(order.Id);
-                        torrevanSaleRequestModel.orderDate = SaleRequestDateNew;
+                        torrevanSaleRequestModel.orderDate = SaleRequestDate;
                         // The total saved with the record is scaled by the same factor of 10 as
                         // the booked amounts.
                         torrevanSaleRequestModel.total_paid = order.Total * QValue;
@@ -323,10 +321,10 @@ namespace WebShopSync
                             // booking that was already made is kept.
                             WebShopDAL.UpdateOrderAsOld(torrevanSaleRequestModel);
                         }
-                        catch (Exception exy)
+                        catch (Exception ex)
                         {
-                            string message = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
-                            CGlobalValue.Logtxt("error : " + exy.Message + ", " + message + ", OrderId : " + order.Id);
+                            string logtime = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
+                            CGlobalValue.Logtxt("error : " + ex.Message + ", " + logtime + ", OrderId : " + order.Id);
                             testLog();
                         }
                         continue;
@@ -337,8 +335,8 @@ namespace WebShopSync
 
             catch (Exception ex)
             {
-                string message = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
-                CGlobalValue.Logtxt("error : " + ex.Message + ", " + message);
+                string logtime = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
+                CGlobalValue.Logtxt("error : " + ex.Message + ", " + logtime);
                 testLog();
             }
             finally
@@ -382,10 +380,10 @@ namespace WebShopSync
                 m_SaleRequestMaster.TahvilDate = "";
             }
             m_SaleRequestMaster.GBranchID = new Guid(txtBranchCode.Tag.ToString());
-            m_SaleRequestMaster.ReceiptTypeCode = 1;//رسید دستی
-            m_SaleRequestMaster.SaleRequestStatusCode = 1;
+            m_SaleRequestMaster.ReceiptTypeCode = (byte)BuyAndSale.Tools.SaleReceptTypeEnum.ByheAdi;//رسید دستی
+            m_SaleRequestMaster.SaleRequestStatusCode = (byte)BuyAndSale.Tools.SaleRequestStatusEnum.Sabt_Shodeh;
             m_SaleRequestMaster.SaleRequestStatusName = "ثبت شده";
-            m_SaleRequestMaster.TypeSaleCode = 1;
+            m_SaleRequestMaster.TypeSaleCode = (byte)BuyAndSale.Tools.SaleTypeCodeEnum.Naghd;
             m_SaleRequestMaster.TransferLocationCode = 3;
             m_SaleRequestMaster.Descriptions = "فروشگاه اینترنتی";
             m_SaleRequestMaster.SaleRequestDescript1 = order.PaymentMethodValue;
@@ -415,10 +413,10 @@ namespace WebShopSync
                 m_SaleRequestMaster.SaleRequestDescript5 = "";
             #endregion
             m_SaleRequestMaster.MasterTakmilDetail = new TakmilDetailModel();
-            ((BaseEntity)m_SaleRequestMaster).GCreatedBy = BuyAndSale.CGolobalValue.GuCode;
-            ((BaseEntity)m_SaleRequestMaster).CreatedDate = Commponet.MRM.CFormTools.GetCurrentDate();
-            ((BaseEntity)m_SaleRequestMaster).LastUpdatedDate = "";
-            ((BaseEntity)m_SaleRequestMaster).OkDate = "";
+            m_SaleRequestMaster.GCreatedBy = BuyAndSale.CGolobalValue.GuCode;
+            m_SaleRequestMaster.CreatedDate = Commponet.MRM.CFormTools.GetCurrentDate();
+            m_SaleRequestMaster.LastUpdatedDate = "";
+            m_SaleRequestMaster.OkDate = "";
             m_SaleRequestMaster.GVisitorID = new Guid();
             #endregion
 
@@ -434,13 +432,13 @@ namespace WebShopSync
                 m_SaleRequestDetail.Descript = item.Name;
                 m_SaleRequestDetail.GAwardKalaID = new Guid();
                 m_SaleRequestDetail.GCompanyID = new Guid();
-                m_SaleRequestDetail.GKalaID = new Guid(item.CombinationId.ToString());
+                m_SaleRequestDetail.GKalaID = item.CombinationId;
                 m_SaleRequestDetail.GKalaSecUnitID = new Guid();
                 m_SaleRequestDetail.Quantity = decimal.Parse(item.Quantity);
                 m_SaleRequestDetail.RadyabiNo = "";
                 m_SaleRequestDetail.SecUnitPrice = 0;
                 m_SaleRequestDetail.SecUnitQuantity = 0;
-                m_SaleRequestDetail.SaleRequestDetailStatusCode = 1;
+                m_SaleRequestDetail.SaleRequestDetailStatusCode = (byte)BuyAndSale.Tools.SaleRequestDetailStatusEnum.Sabt_Shode;
                 m_SaleRequestDetail.SefareshNo = "";
 
                 // With tax on, the price is treated as including 9% tax and reduced to the net
@@ -455,7 +453,7 @@ namespace WebShopSync
                 if (txtTax.Text != "" && chkTax.Checked)
                 {
                     var m_SaleRequestDetailElement = new SaleRequestDetailElementModel();
-                    m_SaleRequestDetailElement.CalcKindCode = 3;
+                    m_SaleRequestDetailElement.CalcKindCode = (byte)BuyAndSale.Tools.SaleCalkKindEnum.Afzayeshi;
                     // The tax amount is the gross total minus QFPrice. QFPrice is computed by the
                     // model from the values set above.
                     m_SaleRequestDetailElement.ElementPrice = m_SaleRequestDetail.QFPrice2 - m_SaleRequestDetail.QFPrice;
@@ -482,8 +480,6 @@ namespace WebShopSync
 
                 m_SaleRequestMaster.LstSaleRequestDetail.Add(m_SaleRequestDetail);
             }
-            string airName = "";
-            airName = order.CustomerAddress;
             // A shipping charge becomes one extra line with quantity 1 and unit price shipping ×
             // factor, on the chosen service item. No shipping line is added if no service item is
             // set.
@@ -491,7 +487,7 @@ namespace WebShopSync
             {
                 m_SaleRequestDetail = new SaleRequestDetailModel();
                 m_SaleRequestDetail.AwardAmount = 0;
-                m_SaleRequestDetail.Descript = airName;
+                m_SaleRequestDetail.Descript = order.CustomerAddress;
                 m_SaleRequestDetail.GAwardKalaID = new Guid();
                 m_SaleRequestDetail.GCompanyID = new Guid();
                 m_SaleRequestDetail.GKalaID = new Guid(txtGkalaServiceId.Tag.ToString());
@@ -502,7 +498,7 @@ namespace WebShopSync
                 m_SaleRequestDetail.SecUnitQuantity = 0;
                 m_SaleRequestDetail.SefareshNo = "";
                 m_SaleRequestDetail.UnitPrice = (order.TotalShipping * QFValue);
-                m_SaleRequestDetail.SaleRequestDetailStatusCode = 1;
+                m_SaleRequestDetail.SaleRequestDetailStatusCode = (byte)BuyAndSale.Tools.SaleRequestDetailStatusEnum.Sabt_Shode;
                 m_SaleRequestDetail.ListSaleRequestElementModel3 = new List<SaleRequestDetailElementModel>();
                 m_SaleRequestDetail.ListSaleRequestElementModel4 = new List<SaleRequestDetailElementModel>();
                 m_SaleRequestMaster.LstSaleRequestDetail.Add(m_SaleRequestDetail);
@@ -512,82 +508,81 @@ namespace WebShopSync
             var SaleRequestbll = new SaleRequestMasterBLL();
             lblStatus.Text = "در حال ذخیره سفارش شماره :" + order.Id;
             Application.DoEvents();
-            var xx = SaleRequestbll.Insert(m_SaleRequestMaster);
-            return xx;
+            return SaleRequestbll.Insert(m_SaleRequestMaster);
         }
         /// <summary>
         /// Builds a sales invoice from the order and saves it. When status is true, meaning every
         /// line was in stock, the accounting document is also posted. It returns Guid.Empty on
         /// failure.
         /// </summary>
-        Guid RegFactor(WebZi.Models.OrderModel order, bool status, out string SaleRequestNo, out string SaleRequestDate)
+        Guid RegFactor(WebZi.Models.OrderModel order, bool status, out string SaleFactorNo, out string SaleFactorDate)
         {
             int QFValue = 1;
             if (ChkTooman.Checked) QFValue = 10;
             #region MasterRegion
-            var m_SaleRequestMaster = new SaleFactorMasterModel();
-            m_SaleRequestMaster.SaleFactorNo = SaleRequestNo = SaleFactorMasterDAL.SelectNextNo(BuyAndSale.CGolobalValue.year);
-            ((BaseEntity)m_SaleRequestMaster).CreatedByName = BuyAndSale.CGolobalValue.User_Name;
-            m_SaleRequestMaster.SaleFactorDate = SaleRequestDate = order.AddedAt.Substring(0, 10).Replace("-", "/");
-            m_SaleRequestMaster.GBranchID = new Guid(txtBranchCode.Tag.ToString());
-            m_SaleRequestMaster.GCustomerID = new Guid(txtCustNo.Tag.ToString());
+            var m_SaleFactorMaster = new SaleFactorMasterModel();
+            m_SaleFactorMaster.SaleFactorNo = SaleFactorNo = SaleFactorMasterDAL.SelectNextNo(BuyAndSale.CGolobalValue.year);
+            m_SaleFactorMaster.CreatedByName = BuyAndSale.CGolobalValue.User_Name;
+            m_SaleFactorMaster.SaleFactorDate = SaleFactorDate = order.AddedAt.Substring(0, 10).Replace("-", "/");
+            m_SaleFactorMaster.GBranchID = new Guid(txtBranchCode.Tag.ToString());
+            m_SaleFactorMaster.GCustomerID = new Guid(txtCustNo.Tag.ToString());
             // Fixed receipt type id used for every invoice.
-            m_SaleRequestMaster.GReceiptTypeID = new Guid("c3a47157-e9d6-4769-b375-ff10df0cd8c6");
-            m_SaleRequestMaster.SaleFactorStatusCode = 1;
-            m_SaleRequestMaster.SaleFactorStatusName = "ثبت شده";
-            m_SaleRequestMaster.TypeSaleCode = 1;
-            m_SaleRequestMaster.TransferLocationCode = 3;
+            m_SaleFactorMaster.GReceiptTypeID = new Guid("c3a47157-e9d6-4769-b375-ff10df0cd8c6");
+            m_SaleFactorMaster.SaleFactorStatusCode = 1;
+            m_SaleFactorMaster.SaleFactorStatusName = "ثبت شده";
+            m_SaleFactorMaster.TypeSaleCode = (byte)BuyAndSale.Tools.SaleTypeCodeEnum.Naghd;
+            m_SaleFactorMaster.TransferLocationCode = 3;
 
 
-            m_SaleRequestMaster.SaleFactorDesc = order.CustomerName + Environment.NewLine + order.CustomerMobile + Environment.NewLine + order.CustomerAddress;
-            m_SaleRequestMaster.CreditDuration = 0;
-            m_SaleRequestMaster.GSubDetailID = new Guid(txtCustName.Tag.ToString());
-            m_SaleRequestMaster.Kosor = order.TotalDiscounts;
-            m_SaleRequestMaster.AtfNo = order.Id;
-            m_SaleRequestMaster.IsPersonal = false;
-            m_SaleRequestMaster.GMDaryaftAccID = BuyAndSale.CGolobalValue.globalValue.GMDaryaftAccCodeID;
-            m_SaleRequestMaster.GMPorsantAccID = BuyAndSale.CGolobalValue.globalValue.GMPorsantAccCodeID;
-            m_SaleRequestMaster.VisitorName = "";
-            m_SaleRequestMaster.GInvID = new Guid(cmbInv.SelectedValue.ToString());
-            m_SaleRequestMaster.InvName = cmbInv.Text;
-            m_SaleRequestMaster.CustomerNo = txtCustNo.Text;
-            m_SaleRequestMaster.CustomerName = txtCustName.Text;
-            m_SaleRequestMaster.GContactsID = new Guid();
-            m_SaleRequestMaster.RequestMan = "";
-            m_SaleRequestMaster.AccYear = BuyAndSale.CGolobalValue.year;
-            m_SaleRequestMaster.BranchName = lblBranchName.Text;
-            m_SaleRequestMaster.TotPrice = (long)order.Total * QFValue;
-            m_SaleRequestMaster.ShowCustomerDebit = false;
-            m_SaleRequestMaster.CustomerDebit = 0;
-            m_SaleRequestMaster.SendWaysCode = 1;
-            m_SaleRequestMaster.SumTotalPrice = (long)order.Total * QFValue;
-            m_SaleRequestMaster.SaleFactorDescript1 = order.CustomerName + Environment.NewLine + order.CustomerMobile + Environment.NewLine + order.CustomerAddress;
+            m_SaleFactorMaster.SaleFactorDesc = order.CustomerName + Environment.NewLine + order.CustomerMobile + Environment.NewLine + order.CustomerAddress;
+            m_SaleFactorMaster.CreditDuration = 0;
+            m_SaleFactorMaster.GSubDetailID = new Guid(txtCustName.Tag.ToString());
+            m_SaleFactorMaster.Kosor = order.TotalDiscounts;
+            m_SaleFactorMaster.AtfNo = order.Id;
+            m_SaleFactorMaster.IsPersonal = false;
+            m_SaleFactorMaster.GMDaryaftAccID = BuyAndSale.CGolobalValue.globalValue.GMDaryaftAccCodeID;
+            m_SaleFactorMaster.GMPorsantAccID = BuyAndSale.CGolobalValue.globalValue.GMPorsantAccCodeID;
+            m_SaleFactorMaster.VisitorName = "";
+            m_SaleFactorMaster.GInvID = new Guid(cmbInv.SelectedValue.ToString());
+            m_SaleFactorMaster.InvName = cmbInv.Text;
+            m_SaleFactorMaster.CustomerNo = txtCustNo.Text;
+            m_SaleFactorMaster.CustomerName = txtCustName.Text;
+            m_SaleFactorMaster.GContactsID = new Guid();
+            m_SaleFactorMaster.RequestMan = "";
+            m_SaleFactorMaster.AccYear = BuyAndSale.CGolobalValue.year;
+            m_SaleFactorMaster.BranchName = lblBranchName.Text;
+            m_SaleFactorMaster.TotPrice = (long)order.Total * QFValue;
+            m_SaleFactorMaster.ShowCustomerDebit = false;
+            m_SaleFactorMaster.CustomerDebit = 0;
+            m_SaleFactorMaster.SendWaysCode = 1;
+            m_SaleFactorMaster.SumTotalPrice = (long)order.Total * QFValue;
+            m_SaleFactorMaster.SaleFactorDescript1 = order.CustomerName + Environment.NewLine + order.CustomerMobile + Environment.NewLine + order.CustomerAddress;
             #region SaleFactorDescript
-            if (m_SaleRequestMaster.SaleFactorDescript2 == null)
-                m_SaleRequestMaster.SaleFactorDescript2 = "";
-            if (m_SaleRequestMaster.SaleFactorDescript3 == null)
-                m_SaleRequestMaster.SaleFactorDescript3 = "";
-            if (m_SaleRequestMaster.SaleFactorDescript4 == null)
-                m_SaleRequestMaster.SaleFactorDescript4 = "";
-            if (m_SaleRequestMaster.SaleFactorDescript5 == null)
-                m_SaleRequestMaster.SaleFactorDescript5 = "";
+            if (m_SaleFactorMaster.SaleFactorDescript2 == null)
+                m_SaleFactorMaster.SaleFactorDescript2 = "";
+            if (m_SaleFactorMaster.SaleFactorDescript3 == null)
+                m_SaleFactorMaster.SaleFactorDescript3 = "";
+            if (m_SaleFactorMaster.SaleFactorDescript4 == null)
+                m_SaleFactorMaster.SaleFactorDescript4 = "";
+            if (m_SaleFactorMaster.SaleFactorDescript5 == null)
+                m_SaleFactorMaster.SaleFactorDescript5 = "";
             #endregion
-            m_SaleRequestMaster.SaleFactorTime = CGlobalValue.GetCurrentTime();
-            ((BaseEntity)m_SaleRequestMaster).GCreatedBy = BuyAndSale.CGolobalValue.GuCode;
-            ((BaseEntity)m_SaleRequestMaster).CreatedDate = CGlobalValue.GetCurrentDate();
-            ((BaseEntity)m_SaleRequestMaster).LastUpdatedDate = "";
-            ((BaseEntity)m_SaleRequestMaster).OkDate = "";
+            m_SaleFactorMaster.SaleFactorTime = CGlobalValue.GetCurrentTime();
+            m_SaleFactorMaster.GCreatedBy = BuyAndSale.CGolobalValue.GuCode;
+            m_SaleFactorMaster.CreatedDate = CGlobalValue.GetCurrentDate();
+            m_SaleFactorMaster.LastUpdatedDate = "";
+            m_SaleFactorMaster.OkDate = "";
             // This overrides the status code 1 set above. The invoice is saved with status 9.
-            m_SaleRequestMaster.SaleFactorStatusCode = 9;//sabte sanad
-            m_SaleRequestMaster.MabnaKind = 1;
-            m_SaleRequestMaster.GMabnaOperID = new Guid();
-            m_SaleRequestMaster.HaveActivity = false;
+            m_SaleFactorMaster.SaleFactorStatusCode = 9;//sabte sanad
+            m_SaleFactorMaster.MabnaKind = 1;
+            m_SaleFactorMaster.GMabnaOperID = new Guid();
+            m_SaleFactorMaster.HaveActivity = false;
 
             #endregion
-            m_SaleRequestMaster.LstSaleFactorDetail = new List<SaleFactorDetailModel>();
-            m_SaleRequestMaster.LstSaleFactorToVisitor = new List<SaleFactorToVisitorModel>();
+            m_SaleFactorMaster.LstSaleFactorDetail = new List<SaleFactorDetailModel>();
+            m_SaleFactorMaster.LstSaleFactorToVisitor = new List<SaleFactorToVisitorModel>();
             #region DetailRegion
-            m_SaleRequestMaster.LstSaleFactorElement = new List<SaleFactorElementModel>();
+            m_SaleFactorMaster.LstSaleFactorElement = new List<SaleFactorElementModel>();
 
             SaleFactorDetailModel m_SaleFactorDetail;
 
@@ -599,7 +594,7 @@ namespace WebShopSync
                 m_SaleFactorDetail.Descript = (string.IsNullOrEmpty(item.TorrevanDescription)) ? item.Name : item.TorrevanDescription;
                 m_SaleFactorDetail.GAwardKalaID = new Guid();
                 m_SaleFactorDetail.GCompanyID = new Guid();
-                m_SaleFactorDetail.GKalaID = new Guid(item.CombinationId.ToString());
+                m_SaleFactorDetail.GKalaID = item.CombinationId;
                 m_SaleFactorDetail.GKalaSecUnitID = new Guid();
                 m_SaleFactorDetail.Quantity = decimal.Parse(item.Quantity);
                 m_SaleFactorDetail.RadyabiNo = "";
@@ -613,9 +608,9 @@ namespace WebShopSync
                     // quantity. Each line total therefore comes out as a whole number. Example:
                     // price 1090, quantity 3, factor 10 gives 32700 × 100 / 109 = 30000, so the
                     // unit price is 10000.
-                    decimal txt = ((item.Price * QFValue * m_SaleFactorDetail.Quantity) * (100) / 109);
-                    decimal aa=Math.Round(txt);
-                    m_SaleFactorDetail.UnitPrice = aa / m_SaleFactorDetail.Quantity;
+                    decimal netLineTotal = ((item.Price * QFValue * m_SaleFactorDetail.Quantity) * (100) / 109);
+                    decimal roundedNetLineTotal=Math.Round(netLineTotal);
+                    m_SaleFactorDetail.UnitPrice = roundedNetLineTotal / m_SaleFactorDetail.Quantity;
                 }
                 else
                     m_SaleFactorDetail.UnitPrice = item.Price * QFValue;
@@ -624,7 +619,7 @@ namespace WebShopSync
                 if (txtTax.Text != "" && chkTax.Checked)
                 {
                     var m_SaleFactorDetailElement = new SaleFactorDetailElementModel();
-                    m_SaleFactorDetailElement.CalcKindCode = 3;
+                    m_SaleFactorDetailElement.CalcKindCode = (byte)BuyAndSale.Tools.SaleCalkKindEnum.Afzayeshi;
                     // Tax is 9% of the net QFPrice. This differs from RegOrder, which uses gross
                     // minus net.
                     m_SaleFactorDetailElement.ElementPrice = m_SaleFactorDetail.QFPrice * 9 / 100;
@@ -638,20 +633,18 @@ namespace WebShopSync
                 m_SaleFactorDetail.SefareshNo = "";
                 m_SaleFactorDetail.RadyabiNo = "";
                 if (m_SaleFactorDetail.Descript == null) m_SaleFactorDetail.Descript = "";
-                m_SaleRequestMaster.LstSaleFactorDetail.Add(m_SaleFactorDetail);
+                m_SaleFactorMaster.LstSaleFactorDetail.Add(m_SaleFactorDetail);
                 rowId++;
             }
             #region ShippingRegion
-            string airName = "";
-            airName = order.CustomerAddress;
-            // shpFactor is the products total, scaled. It is the base for the coupon percent and
+            // productsTotal is the products total, scaled. It is the base for the coupon percent and
             // for splitting amounts over the lines. If it is 0, the divisions below throw.
-            decimal shpFactor = order.TotalProducts * QFValue;
+            decimal productsTotal = order.TotalProducts * QFValue;
             if (order.TotalShipping > 0 && txtGkalaServiceId.Text != "")
             {
                 m_SaleFactorDetail = new SaleFactorDetailModel();
                 m_SaleFactorDetail.AwardAmount = 0;
-                m_SaleFactorDetail.Descript = airName;
+                m_SaleFactorDetail.Descript = order.CustomerAddress;
                 m_SaleFactorDetail.GAwardKalaID = new Guid();
                 m_SaleFactorDetail.GCompanyID = new Guid();
                 m_SaleFactorDetail.GKalaID = new Guid(txtGkalaServiceId.Tag.ToString());
@@ -665,29 +658,28 @@ namespace WebShopSync
                 m_SaleFactorDetail.UnitPrice = (order.TotalShipping * QFValue);
                 m_SaleFactorDetail.ListSaleFactorElementModel3 = new List<SaleFactorDetailElementModel>();
                 m_SaleFactorDetail.ListSaleFactorElementModel4 = new List<SaleFactorDetailElementModel>();
-                m_SaleRequestMaster.LstSaleFactorDetail.Add(m_SaleFactorDetail);
+                m_SaleFactorMaster.LstSaleFactorDetail.Add(m_SaleFactorDetail);
             }
 
 
-            var ds = new SaleElementBLL();
-            var dsSaleElements = ds.SelectAll();
+            var saleElements = new SaleElementBLL().SelectAll();
             // Only the first active element with CalcKindCode 1 and ElementKindCode 1 is used. The
             // list is reset before it, and the coupon is added only when its amount is above 0.
-            foreach (var row in dsSaleElements)
+            foreach (var row in saleElements)
             {
                 if (row.CalcKindCode == 1 && row.ElementKindCode == 1 && row.Active == 1)
                 {
-                    m_SaleRequestMaster.LstSaleFactorElement = new List<SaleFactorElementModel>();
+                    m_SaleFactorMaster.LstSaleFactorElement = new List<SaleFactorElementModel>();
                     var m_SaleFactorElementModel3 = new SaleFactorElementModel();
                     m_SaleFactorElementModel3.ElementName = row.ElementName;
                     // The coupon percent is the scaled coupon amount over the scaled products
                     // total. For example, 5000 over 100000 is 5.
-                    m_SaleFactorElementModel3.ElementPercent = decimal.Parse(order.CouponDiscounts) * QFValue * 100 / shpFactor;
+                    m_SaleFactorElementModel3.ElementPercent = decimal.Parse(order.CouponDiscounts) * QFValue * 100 / productsTotal;
                     m_SaleFactorElementModel3.ElementPrice = decimal.Parse(order.CouponDiscounts) * QFValue;
                     m_SaleFactorElementModel3.GSaleElementID = row.GSaleElementsID;
                     if (m_SaleFactorElementModel3.ElementPrice > 0)
                     {
-                        m_SaleRequestMaster.LstSaleFactorElement.Add(m_SaleFactorElementModel3);
+                        m_SaleFactorMaster.LstSaleFactorElement.Add(m_SaleFactorElementModel3);
                     }
 
                     break;
@@ -697,24 +689,24 @@ namespace WebShopSync
             #endregion
             // The coupon is split over the lines in proportion to their TotalPrice, and each share
             // is cut to a whole number. otherCost is 0 here, so every OtherCost_Koli share is 0.
-            decimal sumOtherCost = 0, sumDiscount = 0, sumOtherCostTemp1 = 0, sumDiscountTemp2 = 0;
+            decimal sumOtherCost = 0, sumDiscount = 0, otherCostShare = 0, discountShare = 0;
             decimal otherCost = 0, discount = decimal.Parse(order.CouponDiscounts) * QFValue;
-            foreach (var dr in m_SaleRequestMaster.LstSaleFactorDetail)
+            foreach (var dr in m_SaleFactorMaster.LstSaleFactorDetail)
             {
-                sumOtherCostTemp1 = ((decimal)dr.TotalPrice * otherCost) / shpFactor;
-                sumOtherCost += (long)(sumOtherCostTemp1);
-                dr.OtherCost_Koli = (long)(sumOtherCostTemp1);
+                otherCostShare = (dr.TotalPrice * otherCost) / productsTotal;
+                sumOtherCost += (long)(otherCostShare);
+                dr.OtherCost_Koli = (long)(otherCostShare);
 
                 // Example: a coupon of 100 over line totals 333, 333 and 334, with a products
                 // total of 1000, gives shares 33, 33 and 33, which sum to 99.
-                sumDiscountTemp2 = ((decimal)dr.TotalPrice * discount) / shpFactor;
-                sumDiscount += (long)(sumDiscountTemp2);
-                dr.Discount_Koli = (long)(sumDiscountTemp2);
+                discountShare = (dr.TotalPrice * discount) / productsTotal;
+                sumDiscount += (long)(discountShare);
+                dr.Discount_Koli = (long)(discountShare);
             }
             // The remainder left by the cutting goes to the first line with a non-zero total. In
             // the example above that line goes from 33 to 34, so the shares add up to the whole
             // coupon.
-            foreach (var dr in m_SaleRequestMaster.LstSaleFactorDetail)
+            foreach (var dr in m_SaleFactorMaster.LstSaleFactorDetail)
             {
                 if (dr.TotalPrice == 0) continue;
                 dr.OtherCost_Koli += otherCost - sumOtherCost;
@@ -726,26 +718,26 @@ namespace WebShopSync
             {
                 // The id is set here before saving. It is the id that is returned and the one used
                 // to post the document.
-                m_SaleRequestMaster.GSaleFactorMasterID = Guid.NewGuid();
-                var tempsrbll = new SaleFactorMasterBLL();
+                m_SaleFactorMaster.GSaleFactorMasterID = Guid.NewGuid();
+                var saleFactorBll = new SaleFactorMasterBLL();
                 // The save returns the stored model, which replaces the local one. The later calls
                 // read the id from that returned model.
-                m_SaleRequestMaster = tempsrbll.Insert_Update_WithoutSanad(m_SaleRequestMaster, 1);
+                m_SaleFactorMaster = saleFactorBll.Insert_Update_WithoutSanad(m_SaleFactorMaster, 1);
                 // The document is posted only when every line passed the stock check.
                 if (status)
                 {
-                    tempsrbll.UpdateSaleSanad(m_SaleRequestMaster.GSaleFactorMasterID, false, 2);
+                    saleFactorBll.UpdateSaleSanad(m_SaleFactorMaster.GSaleFactorMasterID, false, 2);
                 }
             }
             catch (Exception ex)
             {
-                string message = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
-                CGlobalValue.Logtxt("error : " + ex.Message + ", " + message);
+                string logtime = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
+                CGlobalValue.Logtxt("error : " + ex.Message + ", " + logtime);
                 testLog();
                 return Guid.Empty;
             }
 
-            return m_SaleRequestMaster.GSaleFactorMasterID;
+            return m_SaleFactorMaster.GSaleFactorMasterID;
         }
         private void lnkGeneric_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
@@ -753,8 +745,7 @@ namespace WebShopSync
         }
         Guid GetGKalaID(WebZi.Models.ProductModel item)
         {
-            var products = WebShopDAL.SelectGKalaIDByWebShopIDWebZi(item);
-            return products;
+            return WebShopDAL.SelectGKalaIDByWebShopIDWebZi(item);
         }
         /// <summary>
         /// Start checks the version and that every required choice has been made. It then starts
