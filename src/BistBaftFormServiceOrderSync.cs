@@ -113,7 +113,7 @@ namespace WebShopSync
             _minute = time - 1 < 0 ? 0 : time - 1;
             lblTime.Text = _minute.ToString().PadLeft(2, '0') + ":" + _secend.ToString().PadLeft(2, '0');
         }
-        private void testLog()
+        private void ShowErrorCount()
         {
             int ErrorCount = CGlobalValue.ErrorCount();
 
@@ -136,7 +136,7 @@ namespace WebShopSync
         private void FormServiceOrderSync_Load(object sender, EventArgs e)
         {
             errorLog.LinkClicked += lnkGeneric_LinkClicked;
-            testLog();
+            ShowErrorCount();
             initForm();
             txtFromDate.Text = AHelper.ToShamsi(DateTime.Now.AddDays(-1));
             txtToDate.Text = AHelper.ToShamsi(DateTime.Now.AddDays(1));
@@ -156,7 +156,7 @@ namespace WebShopSync
             }
             else
             {
-                testLog();
+                ShowErrorCount();
                 timer1.Enabled = false;
                 var fromDate = txtFromDate.Text;
                 var toDate = txtToDate.Text;
@@ -442,7 +442,7 @@ namespace WebShopSync
                                     //ذخیره خطاها
                                     CGlobalValue.Logtxt("error : " + ex.Message + ", " + ts + ", OrderId : " + orderMaster.Id.ToString());
                                     bistbaftClass.UpdateBistBaftStatus(orderMaster.Id, "error : " + ex.Message + ", " + ts + ", OrderId : " + orderMaster.Id.ToString());
-                                    testLog();
+                                    ShowErrorCount();
                                 }
                             }
                         }
@@ -455,7 +455,7 @@ namespace WebShopSync
                     // ثبت خطاها
                     string ts = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour.ToString() + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
                     CGlobalValue.Logtxt("error : " + ex.Message + ", " + ts);
-                    testLog();
+                    ShowErrorCount();
                 }
                 finally
                 {
@@ -772,7 +772,7 @@ namespace WebShopSync
                 //ثبت خطا
                 string ts = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour.ToString() + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
                 CGlobalValue.Logtxt("error : " + Ex.Message + ", " + ts);
-                testLog();
+                ShowErrorCount();
                 throw;
             }
             return m_CurrentSaleFactorMaster;
@@ -910,7 +910,7 @@ namespace WebShopSync
                 //ثبت خطا
                 string ts = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour.ToString() + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
                 CGlobalValue.Logtxt("error : " + Ex.Message + ", " + ts);
-                testLog();
+                ShowErrorCount();
                 throw;
             }
 
@@ -1012,7 +1012,7 @@ namespace WebShopSync
             {
                 string ts = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour.ToString() + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
                 CGlobalValue.Logtxt("error : " + Ex.Message + ", " + ts);
-                testLog();
+                ShowErrorCount();
             }
 
             return id;

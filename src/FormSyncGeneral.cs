@@ -36,7 +36,7 @@ namespace WebShopSync
         /// Refreshes the error link from the global error count. The link is enabled only when
         /// there are errors, which opens the log file.
         /// </summary>
-        private void testLog()
+        private void ShowErrorCount()
         {
             int logCount = CGlobalValue.ErrorCount();
 
@@ -68,7 +68,7 @@ namespace WebShopSync
             lblTime.Text = _minute.ToString().PadLeft(2, '0') + ":" + _secend.ToString().PadLeft(2, '0');
 
             errorLog.LinkClicked += lnkGeneric_LinkClicked;
-            testLog();
+            ShowErrorCount();
             CustomerGroupBS.DataSource = CustomerGroupDAL.SelectAll();
             InvBS.DataSource = InvDAL.SelectAll(BuyAndSale.CGolobalValue.GuCode);
             LstInv = InvDAL.SelectAll();
@@ -492,7 +492,7 @@ namespace WebShopSync
                 buttonStop_Click(null, null);
                 return;
             }
-            testLog();
+            ShowErrorCount();
 
             timer1.Enabled = false;
 
@@ -787,7 +787,7 @@ namespace WebShopSync
                     {
                         string TimeLong = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
                         CGlobalValue.Logtxt("Read PreFactor Error : " + ex.Message + ", " + TimeLong);
-                        testLog();
+                        ShowErrorCount();
                     }
                 }
             }
@@ -795,7 +795,7 @@ namespace WebShopSync
             {
                 string TimeLong = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
                 CGlobalValue.Logtxt("Read PreFactor Error : " + ex.Message + ", " + TimeLong);
-                testLog();
+                ShowErrorCount();
             }
             finally
             {
@@ -940,7 +940,7 @@ namespace WebShopSync
             {
                 string TimeLong = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
                 CGlobalValue.Logtxt("Read Daryaft Error : " + ex.Message + ", " + TimeLong);
-                testLog();
+                ShowErrorCount();
             }
             finally
             {
@@ -1032,7 +1032,7 @@ namespace WebShopSync
             {
                 string TimeLong = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
                 CGlobalValue.Logtxt("Read Facture Error : " + ex.Message + ", " + TimeLong);
-                testLog();
+                ShowErrorCount();
             }
             finally
             {
@@ -1154,7 +1154,7 @@ namespace WebShopSync
             {
                 string TimeLong = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
                 CGlobalValue.Logtxt("Read Transfer Error : " + ex.Message + ", " + TimeLong);
-                testLog();
+                ShowErrorCount();
             }
             finally
             {
@@ -1338,7 +1338,7 @@ namespace WebShopSync
             {
                 string TimeLong = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
                 CGlobalValue.Logtxt("Read PreFactor Error : " + ex.Message + ", " + TimeLong);
-                testLog();
+                ShowErrorCount();
             }
             finally
             {
@@ -1466,7 +1466,7 @@ namespace WebShopSync
             {
                 string TimeLong = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
                 CGlobalValue.Logtxt("error : " + ex.Message + ", " + TimeLong);
-                testLog();
+                ShowErrorCount();
             }
             finally
             {
@@ -1488,7 +1488,7 @@ namespace WebShopSync
             {
                 string TimeLong = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
                 CGlobalValue.Logtxt("error : " + ex.Message + ", " + TimeLong);
-                testLog();
+                ShowErrorCount();
             }
             finally
             {
@@ -1511,7 +1511,7 @@ namespace WebShopSync
             {
                 string TimeLong = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
                 CGlobalValue.Logtxt("error : " + ex.Message + ", " + TimeLong);
-                testLog();
+                ShowErrorCount();
             }
             finally
             {
@@ -1536,7 +1536,7 @@ namespace WebShopSync
             {
                 string TimeLong = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
                 CGlobalValue.Logtxt("error : " + ex.Message + ", " + TimeLong);
-                testLog();
+                ShowErrorCount();
             }
             finally
             {

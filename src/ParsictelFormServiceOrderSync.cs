@@ -105,7 +105,7 @@ namespace WebShopSync
         /// This refreshes the error link from the logged error count. The link is clickable only
         /// when errors exist, and clicking it opens the log file.
         /// </summary>
-        private void testLog()
+        private void ShowErrorCount()
         {
             int errCount = CGlobalValue.ErrorCount();
             if (errCount > 0)
@@ -128,7 +128,7 @@ namespace WebShopSync
         private void FormServiceOrderSync_Load(object sender, EventArgs e)
         {
             errorLog.LinkClicked += lnkGeneric_LinkClicked;
-            testLog();
+            ShowErrorCount();
 
             // The default window is one day back to one day ahead of now, as dates in the Shamsi
             // calendar.
@@ -157,7 +157,7 @@ namespace WebShopSync
                 return;
             }
 
-            testLog();
+            ShowErrorCount();
             // timer1 is stopped for the whole run. The many Application.DoEvents calls pump
             // messages, so a tick could otherwise start a second SyncData while this one is still
             // in progress. The finally block turns it back on unless Stop was clicked.
@@ -502,7 +502,7 @@ namespace WebShopSync
                         {
                             string timeD = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour.ToString() + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
                             CGlobalValue.Logtxt("error : " + ex.Message + ", " + timeD + ", OrderId : " + invoice.invoiceId.ToString());
-                            testLog();
+                            ShowErrorCount();
                             torrevanSaleRequestModel.SaleReqDesc = "مشکل در ثبت اطلاعات";
                             bsOrders.Add(torrevanSaleRequestModel);
                             continue;
@@ -535,7 +535,7 @@ namespace WebShopSync
                             // the remaining orders.
                             string timeD = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour.ToString() + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
                             CGlobalValue.Logtxt("error : " + ex.Message + ", " + timeD + ", OrderId : " + invoice.invoiceId.ToString());
-                            testLog();
+                            ShowErrorCount();
                         }
                     }
                 }
@@ -544,7 +544,7 @@ namespace WebShopSync
             {
                 string timeD = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour.ToString() + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
                 CGlobalValue.Logtxt("error : " + err.Message + ", " + timeD);
-                testLog();
+                ShowErrorCount();
             }
             finally
             {

@@ -42,7 +42,7 @@ namespace WebShopSync
             lblTime.Text = _minute.ToString().PadLeft(2, '0') + ":" + _secend.ToString().PadLeft(2, '0');
         }
 
-        private void testLog()
+        private void ShowErrorCount()
         {
             int count = CGlobalValue.ErrorCount();
             if (count > 0)
@@ -62,7 +62,7 @@ namespace WebShopSync
         private void FormServiceOrderSync_Load(object sender, EventArgs e)
         {
             errorLog.LinkClicked += new LinkLabelLinkClickedEventHandler(lnkGeneric_LinkClicked);
-            testLog();
+            ShowErrorCount();
             txtFromDate.Text = AHelper.ToShamsi(DateTime.Now.AddDays(-1));
             txtToDate.Text = AHelper.ToShamsi(DateTime.Now.AddDays(1));
             bsCustomerGroup.DataSource = CustomerGroupDAL.SelectAll(null, null);
@@ -86,7 +86,7 @@ namespace WebShopSync
                 return;
             }
             #endregion
-            testLog();
+            ShowErrorCount();
             // timer1 is turned off for the length of the round. DoEvents is called throughout, and
             // without this a tick could start a second round inside this one. The finally block
             // turns it back on unless Stop was clicked.
@@ -166,7 +166,7 @@ namespace WebShopSync
                     {
                         string logtime = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
                         CGlobalValue.Logtxt("error : " + ex.Message + ", " + logtime + ", OrderId : " + item.Id);
-                        testLog();
+                        ShowErrorCount();
                         continue;
                     }
 
@@ -289,7 +289,7 @@ namespace WebShopSync
                     {
                         string logtime = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
                         CGlobalValue.Logtxt("error : " + ex.Message + ", " + logtime + ", OrderId : " + order.Id);
-                        testLog();
+                        ShowErrorCount();
                     }
 
                     // Guid.Empty means the booking failed. RegFactor returns it after logging an
@@ -325,7 +325,7 @@ namespace WebShopSync
                         {
                             string logtime = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
                             CGlobalValue.Logtxt("error : " + ex.Message + ", " + logtime + ", OrderId : " + order.Id);
-                            testLog();
+                            ShowErrorCount();
                         }
                         continue;
                     }
@@ -337,7 +337,7 @@ namespace WebShopSync
             {
                 string logtime = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
                 CGlobalValue.Logtxt("error : " + ex.Message + ", " + logtime);
-                testLog();
+                ShowErrorCount();
             }
             finally
             {
@@ -733,7 +733,7 @@ namespace WebShopSync
             {
                 string logtime = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
                 CGlobalValue.Logtxt("error : " + ex.Message + ", " + logtime);
-                testLog();
+                ShowErrorCount();
                 return Guid.Empty;
             }
 

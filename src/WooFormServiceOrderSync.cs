@@ -139,7 +139,7 @@ namespace WebShopSync
             lblTime.Text = _minute.ToString().PadLeft(2, '0') + ":" + _secend.ToString().PadLeft(2, '0');
         }
 
-        void testLog()
+        void ShowErrorCount()
         {
             int countError = CGlobalValue.ErrorCount();
             if (countError > 0)
@@ -163,7 +163,7 @@ namespace WebShopSync
         private void FormServiceOrderSync_Load(object sender, EventArgs e)
         {
             errorLog.LinkClicked += lnkGeneric_LinkClicked;
-            testLog();
+            ShowErrorCount();
             initForm();
 
             txtFromDate.Text = AHelper.ToShamsi(DateTime.Now.AddDays(-1));
@@ -189,7 +189,7 @@ namespace WebShopSync
                 timer2.Enabled = false;
                 return;
             }
-            testLog();
+            ShowErrorCount();
             // timer1 is disabled for the whole run so a slow sync cannot be re-entered by the next
             // tick. The finally block turns it back on unless Stop was clicked.
             timer1.Enabled = false;
@@ -523,7 +523,7 @@ namespace WebShopSync
 							{
 								string logtime = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour .ToString()+ ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
 								CGlobalValue.Logtxt("error : " + exp.Message + ", " + logtime + ", OrderId : " + order.id.ToString());
-								testLog();
+								ShowErrorCount();
 							}
 							#endregion
 						}
@@ -534,7 +534,7 @@ namespace WebShopSync
 			{
 				string logtime = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour.ToString() + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
 				CGlobalValue.Logtxt("error : " + ex.Message + ", " + logtime);
-				testLog();
+				ShowErrorCount();
 			}
 			finally
 			{
@@ -995,7 +995,7 @@ namespace WebShopSync
             {
                 string logtime = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour.ToString() + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
                 CGlobalValue.Logtxt("error : " + ex.Message + ", " + logtime);
-                testLog();
+                ShowErrorCount();
                 return null;
             }
 
@@ -1015,7 +1015,7 @@ namespace WebShopSync
             if (m_SaleFactorGhestList.Count == 0)
             {
                 CGlobalValue.Logtxt("error : no instalment for receipt, SaleFactorNo : " + m_CurrentSaleFactorMaster.SaleFactorNo);
-                testLog();
+                ShowErrorCount();
                 return new Guid();
             }
 
@@ -1114,7 +1114,7 @@ namespace WebShopSync
             catch (Exception ex)
             {
                 CGlobalValue.Logtxt("error : " + ex.Message + ", SaleFactorNo : " + m_CurrentSaleFactorMaster.SaleFactorNo);
-                testLog();
+                ShowErrorCount();
             }
             return result;
         }
