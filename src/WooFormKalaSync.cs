@@ -169,31 +169,31 @@ namespace WebShopSync
                 // these exact values.
                 foreach (var product in products)
                 {
-                    KalaModel TorrevanKala = new KalaModel();
+                    KalaModel siteKala = new KalaModel();
                     // For variation rows this is the variation id, not the product id.
-                    TorrevanKala.shkalaId = (long)product.id.Value;
+                    siteKala.shkalaId = (long)product.id.Value;
                     if (product.parent_id.HasValue)
-                        TorrevanKala.pshkalaId = (long)product.parent_id.Value;
-                    TorrevanKala.shkalaName = product.name;
+                        siteKala.pshkalaId = (long)product.parent_id.Value;
+                    siteKala.shkalaName = product.name;
                     // A product without a regular price is shown with price 0.
-                    TorrevanKala.shprice = product.regular_price.HasValue ? product.regular_price.Value : 0;
-                    TorrevanKala.bKalaNo = product.sku;
+                    siteKala.shprice = product.regular_price.HasValue ? product.regular_price.Value : 0;
+                    siteKala.bKalaNo = product.sku;
                     if (string.IsNullOrEmpty(product.sku))
                     {
-                        TorrevanKala.Status = 0;
-                        TorrevanKala.Error = ("این کالا فاقد SKU میباشد");
+                        siteKala.Status = 0;
+                        siteKala.Error = ("این کالا فاقد SKU میباشد");
                     }
                     else if (loadTorrevanData && !string.IsNullOrEmpty(product.sku) && !lst.Exists(p => p.KalaNo == product.sku))
                     {
-                        TorrevanKala.Status = 1;
-                        TorrevanKala.Error = ("این شناسه کالا (sku : [" + product.sku + "]) در نرم افزار باتیز وجود ندارد");
+                        siteKala.Status = 1;
+                        siteKala.Error = ("این شناسه کالا (sku : [" + product.sku + "]) در نرم افزار باتیز وجود ندارد");
                     }
                     else
                     {
-                        TorrevanKala.Status = 2;
-                        TorrevanKala.Error = "";
+                        siteKala.Status = 2;
+                        siteKala.Error = "";
                     }
-                    lstSiteKala.Add(TorrevanKala);
+                    lstSiteKala.Add(siteKala);
                 }
 
                 bsKalaSite.DataSource = lstSiteKala;
@@ -792,27 +792,27 @@ namespace WebShopSync
 
             foreach (var product in _tmp)
             {
-                KalaModel TorrevanKala = new KalaModel();
-                TorrevanKala.shkalaId = (long)product.id.Value;
-                TorrevanKala.shkalaName = product.name;
-                TorrevanKala.shprice = product.regular_price.HasValue ? product.regular_price.Value : 0;
-                TorrevanKala.bKalaNo = product.sku;
+                KalaModel siteKala = new KalaModel();
+                siteKala.shkalaId = (long)product.id.Value;
+                siteKala.shkalaName = product.name;
+                siteKala.shprice = product.regular_price.HasValue ? product.regular_price.Value : 0;
+                siteKala.bKalaNo = product.sku;
                 if(string.IsNullOrEmpty(product.sku))
                 {
-                    TorrevanKala.Status = 0;
-                    TorrevanKala.Error = (string.Format("این کالا فاقد SKU  میباشد"));
+                    siteKala.Status = 0;
+                    siteKala.Error = (string.Format("این کالا فاقد SKU  میباشد"));
                 } 
                 else if (!string.IsNullOrEmpty(product.sku) && !lst.Exists(p => p.KalaNo == product.sku))
                 {
-                    TorrevanKala.Status = 1;
-                    TorrevanKala.Error = (string.Format("این شناسه کالا (sku : [{0}])  در نرم افزار باتیز وجود ندارد", product.sku));
+                    siteKala.Status = 1;
+                    siteKala.Error = (string.Format("این شناسه کالا (sku : [{0}])  در نرم افزار باتیز وجود ندارد", product.sku));
                 }
                 else
                 {
-                    TorrevanKala.Status = 2;
-                    TorrevanKala.Error = "";
+                    siteKala.Status = 2;
+                    siteKala.Error = "";
                 }
-                lstSiteKala.Add(TorrevanKala);
+                lstSiteKala.Add(siteKala);
             }
 
             bsKalaSite.DataSource = lstSiteKala;
