@@ -100,10 +100,10 @@ namespace WebShopSync
                     progressForm.UpdateMessage("در حال دریافت لیست محصولات...");
                     Application.DoEvents();
 
-                    List<Product> tmp = await wc.Product.GetAll(PFilter);
-                    int totalCount = tmp.Count;
+                    List<Product> pageProducts = await wc.Product.GetAll(PFilter);
+                    int totalCount = pageProducts.Count;
                     int currentIndex = 0;
-                    foreach (var p in tmp)
+                    foreach (var p in pageProducts)
                     {
                         currentIndex++;
                         progressForm.UpdateMessage($"در حال پردازش محصول {currentIndex} از {totalCount}...");
@@ -138,7 +138,7 @@ namespace WebShopSync
                     // Next is enabled only when the page came back full. With per_page 25, 25
                     // returned products enable it and 24 mark the last page. A variable product
                     // counts once here, however many variation rows it adds below.
-                    btnNext.Enabled = (tmp.Count >= per_page.ToInt(0));
+                    btnNext.Enabled = (pageProducts.Count >= per_page.ToInt(0));
                     btnPerv.Enabled = page.ToInt(0) > 1;
                     Application.DoEvents();
                 }
