@@ -120,12 +120,12 @@ namespace WebShopSync
                                 // The row name is the parent name plus each attribute option,
                                 // joined with spaces. For example, "Shirt" with option "L" becomes
                                 // "Shirt L".
-                                string _name = p.name + " " + string.Join(" ", v.attributes.Select(_p => _p.option));
+                                string variationName = p.name + " " + string.Join(" ", v.attributes.Select(a => a.option));
                                 products.Add(new Product()
                                 {
                                     id = v.id,
                                     sku = v.sku,
-                                    name = _name,
+                                    name = variationName,
                                     regular_price = v.regular_price,
                                     parent_id = p.id
                                 });
@@ -778,19 +778,19 @@ namespace WebShopSync
         /// </summary>
         private async void toolStripButton1_Click(object sender, EventArgs e)
         {
-            List<Product> _tmp = new List<Product>();
+            List<Product> products = new List<Product>();
             Dictionary<string, string> VFilter = new Dictionary<string, string>();
             VFilter.Add("_fields[]", "id&_fields[]=attributes&_fields[]=sku&_fields[]=regular_price");
-            Product _p = await wc.Product.Get(2249);
-            List<Variation> variable = await wc.Product.Variations.GetAll(_p.id, VFilter);
+            Product parent = await wc.Product.Get(2249);
+            List<Variation> variable = await wc.Product.Variations.GetAll(parent.id, VFilter);
             foreach (var v in variable)
             {
-                string _name = _p.name + " " + (string.Join(" ", v.attributes.Select(p => p.option)));
-                _tmp.Add(new Product() { id = v.id, sku = v.sku,name = _name,regular_price= v.regular_price });
+                string variationName = parent.name + " " + (string.Join(" ", v.attributes.Select(p => p.option)));
+                products.Add(new Product() { id = v.id, sku = v.sku,name = variationName,regular_price= v.regular_price });
             }
             List<Model.WooKalaModel> lst = DataAccess.WooKalaDAL.SelectAllWithPrice(txtBranchCode.Tag.ToString().ToGuid());
 
-            foreach (var product in _tmp)
+            foreach (var product in products)
             {
                 KalaModel siteKala = new KalaModel();
                 siteKala.shkalaId = (long)product.id.Value;
