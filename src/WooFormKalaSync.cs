@@ -690,12 +690,12 @@ namespace WebShopSync
         private void btnBranch_Click(object sender, EventArgs e)
         {
             CGlobalValue.Log("کلیک بر روی دکمه انتخاب مرکز فروش  -  فرم بروزرسانی اتوماتیک");
-            BuyAndSale.FormBranchesMain Frmbrnchmain = new BuyAndSale.FormBranchesMain(isSelected: true, Is_Flotation: false);
-            if (Frmbrnchmain.ShowDialog() == DialogResult.OK)
+            BuyAndSale.FormBranchesMain branchForm = new BuyAndSale.FormBranchesMain(isSelected: true, Is_Flotation: false);
+            if (branchForm.ShowDialog() == DialogResult.OK)
             {
-                this.txtBranchCode.Text = Frmbrnchmain.m_CurrentBranches.BranchCode;
-                this.txtBranchCode.Tag = Frmbrnchmain.m_CurrentBranches.GBranchId;
-                this.lblBranchName.Text = Frmbrnchmain.m_CurrentBranches.BranchName;
+                this.txtBranchCode.Text = branchForm.m_CurrentBranches.BranchCode;
+                this.txtBranchCode.Tag = branchForm.m_CurrentBranches.GBranchId;
+                this.lblBranchName.Text = branchForm.m_CurrentBranches.BranchName;
             }
         }
 
