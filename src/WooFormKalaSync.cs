@@ -873,9 +873,9 @@ namespace WebShopSync
         private void InitializeComponent()
         {
             components = new System.ComponentModel.Container();
-            Janus.Windows.GridEX.GridEXLayout layout0 = new Janus.Windows.GridEX.GridEXLayout();
+            Janus.Windows.GridEX.GridEXLayout grdKalaTorrevan_DesignTimeLayout = new Janus.Windows.GridEX.GridEXLayout();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(WooFormKalaSync));
-            Janus.Windows.GridEX.GridEXLayout layout1 = new Janus.Windows.GridEX.GridEXLayout();
+            Janus.Windows.GridEX.GridEXLayout grdKalaSite_DesignTimeLayout = new Janus.Windows.GridEX.GridEXLayout();
             this.button1 = new System.Windows.Forms.Button();
             this.grdKalaTorrevan = new Janus.Windows.GridEX.GridEX();
             this.bsKalaTorrevan = new System.Windows.Forms.BindingSource(this.components);
@@ -925,8 +925,8 @@ namespace WebShopSync
             this.grdKalaTorrevan.AllowEdit = Janus.Windows.GridEX.InheritableBoolean.False;
             this.grdKalaTorrevan.DataSource = this.bsKalaTorrevan;
             this.grdKalaTorrevan.DefaultFilterRowComparison = Janus.Windows.GridEX.FilterConditionOperator.Contains;
-            layout0.LayoutString = resources.GetString("grdKalaTorrevan_DesignTimeLayout.LayoutString");
-            this.grdKalaTorrevan.DesignTimeLayout = layout0;
+            grdKalaTorrevan_DesignTimeLayout.LayoutString = resources.GetString("grdKalaTorrevan_DesignTimeLayout.LayoutString");
+            this.grdKalaTorrevan.DesignTimeLayout = grdKalaTorrevan_DesignTimeLayout;
             this.grdKalaTorrevan.Dock = System.Windows.Forms.DockStyle.Fill;
             this.grdKalaTorrevan.FilterMode = Janus.Windows.GridEX.FilterMode.Automatic;
             this.grdKalaTorrevan.FilterRowUpdateMode = Janus.Windows.GridEX.FilterRowUpdateMode.WhenValueChanges;
@@ -1034,8 +1034,8 @@ namespace WebShopSync
             this.grdKalaSite.AllowEdit = Janus.Windows.GridEX.InheritableBoolean.False;
             this.grdKalaSite.DataSource = this.bsKalaSite;
             this.grdKalaSite.DefaultFilterRowComparison = Janus.Windows.GridEX.FilterConditionOperator.Contains;
-            layout1.LayoutString = resources.GetString("grdKalaSite_DesignTimeLayout.LayoutString");
-            this.grdKalaSite.DesignTimeLayout = layout1;
+            grdKalaSite_DesignTimeLayout.LayoutString = resources.GetString("grdKalaSite_DesignTimeLayout.LayoutString");
+            this.grdKalaSite.DesignTimeLayout = grdKalaSite_DesignTimeLayout;
             this.grdKalaSite.Dock = System.Windows.Forms.DockStyle.Fill;
             this.grdKalaSite.FilterMode = Janus.Windows.GridEX.FilterMode.Automatic;
             this.grdKalaSite.FilterRowUpdateMode = Janus.Windows.GridEX.FilterRowUpdateMode.WhenValueChanges;
