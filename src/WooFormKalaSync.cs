@@ -260,7 +260,6 @@ namespace WebShopSync
         /// </summary>
         private void btnOk_Click(object sender, EventArgs e)
         {
-            KalaModel mdl = (KalaModel)bsKalaTorrevan.Current;
             bsKalaTorrevan.RemoveCurrent();
             grdKalaTorrevan.Refetch();
         }
