@@ -279,15 +279,13 @@ namespace WebShopSync
             List<KalaModel> selectedTorrevanKalas = new List<KalaModel>();
             foreach (GridEXRow row in grdKalaTorrevan.GetCheckedRows())
             {
-                KalaModel mdlKala = (KalaModel)row.DataRow;
-                selectedTorrevanKalas.Add(mdlKala);
+                selectedTorrevanKalas.Add((KalaModel)row.DataRow);
             }
 
             List<KalaModel> selectedSiteKalas = new List<KalaModel>();
             foreach (GridEXRow row in grdKalaSite.GetCheckedRows())
             {
-                KalaModel mdlKala = (KalaModel)row.DataRow;
-                selectedSiteKalas.Add(mdlKala);
+                selectedSiteKalas.Add((KalaModel)row.DataRow);
             }
 
             if (selectedTorrevanKalas.Count == 0 && selectedSiteKalas.Count == 0)
