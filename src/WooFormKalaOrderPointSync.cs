@@ -620,8 +620,7 @@ namespace WebShopSync
             List<KalaModel> selectedKalas = new List<KalaModel>();
             foreach (GridEXRow item in grdKalaTorrevan.GetCheckedRows())
             {
-                KalaModel km = (KalaModel)item.DataRow;
-                selectedKalas.Add(km);
+                selectedKalas.Add((KalaModel)item.DataRow);
             }
 
             if (selectedKalas.Count == 0)
@@ -788,8 +787,7 @@ namespace WebShopSync
             List<KalaModel> selectedKalas = new List<KalaModel>();
             foreach (GridEXRow item in grdKalaTorrevan.GetCheckedRows())
             {
-                KalaModel km = (KalaModel)item.DataRow;
-                selectedKalas.Add(km);
+                selectedKalas.Add((KalaModel)item.DataRow);
             }
 
             if (selectedKalas.Count == 0)
@@ -936,8 +934,7 @@ namespace WebShopSync
             List<KalaModel> selectedKalas = new List<KalaModel>();
             foreach (GridEXRow item in grdKalaTorrevan.GetCheckedRows())
             {
-                KalaModel km = (KalaModel)item.DataRow;
-                selectedKalas.Add(km);
+                selectedKalas.Add((KalaModel)item.DataRow);
             }
 
             if (selectedKalas.Count == 0)
