@@ -859,7 +859,7 @@ namespace WebShopSync
 
                         // shprice is overwritten before the request, so the grid shows the new
                         // value for this row whether or not the update goes through.
-                        item.shprice = (decimal)newQuantity;
+                        item.shprice = newQuantity;
 
                         if (item.pshkalaId > 0)
                         {
