@@ -134,8 +134,8 @@ namespace WebShopSync
 
                 // btnBranch_Click stores GBranchId in Tag when it fills the code, so the two are
                 // always set together.
-                Guid fbranid = txtBranchCode.Tag.ToString().ToGuid();
-                CGlobalValue.Log($"🏢 مرکز فروش انتخاب شده: {txtBranchCode.Text} - {fbranid}");
+                Guid gBranchId = txtBranchCode.Tag.ToString().ToGuid();
+                CGlobalValue.Log($"🏢 مرکز فروش انتخاب شده: {txtBranchCode.Text} - {gBranchId}");
 
                 _progressForm.UpdateMessage("در حال دریافت اطلاعات از دیتابیس...");
                 Application.DoEvents();
@@ -145,7 +145,7 @@ namespace WebShopSync
                 lstTorrevanKala = new List<KalaModel>();
                 // The two checkboxes pass straight through as filters for showing all items and
                 // hiding zero-stock items.
-                var priceData = WooKalaDAL.SelectAllWithPriceAndDiscount(fbranid, BuyAndSale.CGolobalValue.year,chkShowKala.Checked, chkHideZeroStock.Checked);
+                var priceData = WooKalaDAL.SelectAllWithPriceAndDiscount(gBranchId, BuyAndSale.CGolobalValue.year,chkShowKala.Checked, chkHideZeroStock.Checked);
                 
                 CGlobalValue.Log($"📊 تعداد کالاهای دریافت شده از دیتابیس: {priceData.Count}");
 
