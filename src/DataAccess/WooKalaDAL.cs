@@ -198,13 +198,13 @@ WHERE tblKala.SaleInternet = 1 ";
                 dr = cmd.ExecuteReader();
                 while (dr.Read())
                 {
-                    WooKalaModel wooModle = ConvertRowToObjectWithPrice(dr);
+                    WooKalaModel wooModel = ConvertRowToObjectWithPrice(dr);
 
                     // Discount is read by name here because the shared row mapper does not read
                     // it.
-                    wooModle.DiscountP = dr["Discount"].ToString().ToDecimal();
+                    wooModel.DiscountP = dr["Discount"].ToString().ToDecimal();
 
-                    temp.Add(wooModle);
+                    temp.Add(wooModel);
                 }
             }
             finally
