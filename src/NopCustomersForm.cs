@@ -14,7 +14,7 @@ namespace WebShopSync
         public NopCustomersForm()
         {
             InitializeComponent();
-            customersFactory = new CustomersFactory(accessToken, serverUrl); ;
+            customersFactory = new CustomersFactory(accessToken, serverUrl);
         }
 
         CustomersFactory customersFactory;
