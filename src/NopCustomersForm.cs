@@ -100,10 +100,10 @@ namespace WebShopSync
                 FMessageBox.Show("هیچ مشتری انتخاب نشده است");
                 return;
             }
-            Guid guid = new Guid(txtCustNo.Tag.ToString());
+            Guid gCustomerId = new Guid(txtCustNo.Tag.ToString());
             CustomerModel model = bsCustomers.Current as CustomerModel;
-            WebShopDAL.UpdateCustomer(guid,model.shcustomerId);
-            model.bGCustomerID = guid;
+            WebShopDAL.UpdateCustomer(gCustomerId,model.shcustomerId);
+            model.bGCustomerID = gCustomerId;
             model.bCustNo = txtCustNo.Text;
             model.bCustName = txtCustName.Text;
             bsCustomers.RemoveCurrent();
