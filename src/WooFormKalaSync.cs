@@ -718,27 +718,27 @@ namespace WebShopSync
         /// </summary>
         private void grdKalaTorrevan_FormattingRow(object sender, RowLoadEventArgs e)
         {
-            GridEXFormatStyle style = new GridEXFormatStyle();
-            style.BackColor = Color.LightGreen;
+            GridEXFormatStyle greenStyle = new GridEXFormatStyle();
+            greenStyle.BackColor = Color.LightGreen;
 
-            GridEXFormatStyle style2 = new GridEXFormatStyle();
-            style2.BackColor = Color.White;
+            GridEXFormatStyle whiteStyle = new GridEXFormatStyle();
+            whiteStyle.BackColor = Color.White;
 
-            GridEXFormatStyle style3 = new GridEXFormatStyle();
-            style3.BackColor = Color.IndianRed;
+            GridEXFormatStyle redStyle = new GridEXFormatStyle();
+            redStyle.BackColor = Color.IndianRed;
 
             KalaModel mdl = (KalaModel)e.Row.DataRow;
             if (mdl.Status == 0)
             {
-                e.Row.RowStyle = style3;
+                e.Row.RowStyle = redStyle;
 
             }
             else if (mdl.Status == 1)
             {
-                e.Row.RowStyle = style;
+                e.Row.RowStyle = greenStyle;
             }
             else
-                e.Row.RowStyle = style2;
+                e.Row.RowStyle = whiteStyle;
 
         }
 
@@ -747,26 +747,26 @@ namespace WebShopSync
         /// </summary>
         private void grdKalaSite_FormattingRow(object sender, RowLoadEventArgs e)
         {
-            GridEXFormatStyle style = new GridEXFormatStyle();
-            style.BackColor = Color.LightGreen;
+            GridEXFormatStyle greenStyle = new GridEXFormatStyle();
+            greenStyle.BackColor = Color.LightGreen;
             
-            GridEXFormatStyle style2 = new GridEXFormatStyle();
-            style2.BackColor = Color.White;
+            GridEXFormatStyle whiteStyle = new GridEXFormatStyle();
+            whiteStyle.BackColor = Color.White;
             
-            GridEXFormatStyle style3 = new GridEXFormatStyle();
-            style3.BackColor = Color.IndianRed;
+            GridEXFormatStyle redStyle = new GridEXFormatStyle();
+            redStyle.BackColor = Color.IndianRed;
 
             KalaModel mdl = (KalaModel)e.Row.DataRow;
             if (mdl.Status == 0)
             {
-                e.Row.RowStyle = style3;
+                e.Row.RowStyle = redStyle;
             }
             else if (mdl.Status == 1)
             {
-                e.Row.RowStyle = style2;
+                e.Row.RowStyle = whiteStyle;
             }
             else
-                e.Row.RowStyle = style;
+                e.Row.RowStyle = greenStyle;
         }
 
         /// <summary>
