@@ -620,8 +620,7 @@ namespace WebShopSync
             List<KalaModel> selectedKalas = new List<KalaModel>();
             foreach (GridEXRow item in grdKalaTorrevan.GetCheckedRows())
             {
-                KalaModel km = (KalaModel)item.DataRow;
-                selectedKalas.Add(km);
+                selectedKalas.Add((KalaModel)item.DataRow);
             }
 
             if (selectedKalas.Count == 0)
@@ -788,8 +787,7 @@ namespace WebShopSync
             List<KalaModel> selectedKalas = new List<KalaModel>();
             foreach (GridEXRow item in grdKalaTorrevan.GetCheckedRows())
             {
-                KalaModel km = (KalaModel)item.DataRow;
-                selectedKalas.Add(km);
+                selectedKalas.Add((KalaModel)item.DataRow);
             }
 
             if (selectedKalas.Count == 0)
@@ -861,7 +859,7 @@ namespace WebShopSync
 
                         // shprice is overwritten before the request, so the grid shows the new
                         // value for this row whether or not the update goes through.
-                        item.shprice = (decimal)newQuantity;
+                        item.shprice = newQuantity;
 
                         if (item.pshkalaId > 0)
                         {
@@ -936,8 +934,7 @@ namespace WebShopSync
             List<KalaModel> selectedKalas = new List<KalaModel>();
             foreach (GridEXRow item in grdKalaTorrevan.GetCheckedRows())
             {
-                KalaModel km = (KalaModel)item.DataRow;
-                selectedKalas.Add(km);
+                selectedKalas.Add((KalaModel)item.DataRow);
             }
 
             if (selectedKalas.Count == 0)

@@ -100,10 +100,10 @@ namespace WebShopSync
                     progressForm.UpdateMessage("در حال دریافت لیست محصولات...");
                     Application.DoEvents();
 
-                    List<Product> tmp = await wc.Product.GetAll(PFilter);
-                    int totalCount = tmp.Count;
+                    List<Product> pageProducts = await wc.Product.GetAll(PFilter);
+                    int totalCount = pageProducts.Count;
                     int currentIndex = 0;
-                    foreach (var p in tmp)
+                    foreach (var p in pageProducts)
                     {
                         currentIndex++;
                         progressForm.UpdateMessage($"در حال پردازش محصول {currentIndex} از {totalCount}...");
@@ -120,12 +120,12 @@ namespace WebShopSync
                                 // The row name is the parent name plus each attribute option,
                                 // joined with spaces. For example, "Shirt" with option "L" becomes
                                 // "Shirt L".
-                                string _name = p.name + " " + string.Join(" ", v.attributes.Select(_p => _p.option));
+                                string variationName = p.name + " " + string.Join(" ", v.attributes.Select(a => a.option));
                                 products.Add(new Product()
                                 {
                                     id = v.id,
                                     sku = v.sku,
-                                    name = _name,
+                                    name = variationName,
                                     regular_price = v.regular_price,
                                     parent_id = p.id
                                 });
@@ -138,7 +138,7 @@ namespace WebShopSync
                     // Next is enabled only when the page came back full. With per_page 25, 25
                     // returned products enable it and 24 mark the last page. A variable product
                     // counts once here, however many variation rows it adds below.
-                    btnNext.Enabled = (tmp.Count >= per_page.ToInt(0));
+                    btnNext.Enabled = (pageProducts.Count >= per_page.ToInt(0));
                     btnPerv.Enabled = page.ToInt(0) > 1;
                     Application.DoEvents();
                 }
@@ -169,31 +169,31 @@ namespace WebShopSync
                 // these exact values.
                 foreach (var product in products)
                 {
-                    KalaModel TorrevanKala = new KalaModel();
+                    KalaModel siteKala = new KalaModel();
                     // For variation rows this is the variation id, not the product id.
-                    TorrevanKala.shkalaId = (long)product.id.Value;
+                    siteKala.shkalaId = (long)product.id.Value;
                     if (product.parent_id.HasValue)
-                        TorrevanKala.pshkalaId = (long)product.parent_id.Value;
-                    TorrevanKala.shkalaName = product.name;
+                        siteKala.pshkalaId = (long)product.parent_id.Value;
+                    siteKala.shkalaName = product.name;
                     // A product without a regular price is shown with price 0.
-                    TorrevanKala.shprice = product.regular_price.HasValue ? product.regular_price.Value : 0;
-                    TorrevanKala.bKalaNo = product.sku;
+                    siteKala.shprice = product.regular_price.HasValue ? product.regular_price.Value : 0;
+                    siteKala.bKalaNo = product.sku;
                     if (string.IsNullOrEmpty(product.sku))
                     {
-                        TorrevanKala.Status = 0;
-                        TorrevanKala.Error = ("این کالا فاقد SKU میباشد");
+                        siteKala.Status = 0;
+                        siteKala.Error = ("این کالا فاقد SKU میباشد");
                     }
                     else if (loadTorrevanData && !string.IsNullOrEmpty(product.sku) && !lst.Exists(p => p.KalaNo == product.sku))
                     {
-                        TorrevanKala.Status = 1;
-                        TorrevanKala.Error = ("این شناسه کالا (sku : [" + product.sku + "]) در نرم افزار باتیز وجود ندارد");
+                        siteKala.Status = 1;
+                        siteKala.Error = ("این شناسه کالا (sku : [" + product.sku + "]) در نرم افزار باتیز وجود ندارد");
                     }
                     else
                     {
-                        TorrevanKala.Status = 2;
-                        TorrevanKala.Error = "";
+                        siteKala.Status = 2;
+                        siteKala.Error = "";
                     }
-                    lstSiteKala.Add(TorrevanKala);
+                    lstSiteKala.Add(siteKala);
                 }
 
                 bsKalaSite.DataSource = lstSiteKala;
@@ -260,7 +260,6 @@ namespace WebShopSync
         /// </summary>
         private void btnOk_Click(object sender, EventArgs e)
         {
-            KalaModel mdl = (KalaModel)bsKalaTorrevan.Current;
             bsKalaTorrevan.RemoveCurrent();
             grdKalaTorrevan.Refetch();
         }
@@ -280,15 +279,13 @@ namespace WebShopSync
             List<KalaModel> selectedTorrevanKalas = new List<KalaModel>();
             foreach (GridEXRow row in grdKalaTorrevan.GetCheckedRows())
             {
-                KalaModel mdlKala = (KalaModel)row.DataRow;
-                selectedTorrevanKalas.Add(mdlKala);
+                selectedTorrevanKalas.Add((KalaModel)row.DataRow);
             }
 
             List<KalaModel> selectedSiteKalas = new List<KalaModel>();
             foreach (GridEXRow row in grdKalaSite.GetCheckedRows())
             {
-                KalaModel mdlKala = (KalaModel)row.DataRow;
-                selectedSiteKalas.Add(mdlKala);
+                selectedSiteKalas.Add((KalaModel)row.DataRow);
             }
 
             if (selectedTorrevanKalas.Count == 0 && selectedSiteKalas.Count == 0)
@@ -690,12 +687,12 @@ namespace WebShopSync
         private void btnBranch_Click(object sender, EventArgs e)
         {
             CGlobalValue.Log("کلیک بر روی دکمه انتخاب مرکز فروش  -  فرم بروزرسانی اتوماتیک");
-            BuyAndSale.FormBranchesMain Frmbrnchmain = new BuyAndSale.FormBranchesMain(isSelected: true, Is_Flotation: false);
-            if (Frmbrnchmain.ShowDialog() == DialogResult.OK)
+            BuyAndSale.FormBranchesMain branchForm = new BuyAndSale.FormBranchesMain(isSelected: true, Is_Flotation: false);
+            if (branchForm.ShowDialog() == DialogResult.OK)
             {
-                this.txtBranchCode.Text = Frmbrnchmain.m_CurrentBranches.BranchCode;
-                this.txtBranchCode.Tag = Frmbrnchmain.m_CurrentBranches.GBranchId;
-                this.lblBranchName.Text = Frmbrnchmain.m_CurrentBranches.BranchName;
+                this.txtBranchCode.Text = branchForm.m_CurrentBranches.BranchCode;
+                this.txtBranchCode.Tag = branchForm.m_CurrentBranches.GBranchId;
+                this.lblBranchName.Text = branchForm.m_CurrentBranches.BranchName;
             }
         }
 
@@ -721,27 +718,27 @@ namespace WebShopSync
         /// </summary>
         private void grdKalaTorrevan_FormattingRow(object sender, RowLoadEventArgs e)
         {
-            GridEXFormatStyle style = new GridEXFormatStyle();
-            style.BackColor = Color.LightGreen;
+            GridEXFormatStyle greenStyle = new GridEXFormatStyle();
+            greenStyle.BackColor = Color.LightGreen;
 
-            GridEXFormatStyle style2 = new GridEXFormatStyle();
-            style2.BackColor = Color.White;
+            GridEXFormatStyle whiteStyle = new GridEXFormatStyle();
+            whiteStyle.BackColor = Color.White;
 
-            GridEXFormatStyle style3 = new GridEXFormatStyle();
-            style3.BackColor = Color.IndianRed;
+            GridEXFormatStyle redStyle = new GridEXFormatStyle();
+            redStyle.BackColor = Color.IndianRed;
 
             KalaModel mdl = (KalaModel)e.Row.DataRow;
             if (mdl.Status == 0)
             {
-                e.Row.RowStyle = style3;
+                e.Row.RowStyle = redStyle;
 
             }
             else if (mdl.Status == 1)
             {
-                e.Row.RowStyle = style;
+                e.Row.RowStyle = greenStyle;
             }
             else
-                e.Row.RowStyle = style2;
+                e.Row.RowStyle = whiteStyle;
 
         }
 
@@ -750,26 +747,26 @@ namespace WebShopSync
         /// </summary>
         private void grdKalaSite_FormattingRow(object sender, RowLoadEventArgs e)
         {
-            GridEXFormatStyle style = new GridEXFormatStyle();
-            style.BackColor = Color.LightGreen;
+            GridEXFormatStyle greenStyle = new GridEXFormatStyle();
+            greenStyle.BackColor = Color.LightGreen;
             
-            GridEXFormatStyle style2 = new GridEXFormatStyle();
-            style2.BackColor = Color.White;
+            GridEXFormatStyle whiteStyle = new GridEXFormatStyle();
+            whiteStyle.BackColor = Color.White;
             
-            GridEXFormatStyle style3 = new GridEXFormatStyle();
-            style3.BackColor = Color.IndianRed;
+            GridEXFormatStyle redStyle = new GridEXFormatStyle();
+            redStyle.BackColor = Color.IndianRed;
 
             KalaModel mdl = (KalaModel)e.Row.DataRow;
             if (mdl.Status == 0)
             {
-                e.Row.RowStyle = style3;
+                e.Row.RowStyle = redStyle;
             }
             else if (mdl.Status == 1)
             {
-                e.Row.RowStyle = style2;
+                e.Row.RowStyle = whiteStyle;
             }
             else
-                e.Row.RowStyle = style;
+                e.Row.RowStyle = greenStyle;
         }
 
         /// <summary>
@@ -778,41 +775,41 @@ namespace WebShopSync
         /// </summary>
         private async void toolStripButton1_Click(object sender, EventArgs e)
         {
-            List<Product> _tmp = new List<Product>();
+            List<Product> products = new List<Product>();
             Dictionary<string, string> VFilter = new Dictionary<string, string>();
             VFilter.Add("_fields[]", "id&_fields[]=attributes&_fields[]=sku&_fields[]=regular_price");
-            Product _p = await wc.Product.Get(2249);
-            List<Variation> variable = await wc.Product.Variations.GetAll(_p.id, VFilter);
+            Product parent = await wc.Product.Get(2249);
+            List<Variation> variable = await wc.Product.Variations.GetAll(parent.id, VFilter);
             foreach (var v in variable)
             {
-                string _name = _p.name + " " + (string.Join(" ", v.attributes.Select(p => p.option)));
-                _tmp.Add(new Product() { id = v.id, sku = v.sku,name = _name,regular_price= v.regular_price });
+                string variationName = parent.name + " " + (string.Join(" ", v.attributes.Select(p => p.option)));
+                products.Add(new Product() { id = v.id, sku = v.sku,name = variationName,regular_price= v.regular_price });
             }
             List<Model.WooKalaModel> lst = DataAccess.WooKalaDAL.SelectAllWithPrice(txtBranchCode.Tag.ToString().ToGuid());
 
-            foreach (var product in _tmp)
+            foreach (var product in products)
             {
-                KalaModel TorrevanKala = new KalaModel();
-                TorrevanKala.shkalaId = (long)product.id.Value;
-                TorrevanKala.shkalaName = product.name;
-                TorrevanKala.shprice = product.regular_price.HasValue ? product.regular_price.Value : 0;
-                TorrevanKala.bKalaNo = product.sku;
+                KalaModel siteKala = new KalaModel();
+                siteKala.shkalaId = (long)product.id.Value;
+                siteKala.shkalaName = product.name;
+                siteKala.shprice = product.regular_price.HasValue ? product.regular_price.Value : 0;
+                siteKala.bKalaNo = product.sku;
                 if(string.IsNullOrEmpty(product.sku))
                 {
-                    TorrevanKala.Status = 0;
-                    TorrevanKala.Error = (string.Format("این کالا فاقد SKU  میباشد"));
+                    siteKala.Status = 0;
+                    siteKala.Error = (string.Format("این کالا فاقد SKU  میباشد"));
                 } 
                 else if (!string.IsNullOrEmpty(product.sku) && !lst.Exists(p => p.KalaNo == product.sku))
                 {
-                    TorrevanKala.Status = 1;
-                    TorrevanKala.Error = (string.Format("این شناسه کالا (sku : [{0}])  در نرم افزار باتیز وجود ندارد", product.sku));
+                    siteKala.Status = 1;
+                    siteKala.Error = (string.Format("این شناسه کالا (sku : [{0}])  در نرم افزار باتیز وجود ندارد", product.sku));
                 }
                 else
                 {
-                    TorrevanKala.Status = 2;
-                    TorrevanKala.Error = "";
+                    siteKala.Status = 2;
+                    siteKala.Error = "";
                 }
-                lstSiteKala.Add(TorrevanKala);
+                lstSiteKala.Add(siteKala);
             }
 
             bsKalaSite.DataSource = lstSiteKala;
@@ -873,9 +870,9 @@ namespace WebShopSync
         private void InitializeComponent()
         {
             components = new System.ComponentModel.Container();
-            Janus.Windows.GridEX.GridEXLayout layout0 = new Janus.Windows.GridEX.GridEXLayout();
+            Janus.Windows.GridEX.GridEXLayout grdKalaTorrevan_DesignTimeLayout = new Janus.Windows.GridEX.GridEXLayout();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(WooFormKalaSync));
-            Janus.Windows.GridEX.GridEXLayout layout1 = new Janus.Windows.GridEX.GridEXLayout();
+            Janus.Windows.GridEX.GridEXLayout grdKalaSite_DesignTimeLayout = new Janus.Windows.GridEX.GridEXLayout();
             this.button1 = new System.Windows.Forms.Button();
             this.grdKalaTorrevan = new Janus.Windows.GridEX.GridEX();
             this.bsKalaTorrevan = new System.Windows.Forms.BindingSource(this.components);
@@ -925,8 +922,8 @@ namespace WebShopSync
             this.grdKalaTorrevan.AllowEdit = Janus.Windows.GridEX.InheritableBoolean.False;
             this.grdKalaTorrevan.DataSource = this.bsKalaTorrevan;
             this.grdKalaTorrevan.DefaultFilterRowComparison = Janus.Windows.GridEX.FilterConditionOperator.Contains;
-            layout0.LayoutString = resources.GetString("grdKalaTorrevan_DesignTimeLayout.LayoutString");
-            this.grdKalaTorrevan.DesignTimeLayout = layout0;
+            grdKalaTorrevan_DesignTimeLayout.LayoutString = resources.GetString("grdKalaTorrevan_DesignTimeLayout.LayoutString");
+            this.grdKalaTorrevan.DesignTimeLayout = grdKalaTorrevan_DesignTimeLayout;
             this.grdKalaTorrevan.Dock = System.Windows.Forms.DockStyle.Fill;
             this.grdKalaTorrevan.FilterMode = Janus.Windows.GridEX.FilterMode.Automatic;
             this.grdKalaTorrevan.FilterRowUpdateMode = Janus.Windows.GridEX.FilterRowUpdateMode.WhenValueChanges;
@@ -1034,8 +1031,8 @@ namespace WebShopSync
             this.grdKalaSite.AllowEdit = Janus.Windows.GridEX.InheritableBoolean.False;
             this.grdKalaSite.DataSource = this.bsKalaSite;
             this.grdKalaSite.DefaultFilterRowComparison = Janus.Windows.GridEX.FilterConditionOperator.Contains;
-            layout1.LayoutString = resources.GetString("grdKalaSite_DesignTimeLayout.LayoutString");
-            this.grdKalaSite.DesignTimeLayout = layout1;
+            grdKalaSite_DesignTimeLayout.LayoutString = resources.GetString("grdKalaSite_DesignTimeLayout.LayoutString");
+            this.grdKalaSite.DesignTimeLayout = grdKalaSite_DesignTimeLayout;
             this.grdKalaSite.Dock = System.Windows.Forms.DockStyle.Fill;
             this.grdKalaSite.FilterMode = Janus.Windows.GridEX.FilterMode.Automatic;
             this.grdKalaSite.FilterRowUpdateMode = Janus.Windows.GridEX.FilterRowUpdateMode.WhenValueChanges;
