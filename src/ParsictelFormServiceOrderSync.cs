@@ -379,21 +379,21 @@ namespace WebShopSync
                         if (invoice.Discount.HasValue)
                         {
                             sale.LstSaleRequestElement = new List<SaleRequestElementModel>();
-                            SaleRequestElementModel pre4 = new SaleRequestElementModel();
+                            SaleRequestElementModel discountElement = new SaleRequestElementModel();
                             // The discount element is whatever row is currently selected in the
                             // overall-discount combo. The list is limited on load to elements with
                             // CalcKindCode below 3 and ElementKindCode 1.
                             SaleElementModel sl = (SaleElementModel)bsSaleElement.Current;
-                            pre4.ElementName = sl.ElementName;
+                            discountElement.ElementName = sl.ElementName;
                             // The discount percent is taken against the scaled order total. For
                             // example, a discount of 5,000 on a total of 100,000 with the
                             // coefficient at 10 gives 50,000 × 100 / 1,000,000 = 5%.
-                            pre4.ElementPercent = ((decimal)invoice.Discount*Coeficient)*100/Ordertotal_paid;
-                            pre4.ElementPrice = (decimal)invoice.Discount*Coeficient;
-                            pre4.GSaleElementID = sl.GSaleElementsID;
-                            if(pre4.ElementPrice> 0)
+                            discountElement.ElementPercent = ((decimal)invoice.Discount*Coeficient)*100/Ordertotal_paid;
+                            discountElement.ElementPrice = (decimal)invoice.Discount*Coeficient;
+                            discountElement.GSaleElementID = sl.GSaleElementsID;
+                            if(discountElement.ElementPrice> 0)
                             {
-                                sale.LstSaleRequestElement.Add(pre4);
+                                sale.LstSaleRequestElement.Add(discountElement);
                             }
                         }
                         SaleRequestDetailModel det = new SaleRequestDetailModel();
@@ -438,12 +438,12 @@ namespace WebShopSync
                             // still reduced by 100/109, but no tax line is added.
                             if(txtTax.Text!="" && chkTax.Checked)
                             {
-                                SaleRequestDetailElementModel s3 = new SaleRequestDetailElementModel();
-                                s3.CalcKindCode = (byte)BuyAndSale.Tools.SaleCalkKindEnum.Afzayeshi;
-                                s3.ElementPrice = (det.QFPrice * 9 / 100);
-                                s3.ElementPercent = 9;
-                                s3.GElementID = new Guid(txtTax.Tag.ToString());
-                                det.ListSaleRequestElementModel3.Add(s3);
+                                SaleRequestDetailElementModel taxElement = new SaleRequestDetailElementModel();
+                                taxElement.CalcKindCode = (byte)BuyAndSale.Tools.SaleCalkKindEnum.Afzayeshi;
+                                taxElement.ElementPrice = (det.QFPrice * 9 / 100);
+                                taxElement.ElementPercent = 9;
+                                taxElement.GElementID = new Guid(txtTax.Tag.ToString());
+                                det.ListSaleRequestElementModel3.Add(taxElement);
                             }
                             det.ListSaleRequestElementModel4 = new List<SaleRequestDetailElementModel>();
                             sale.LstSaleRequestDetail.Add(det);
@@ -473,14 +473,14 @@ namespace WebShopSync
                             det.SaleRequestDetailStatusCode = (byte)BuyAndSale.Tools.SaleRequestDetailStatusEnum.Sabt_Shode;
                             if (txtTax.Text != "" && chkTax.Checked)
                             {
-                                SaleRequestDetailElementModel s3 = new SaleRequestDetailElementModel();
-                                s3.CalcKindCode = (byte)BuyAndSale.Tools.SaleCalkKindEnum.Afzayeshi;
+                                SaleRequestDetailElementModel taxElement = new SaleRequestDetailElementModel();
+                                taxElement.CalcKindCode = (byte)BuyAndSale.Tools.SaleCalkKindEnum.Afzayeshi;
                                 // The tax is derived as gross minus net, not as 9% of net, so the
                                 // two parts of the shipping line always sum to the site amount.
-                                s3.ElementPrice = (decimal)(invoice.UserShipping * Coeficient) - det.UnitPrice;
-                                s3.ElementPercent = 9;
-                                s3.GElementID = new Guid(txtTax.Tag.ToString());
-                                det.ListSaleRequestElementModel3.Add(s3);
+                                taxElement.ElementPrice = (decimal)(invoice.UserShipping * Coeficient) - det.UnitPrice;
+                                taxElement.ElementPercent = 9;
+                                taxElement.GElementID = new Guid(txtTax.Tag.ToString());
+                                det.ListSaleRequestElementModel3.Add(taxElement);
                             }
                             det.ListSaleRequestElementModel4 = new List<SaleRequestDetailElementModel>();
                             sale.LstSaleRequestDetail.Add(det);
