@@ -896,14 +896,14 @@ namespace WebShopSync
 
             try
             {
-                var object1 = new PreFactorMasterBLL();
+                var preFactorBll = new PreFactorMasterBLL();
                 MyExtensions.ConvertNullToEmpty<PreFactorMasterModel>(m_CurrentPreFactorMaster);
                 // The number is taken inside the try, just before the insert, and is left empty if
                 // saving fails.
                 m_CurrentPreFactorMaster.PreFactorNo = SaleRequestNo = PreFactorMasterDAL.SelectNextNo(m_CurrentPreFactorMaster.AccYear, false);
                 m_CurrentPreFactorMaster.GPreFactorMasterID = Guid.NewGuid();
-                object1.InsertWithId(m_CurrentPreFactorMaster, "");
-                m_CurrentPreFactorMaster = object1.Select(m_CurrentPreFactorMaster, "");
+                preFactorBll.InsertWithId(m_CurrentPreFactorMaster, "");
+                m_CurrentPreFactorMaster = preFactorBll.Select(m_CurrentPreFactorMaster, "");
             }
             catch (Exception Ex)
             {

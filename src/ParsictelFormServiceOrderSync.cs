@@ -500,8 +500,8 @@ namespace WebShopSync
                         }
                         catch (Exception ex)
                         {
-                            string timeD = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour.ToString() + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
-                            CGlobalValue.Logtxt("error : " + ex.Message + ", " + timeD + ", OrderId : " + invoice.invoiceId.ToString());
+                            string logtime = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour.ToString() + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
+                            CGlobalValue.Logtxt("error : " + ex.Message + ", " + logtime + ", OrderId : " + invoice.invoiceId.ToString());
                             ShowErrorCount();
                             torrevanSaleRequestModel.SaleReqDesc = "مشکل در ثبت اطلاعات";
                             bsOrders.Add(torrevanSaleRequestModel);
@@ -533,8 +533,8 @@ namespace WebShopSync
                         {
                             // A failure to mark the order is logged with its id and does not stop
                             // the remaining orders.
-                            string timeD = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour.ToString() + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
-                            CGlobalValue.Logtxt("error : " + ex.Message + ", " + timeD + ", OrderId : " + invoice.invoiceId.ToString());
+                            string logtime = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour.ToString() + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
+                            CGlobalValue.Logtxt("error : " + ex.Message + ", " + logtime + ", OrderId : " + invoice.invoiceId.ToString());
                             ShowErrorCount();
                         }
                     }
@@ -542,8 +542,8 @@ namespace WebShopSync
             }
             catch (Exception err)
             {
-                string timeD = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour.ToString() + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
-                CGlobalValue.Logtxt("error : " + err.Message + ", " + timeD);
+                string logtime = AHelper.ToShamsi(DateTime.Now) + " " + DateTime.Now.Hour.ToString() + ":" + DateTime.Now.Minute.ToString().PadLeft(2, '0') + ":" + DateTime.Now.Second.ToString().PadLeft(2, '0');
+                CGlobalValue.Logtxt("error : " + err.Message + ", " + logtime);
                 ShowErrorCount();
             }
             finally
