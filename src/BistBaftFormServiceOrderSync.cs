@@ -1058,7 +1058,7 @@ namespace WebShopSync
 
         Guid GetGKalaID(Product item)
         {
-            return WebShopDAL.SelectGKalaIDByWebShopID20Baf(item);
+            return WebShopDAL.SelectGKalaIDByWebShopID20Baft(item);
         }
 
         /// <summary>

@@ -1229,7 +1229,7 @@ Drop Table #tmp";
         /// A zero part_id means no product, so Guid.Empty is returned. Otherwise the lookup goes by
         /// the trimmed sku against KalaNo.
         /// </summary>
-        static internal Guid SelectGKalaIDByWebShopID20Baf(_20Baft.Models.Product item)
+        static internal Guid SelectGKalaIDByWebShopID20Baft(_20Baft.Models.Product item)
         {
             if (item.part_id == 0) return Guid.Empty;
             var sqlCommand = @"SELECT TOP 1 GKalaID FROM View_KalaService WHERE  LTRIM(RTRIM(KalaNo)) = @product_reference";
